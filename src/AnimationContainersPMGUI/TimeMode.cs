@@ -1,0 +1,5 @@
+using UnityEngine;
+
+namespace AnimationContainersPMGUI {
+	public enum TimeMode { RealTime, GameTime };
+}

@@ -1,0 +1,5 @@
+public interface IManyPlacementsVideo {
+
+	bool AreAllPlacementCached ();
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public interface ITouchesDisablingPossible {
+
+	event AdAction TouchesEnableEvent;
+	event AdAction TouchesDisableEvent;
+
+}

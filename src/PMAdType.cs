@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum PMAdType {interstital, banner, interactive_icon, video}

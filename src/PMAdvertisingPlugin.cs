@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum PMNResourceType {texture, text_asset, mesh}
+public enum PMNResourcePlace {unity_resource, normal_file, url}
+
+public delegate void PMNAction <T> (T t);
+public delegate void PMNAction <T, K> (T t, K k);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public struct PMFacebookInfo {
+
+	public string id;
+	public string name;
+
+}

@@ -1,0 +1,3 @@
+using UnityEngine;
+
+public enum PMGameState {gameplay, main_menu, store}

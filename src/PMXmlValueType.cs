@@ -1,0 +1,1 @@
+public enum PMXmlValueType { standard, valvitix_prompt, sequence, more_games, other }

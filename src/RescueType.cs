@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum RescueType
+{
+    HEART,
+    VIDEO,
+    COINS,
+    HEART_INFINITE,
+    NONE
+}

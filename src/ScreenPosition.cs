@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public enum ScreenPosition
+{
+    UpperLeft,
+    UpperMiddle,
+    UpperRight,
+    Left,
+    Middle,
+    Right,
+    LowerLeft,
+    LowerMiddle,
+    LowerRight    
+}
