@@ -3,27 +3,6 @@ using UnityEngine;
 namespace AnimationContainersPMGUI
 {
 	/// <summary>
-	/// Class for moving animations. Used for time and alpha calculations.
-	/// </summary>
-	abstract public class AnimationContainerPMGUI
-	{
-		public MonoBehaviour monoBehaviour;		// Reference object.
-		public Transform transform;				// Reference object's Transform.
-		protected float animationTime;
-		public EasePMGUI ease;
-
-		/// <summary> Constructor . </summary>
-		public AnimationContainerPMGUI (Transform transform, float animationTime, EasePMGUI ease)
-		{			
-			this.transform = transform;
-			this.animationTime = animationTime;
-			this.ease = ease;
-		}
-
-		abstract public bool MoveTo ( float elapsedTime );	// Calculate time and alpha.
-	}
-	
-	/// <summary>
 	/// Moves GameObject's transform position from based on EasePMGUI between to Vectors within a time.
 	/// </summary>
 	public class MoveAnimation : AnimationContainerPMGUI

@@ -1,0 +1,1 @@
+public enum GPLogLevel {ERROR, WARNING, INFO, VERBOSE}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface ICachedInterstital {
+
+	void CacheInterstital ();
+	bool IsInterstitalCached ();
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public interface ILocationBannersProvider {
+
+	bool ShowBannerWithLocation (string location, BannerPosition bannerPosition);
+}

@@ -1,0 +1,4 @@
+using System.Collections.Generic;
+
+public class PMProvidersManager : Dictionary<string, IProvider> {
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine (UnityEngine): the attributes the scripts carry. Part of stubs/, see README.md.
+using System;
+
+namespace UnityEngine
+{
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ExecuteInEditMode : Attribute { }
+
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type[] Types { get; }
+        public RequireComponent(Type requiredComponent) { Types = new[] { requiredComponent }; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { Types = new[] { requiredComponent, requiredComponent2 }; }
+    }
+}
+
+namespace UnityEngine.Serialization
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public sealed class FormerlySerializedAsAttribute : Attribute
+    {
+        public FormerlySerializedAsAttribute(string oldName) { }
+    }
+}
+
+namespace UnityEngine.Internal
+{
+    [AttributeUsage(AttributeTargets.Parameter)]
+    public sealed class DefaultValueAttribute : Attribute
+    {
+        public DefaultValueAttribute(string value) { }
+    }
+}

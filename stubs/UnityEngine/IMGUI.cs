@@ -1,0 +1,51 @@
+// Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI (GUI, GUILayout, GUISkin); nothing is drawn and no button is ever clicked. Part of stubs/, see README.md.
+namespace UnityEngine
+{
+    public class GUISkin : ScriptableObject { }
+
+    public static class GUI
+    {
+        static GUISkin skinValue;
+        static GUISkin defaultSkin;
+
+        /// <summary>The skin set, else the built-in one (setting null goes back to it).</summary>
+        public static GUISkin skin
+        {
+            get
+            {
+                if (skinValue != null) return skinValue;
+                if (defaultSkin == null) defaultSkin = ScriptableObject.CreateInstance<GUISkin>();
+                return defaultSkin;
+            }
+            set { skinValue = value; }
+        }
+
+        public static void Label(Rect position, string text) { }
+        public static void Box(Rect position, string text) { }
+        public static bool Button(Rect position, string text) { return false; }
+        public static void DrawTexture(Rect position, Texture image) { }
+    }
+
+    public sealed class GUILayoutOption
+    {
+        internal enum Type { FixedWidth, FixedHeight }
+
+        internal readonly Type type;
+        internal readonly float value;
+
+        internal GUILayoutOption(Type type, float value)
+        {
+            this.type = type;
+            this.value = value;
+        }
+    }
+
+    public static class GUILayout
+    {
+        public static void Label(string text, params GUILayoutOption[] options) { }
+        public static string TextField(string text, params GUILayoutOption[] options) { return text; }
+        public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+        public static GUILayoutOption Width(float width) { return new GUILayoutOption(GUILayoutOption.Type.FixedWidth, width); }
+        public static GUILayoutOption Height(float height) { return new GUILayoutOption(GUILayoutOption.Type.FixedHeight, height); }
+    }
+}

@@ -1,0 +1,235 @@
+// Stand-in for the Unity engine (UnityEngine): colliders and bodies as plain objects holding their values,
+// Physics.Raycast against the enabled colliders' bounds, trigger/collision messages from overlapping
+// bounds, and OnMouse* messages for the collider under the pointer. Part of stubs/, see README.md.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+    public enum CollisionDetectionMode { Discrete = 0, Continuous = 1 }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
+
+        protected virtual Bounds LocalBounds { get { return new Bounds(Vector3.zero, Vector3.one); } }
+
+        public Bounds bounds
+        {
+            get
+            {
+                Bounds local = LocalBounds;
+                Bounds world = new Bounds(transform.TransformPoint(local.center), Vector3.zero);
+                Vector3 e = local.extents;
+                for (int i = 0; i < 8; i++)
+                    world.Encapsulate(transform.TransformPoint(local.center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+                return world;
+            }
+        }
+
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            if (!bounds.IntersectRay(ray, out float distance) || distance > maxDistance) return false;
+            hitInfo = new RaycastHit { collider = this, distance = distance, point = ray.GetPoint(distance) };
+            return true;
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center = Vector3.zero;
+        public Vector3 size = Vector3.one;
+        protected override Bounds LocalBounds { get { return new Bounds(center, size); } }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center = Vector3.zero;
+        public float radius = 0.5f;
+        protected override Bounds LocalBounds { get { return new Bounds(center, Vector3.one * radius * 2f); } }
+    }
+
+    public class MeshCollider : Collider { }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public bool isKinematic;
+        public bool useGravity = true;
+        public float mass = 1f;
+        public float drag;
+        public RigidbodyConstraints constraints;
+        public CollisionDetectionMode collisionDetectionMode;
+
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+        public void AddForce(Vector3 force, ForceMode mode) { velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / mass : force * Time.fixedDeltaTime / mass; }
+        public void MovePosition(Vector3 position) { transform.position = position; }
+        public void Sleep() { velocity = Vector3.zero; }
+        public void WakeUp() { }
+    }
+
+    public struct RaycastHit
+    {
+        public Collider collider { get; set; }
+        public float distance { get; set; }
+        public Vector3 point { get; set; }
+        public Vector3 normal { get; set; }
+        public Transform transform { get { return collider == null ? null : collider.transform; } }
+        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
+    }
+
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+    }
+
+    public struct LayerMask
+    {
+        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+
+        public int value { get; set; }
+
+        public static implicit operator int(LayerMask mask) { return mask.value; }
+        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
+
+        /// <summary>Layers are named in the project settings; a name seen first gets the next free layer.</summary>
+        public static int NameToLayer(string layerName)
+        {
+            int index = names.IndexOf(layerName);
+            if (index >= 0) return index;
+            if (names.Count >= 32) return -1;
+            names.Add(layerName);
+            return names.Count - 1;
+        }
+
+        public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
+
+        public static int GetMask(params string[] layerNames) { return layerNames.Aggregate(0, (mask, n) => mask | (1 << NameToLayer(n))); }
+    }
+
+    public static class Physics
+    {
+        public const int DefaultRaycastLayers = ~4;
+        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+
+        static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+        static Collider mouseOver;
+        static Collider mousePressed;
+
+        static IEnumerable<Collider> Colliders()
+        {
+            return Object.FindObjectsOfType<Collider>().Where(c => c.enabled);
+        }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
+
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+        {
+            hitInfo = new RaycastHit();
+            bool found = false;
+            foreach (Collider c in Colliders())
+            {
+                if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
+                if (c.Raycast(ray, out RaycastHit hit, maxDistance) && (!found || hit.distance < hitInfo.distance))
+                {
+                    hitInfo = hit;
+                    found = true;
+                }
+            }
+            return found;
+        }
+
+        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction), out RaycastHit hit); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(new Ray(origin, direction), out RaycastHit hit, maxDistance); }
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance); }
+
+        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
+        {
+            List<RaycastHit> hits = new List<RaycastHit>();
+            foreach (Collider c in Colliders())
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out RaycastHit hit, maxDistance)) hits.Add(hit);
+            return hits.OrderBy(h => h.distance).ToArray();
+        }
+
+        /// <summary>Sends OnTrigger*/OnCollision* for pairs of colliders whose bounds overlap, one of them with a Rigidbody.</summary>
+        internal static void Simulate()
+        {
+            Collider[] all = Colliders().ToArray();
+            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            for (int i = 0; i < all.Length; i++)
+                for (int j = i + 1; j < all.Length; j++)
+                {
+                    Collider a = all[i], b = all[j];
+                    if (a.attachedRigidbody == null && b.attachedRigidbody == null) continue;
+                    if (a.attachedRigidbody != null && a.attachedRigidbody == b.attachedRigidbody) continue;
+                    if (a.bounds.Intersects(b.bounds)) now.Add((a, b));
+                }
+            foreach (var pair in now)
+                Contact(pair, touching.Contains(pair) ? "Stay" : "Enter");
+            foreach (var pair in touching.ToArray())
+                if (!now.Contains(pair)) Contact(pair, "Exit");
+            touching.Clear();
+            touching.UnionWith(now.Where(p => p.Item1 && p.Item2));
+        }
+
+        static void Contact((Collider a, Collider b) pair, string when)
+        {
+            if (!pair.a || !pair.b) return;
+            bool trigger = pair.a.isTrigger || pair.b.isTrigger;
+            if (trigger)
+            {
+                pair.a.SendMessage("OnTrigger" + when, pair.b, SendMessageOptions.DontRequireReceiver);
+                if (pair.a && pair.b) pair.b.SendMessage("OnTrigger" + when, pair.a, SendMessageOptions.DontRequireReceiver);
+            }
+            else
+            {
+                pair.a.SendMessage("OnCollision" + when, new Collision { collider = pair.b }, SendMessageOptions.DontRequireReceiver);
+                if (pair.a && pair.b) pair.b.SendMessage("OnCollision" + when, new Collision { collider = pair.a }, SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        /// <summary>OnMouseEnter/Exit/Down/Up/UpAsButton for the collider under the pointer, seen through the cameras.</summary>
+        internal static void MouseEvents()
+        {
+            Collider hit = null;
+            if (Input.GetMouseButton(0) || Input.GetMouseButtonDown(0) || Input.GetMouseButtonUp(0))
+                hit = ColliderAt(Input.mousePosition);
+            if (hit != mouseOver)
+            {
+                if (mouseOver) mouseOver.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
+                mouseOver = hit;
+                if (hit) hit.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+            }
+            if (Input.GetMouseButtonDown(0) && hit)
+            {
+                mousePressed = hit;
+                hit.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            }
+            if (Input.GetMouseButtonUp(0) && mousePressed)
+            {
+                Collider pressed = mousePressed;
+                mousePressed = null;
+                pressed.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+                if (pressed && pressed == hit) pressed.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+
+        /// <summary>The collider under a screen point, through the cameras from the front one back.</summary>
+        public static Collider ColliderAt(Vector3 screenPoint)
+        {
+            foreach (Camera cam in Camera.allCameras.OrderByDescending(c => c.depth))
+                if (Raycast(cam.ScreenPointToRay(screenPoint), out RaycastHit hit, float.PositiveInfinity, cam.cullingMask)) return hit.collider;
+            return null;
+        }
+    }
+}
