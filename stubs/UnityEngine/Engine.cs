@@ -36,6 +36,7 @@ namespace UnityEngine
         static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<(float due, Action action)> scheduled = new List<(float, Action)>();
+        static readonly List<(int frame, Action action)> framed = new List<(int, Action)>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
         internal static float levelLoadTime;
@@ -58,6 +59,7 @@ namespace UnityEngine
             scene.Clear();
             destroyQueue.Clear();
             scheduled.Clear();
+            framed.Clear();
             started.Clear();
             invokes.Clear();
             Coroutine.running.Clear();
@@ -79,6 +81,9 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> SceneObjects() { return scene.Where(g => !g.destroyed).ToArray(); }
 
         internal static void Schedule(float due, Action action) { scheduled.Add((due, action)); }
+
+        /// <summary>Runs an action in a coming frame (after its Update), whatever the time scale.</summary>
+        internal static void AtFrame(int frame, Action action) { framed.Add((frame, action)); }
 
         internal static void QueueDestroy(Object obj) { if (!destroyQueue.Contains(obj)) destroyQueue.Add(obj); }
 
@@ -123,6 +128,11 @@ namespace UnityEngine
             foreach (var item in scheduled.Where(s => Reached(s.due, Time.time)).ToArray())
             {
                 scheduled.Remove(item);
+                item.action();
+            }
+            foreach (var item in framed.Where(f => f.frame <= Time.frameCount).ToArray())
+            {
+                framed.Remove(item);
                 item.action();
             }
             Call("LateUpdate");
