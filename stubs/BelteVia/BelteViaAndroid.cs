@@ -1,0 +1,16 @@
+// Stand-in for the BelteVia (renamed NativeX) Unity plugin's Android settings (BelteVia.UnityPlugin.BelteViaAndroid). Part of stubs/, see README.md.
+namespace BelteVia.UnityPlugin
+{
+    public class BelteViaAndroid
+    {
+        public BelteViaAndroid(string appId, string publisherUserId)
+        {
+            AppId = appId;
+            PublisherUserId = publisherUserId;
+        }
+
+        public string AppId { get; private set; }
+        public string PublisherUserId { get; private set; }
+        public bool disableLegacyIDs { get; set; }
+    }
+}
