@@ -38,6 +38,9 @@ public static class Program
         }
     }
 
+    /// <summary>A drag moves the finger in this many steps, one a frame.</summary>
+    const int DragSteps = 10;
+
     /// <summary>Carries out one command; false when it asks to quit.</summary>
     public static bool Execute(string line, TextWriter output)
     {
@@ -60,6 +63,14 @@ public static class Program
                 Input.Tap(new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture)));
                 Engine.Frame();
                 Engine.Frame();
+                break;
+            case "drag":
+                float[] d = rest.Split(' ').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                Vector2 from = new Vector2(d[0], d[1]), to = new Vector2(d[2], d[3]);
+                Input.QueueTouch(TouchPhase.Began, from);
+                for (int i = 1; i <= DragSteps; i++) Input.QueueTouch(TouchPhase.Moved, from + (to - from) * ((float)i / DragSteps));
+                Input.QueueTouch(TouchPhase.Ended, to);
+                for (int i = 0; i < DragSteps + 2; i++) Engine.Frame();
                 break;
             case "key":
                 Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest, true));
@@ -93,7 +104,7 @@ public static class Program
             case "quit":
                 return false;
             default:
-                output.WriteLine("unknown command: " + parts[0] + " (wait, click, tap, key, pause, resume, send, press, type, show, quit)");
+                output.WriteLine("unknown command: " + parts[0] + " (wait, click, tap, drag, key, pause, resume, send, press, type, show, quit)");
                 break;
         }
         return true;

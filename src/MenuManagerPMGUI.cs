@@ -166,8 +166,9 @@ public class MenuManagerPMGUI
 		if (CurrentMenu != null)
 		{
 			ReverseAnimationEdge(CurrentMenu.gameObjectAnimation);
-			CloseMenu(CurrentMenu, animate);
+			MenuWindowPMGUI current = CurrentMenu;
 			CurrentMenu = null;
+			CloseMenu(current, animate);
 		}
 	}
 
@@ -208,8 +209,9 @@ public class MenuManagerPMGUI
 		else if (CurrentMenu != null)
 		{
 			menuCycle.Remove(CurrentMenu);
-			CloseMenu(CurrentMenu, animate);
+			MenuWindowPMGUI current = CurrentMenu;
 			CurrentMenu = null;
+			CloseMenu(current, animate);
 		}
 	}
 

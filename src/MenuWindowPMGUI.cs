@@ -189,7 +189,7 @@ public class MenuWindowPMGUI : MenuElementPMGUI
     		gameObjectAnimation.InitStartValues();
     		var moveData = gameObjectAnimation.GetDataOfType(AnimationDataPMGUI.AnimationType.Move);
     		if (moveData != null
-    			&& moveData.positionToType == AnimationDataPMGUI.PositionType.Local)
+    			&& moveData.positionToType == AnimationDataPMGUI.PositionType.LocalPosition)
     		{
     			float z = transform.localPosition.z;
     			if (moveData.compensateLocalPosition)

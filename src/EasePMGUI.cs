@@ -1,0 +1,8 @@
+/// <summary>
+/// Easing charts used by the PMGUI animations, see <see cref="EquationsPMGUI"/>.
+/// </summary>
+public enum EasePMGUI
+{
+	Linear,
+	EaseOutExpo
+}

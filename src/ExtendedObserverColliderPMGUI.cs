@@ -1,0 +1,6 @@
+/// <summary>
+/// An <see cref="ObserverColliderPMGUI"/> that interactive icons may carry instead of the plain one.
+/// </summary>
+public class ExtendedObserverColliderPMGUI : ObserverColliderPMGUI
+{
+}
