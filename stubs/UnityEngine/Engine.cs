@@ -54,7 +54,11 @@ namespace UnityEngine
         /// <summary>Starts the engine afresh: an empty scene, the clock at zero, the platform as given.</summary>
         public static void Boot(RuntimePlatform platform, bool isEditor, string persistentDataPath)
         {
-            foreach (GameObject go in scene.ToArray()) go.destroyed = true;
+            foreach (GameObject go in scene.ToArray())
+            {
+                go.destroyed = true;
+                foreach (Component c in go.components) c.destroyed = true;
+            }
             scene.Clear();
             destroyQueue.Clear();
             scheduled.Clear();
