@@ -86,8 +86,7 @@ public class DragObserverPMGUI : MonoBehaviour
 		if (phase == TouchPhase.Began)
 		{
 			touch = new ObserverTouchPMGUI();
-			touch.fingerId = fingerId;
-			touch.startPosition = touch.position = position;
+			touch.startPosition = position;
 			touch.startWorldPosition = touch.worldPosition = ScreenToWorld(position);
 			touch.collider = GetColliderAt(position);
 			touches[fingerId] = touch;
@@ -110,7 +109,6 @@ public class DragObserverPMGUI : MonoBehaviour
 		Vector3 worldPosition = ScreenToWorld(position);
 		touch.deltaWorldPosition = worldPosition - touch.worldPosition;
 		touch.worldPosition = worldPosition;
-		touch.position = position;
 
 		ObserverColliderPMGUI collider = touch.collider;
 		if (collider == null)

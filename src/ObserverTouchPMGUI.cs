@@ -6,19 +6,9 @@ using UnityEngine;
 public class ObserverTouchPMGUI
 {
 	/// <summary>
-	/// Finger id of the touch, -1 for the mouse.
-	/// </summary>
-	public int fingerId;
-
-	/// <summary>
 	/// Screen position where the touch began.
 	/// </summary>
 	public Vector2 startPosition;
-
-	/// <summary>
-	/// Current screen position.
-	/// </summary>
-	public Vector2 position;
 
 	/// <summary>
 	/// World position where the touch began, seen through the GUI camera.

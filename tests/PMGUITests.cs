@@ -207,7 +207,8 @@ public class PMGUITests : GameTest
         pages.BeginMove += () => began++;
         pages.ListCleared += () => cleared++;
 
-        Drag(new Vector2(700f, 1440f), new Vector2(550f, 1440f), 1);
+        // a quick flick turns one page though it went less than half a page; slow drags snap to the nearest page, within the list
+        Drag(new Vector2(700f, 1440f), new Vector2(250f, 1440f), 3);
         Engine.Run(1f);
         Assert.Equal(-5.025f, pages.parent.localPosition.x, 3);
         Drag(new Vector2(900f, 1440f), new Vector2(100f, 1440f), 40);
@@ -221,10 +222,24 @@ public class PMGUITests : GameTest
         pages.SetCurrentElement(0, false);
         Assert.Equal(0f, pages.parent.localPosition.x, 3);
         Assert.Equal(5, began);
+
+        Vector2 area = Vector2.zero;
+        ListElementPMGUI added = null;
+        pages.ListVisibleAreaChanged += a => area = a;
+        pages.ElementAdded += e => added = e;
+        pages.VisibleArea = new Vector2(4f, 2.5f);
+        Assert.Equal(new Vector2(4f, 2.5f), area);
+        Assert.Equal(0.8125f, Find<BoxCollider>("CollisionBlocker1").size.x, 3);
+        ListElementPMGUI page4 = new GameObject("Page4", typeof(MeshRenderer)).AddComponent<ListElementPMGUI>();
+        pages.AddElement(page4);
+        Assert.Same(page4, added);
+        Near(new Vector3(12f, 0f, -0.2f), page4.transform.localPosition);
+        Assert.Equal(LayerMask.NameToLayer("GUI"), page4.gameObject.layer);
+
         pages.ClearList();
         Engine.Frame();
         Assert.Empty(pages.elements);
-        Assert.Null(GameObject.Find("Page1"));
+        Assert.Null(GameObject.Find("Page4"));
         Assert.Equal(1, cleared);
     }
 
