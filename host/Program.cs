@@ -24,7 +24,7 @@ public static class Program
     public static void Boot(string persistentDataPath)
     {
         Engine.Boot(RuntimePlatform.Android, false, persistentDataPath);
-        NativeDialog.Clear();
+        Engine.SceneBuilder = name => GameScene.Build();
         GameScene.Build();
     }
 
@@ -54,9 +54,10 @@ public static class Program
                 break;
             case "click":
                 GameObject target = FindActive(rest);
-                if (target == null) output.WriteLine("no active object named " + rest);
-                else if (!Click(target)) output.WriteLine(rest + " takes no click");
+                if (target != null && !Click(target)) output.WriteLine(rest + " takes no click");
+                if (target == null) GUI.Click(rest);
                 Engine.Frame();
+                if (target == null && !GUI.EndClick()) output.WriteLine("no active object or button named " + rest);
                 break;
             case "tap":
                 string[] xy = rest.Split(' ');

@@ -1,3 +1,3 @@
 using UnityEngine;
 
-public enum PMGameState {gameplay, main_menu, store}
+public enum PMGameState {gameplay, main_menu, store, loading}

@@ -10,6 +10,7 @@ public class StandardXmlValue : PMXmlValue {
 	}
 
 	public override void Parse (XmlNode node) {
+		type = node.Name == "sequence" ? PMXmlValueType.sequence : PMXmlValueType.standard;
 		value = node.InnerText;
 	}
 

@@ -14,6 +14,19 @@ public abstract class GameTest
         Program.Boot(DataPath);
     }
 
+    /// <summary>Runs frames until the condition holds (at most that much simulated time).</summary>
+    protected static void RunUntil(Func<bool> condition, float maxSeconds = 10f)
+    {
+        for (float t = 0f; t < maxSeconds && !condition(); t += UnityEngine.Engine.Step) UnityEngine.Engine.Frame();
+        Assert.True(condition(), "the condition did not come true in " + maxSeconds + " s");
+    }
+
+    /// <summary>Boots and waits until the PluginManager has its configuration.</summary>
+    protected static void WaitForPluginManager()
+    {
+        RunUntil(() => PluginManager.IsPluginManagerReady);
+    }
+
     /// <summary>Runs host commands, one a line, and gives back what they printed.</summary>
     protected string Host(string commands)
     {

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Android Java bridge: prints each call and returns the type's default.
+// Stand-in for Unity's Android Java bridge: prints each call and returns the type's default, unless the
+// stand-in of the Java side (stubs/AndroidJavaSide) answers it. Part of stubs/, see README.md.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -23,23 +24,18 @@ namespace UnityEngine
             Print("new " + className + "(" + Format(args) + ")");
         }
 
-        public void Call(string methodName, params object[] args) { Print(CallName(methodName, args)); }
+        public void Call(string methodName, params object[] args) { Call<object>(methodName, args); }
 
         public T Call<T>(string methodName, params object[] args)
         {
             string call = CallName(methodName, args);
             Print(call);
+            if (AndroidJavaSide.JavaSide.Answer(javaName, methodName, args, typeof(T), out object answer)) return (T)answer;
             return Result<T>(call);
         }
 
-        public void CallStatic(string methodName, params object[] args) { Print(CallName(methodName, args)); }
-
-        public T CallStatic<T>(string methodName, params object[] args)
-        {
-            string call = CallName(methodName, args);
-            Print(call);
-            return Result<T>(call);
-        }
+        public void CallStatic(string methodName, params object[] args) { Call<object>(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Call<T>(methodName, args); }
 
         public T GetStatic<T>(string fieldName)
         {
@@ -56,6 +52,7 @@ namespace UnityEngine
 
         static T Result<T>(string name)
         {
+            if (typeof(T) == typeof(object)) return default(T);
             if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject { javaName = name };
             return default(T);
         }

@@ -52,6 +52,9 @@ namespace UnityEngine
         /// <summary>Builds the scene of a level when SceneManager.LoadScene asks for it (set by the host).</summary>
         public static Action<string> SceneBuilder;
 
+        /// <summary>Raised when the engine starts afresh: the stand-ins of the phone's SDKs forget their state.</summary>
+        public static event Action Booting;
+
         /// <summary>Starts the engine afresh: an empty scene, the clock at zero, the platform as given.</summary>
         public static void Boot(RuntimePlatform platform, bool isEditor, string persistentDataPath)
         {
@@ -77,7 +80,32 @@ namespace UnityEngine
             Application.Boot(platform, isEditor, persistentDataPath);
             PlayerPrefs.Load();
             Input.Clear();
+            AndroidJavaSide.Phone.InstalledPackages.Clear();
+            Device.NativeDialog.Clear();
+            ForgetStaticEvents();
+            Booting?.Invoke();
             WWW.Clear();
+        }
+
+        // A new start of the app is a new process: nothing is subscribed to a static event yet. The static
+        // events of the game and of the SDK stand-ins are emptied (only Booting itself is kept).
+        static void ForgetStaticEvents()
+        {
+            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                string name = assembly.GetName().Name;
+                if (assembly.IsDynamic || name.StartsWith("System") || name.StartsWith("Microsoft") || name.StartsWith("xunit") || name == "netstandard" || name == "mscorlib" || name.StartsWith("testhost")) continue;
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (Type type in types)
+                {
+                    if (type.ContainsGenericParameters) continue;
+                    foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+                        if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly && !field.IsLiteral)
+                            if (!(type == typeof(Engine) && field.Name == nameof(Booting))) field.SetValue(null, null);
+                }
+            }
         }
 
         internal static void Register(GameObject go) { if (!go.isAsset) scene.Add(go); }

@@ -11,6 +11,8 @@ namespace UnityEngine
         sealed class LocalUser : ILocalUser
         {
             public string userName { get { return "Uninitialized"; } }
+            public string id { get { return "0"; } }
+            public bool authenticated { get { return false; } }
 
             public void Authenticate(Action<bool> callback)
             {
@@ -35,6 +37,18 @@ namespace UnityEngine
             callback?.Invoke(false);
         }
 
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            Console.WriteLine("[Social] ReportScore(" + score + ", \"" + board + "\")");
+            callback?.Invoke(false);
+        }
+
+        public static void LoadScores(string leaderboardID, Action<IScore[]> callback)
+        {
+            Console.WriteLine("[Social] LoadScores(\"" + leaderboardID + "\")");
+            callback?.Invoke(new IScore[0]);
+        }
+
         public static void ShowAchievementsUI() { Console.WriteLine("[Social] ShowAchievementsUI()"); }
         public static void ShowLeaderboardUI() { Console.WriteLine("[Social] ShowLeaderboardUI()"); }
     }
@@ -51,7 +65,17 @@ namespace UnityEngine.SocialPlatforms
 
     public interface ILocalUser : IUserProfile
     {
+        string id { get; }
+        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
+    }
+
+    public interface IScore
+    {
+        string userID { get; }
+        long value { get; }
+        int rank { get; }
+        string formattedValue { get; }
     }
 
     public interface IAchievement

@@ -25,5 +25,9 @@ namespace BRANODEX.Utils {
 		public static void LogWarning(string message) {
 			Debug.LogWarning(message);
 		}
+
+		public static void LogWarning(string message, object context) {
+			Debug.LogWarning(message, context as Object);
+		}
 	}
 }

@@ -1,0 +1,66 @@
+// Stand-in for the Android Java side of the phone: what it answers to the calls that the C# side makes
+// through AndroidJavaClass/AndroidJavaObject. It knows the phone's installed packages (none, unless a
+// test installs one), runs what is posted to the UI thread, and stands in for the maker's native plugin
+// com.tes.aidemandroidnative.Utils (its dialogs go through Device.NativeDialog and answer by
+// UnitySendMessage). Every other call gets the type's default. Part of stubs/, see README.md.
+using System;
+using System.Collections.Generic;
+using Device;
+using UnityEngine;
+
+namespace AndroidJavaSide
+{
+    public static class Phone
+    {
+        /// <summary>Packages installed on the phone besides the game; empty when the engine boots.</summary>
+        public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
+        public static string OSVersion = "10.0";
+        public static int SDKVersion = 29;
+        public static string Country = "US";
+        public static string Language = "en";
+    }
+
+    internal static class JavaSide
+    {
+        const string MakerPlugin = "com.tes.aidemandroidnative.Utils";
+
+        internal static bool Answer(string javaName, string method, object[] args, Type type, out object answer)
+        {
+            answer = null;
+            switch (method)
+            {
+                case "runOnUiThread":
+                    if (args.Length > 0 && args[0] is AndroidJavaRunnable runnable) runnable();
+                    return true;
+                case "getLaunchIntentForPackage":
+                    answer = Phone.InstalledPackages.Contains((string)args[0]) ? new AndroidJavaObject("android.content.Intent") : null;
+                    return true;
+            }
+            if (javaName == null || !javaName.StartsWith(MakerPlugin)) return false;
+            switch (method)
+            {
+                case "GetOSVersion": answer = Phone.OSVersion; return true;
+                case "GetSDKVersion": answer = Phone.SDKVersion; return true;
+                case "getISOCountry": answer = Phone.Country; return true;
+                case "getISOLanguage":
+                case "GetDeviceLanguage": answer = Phone.Language; return true;
+                case "GetAppVersion": answer = Application.version; return true;
+                case "GetBundleIdentifier": answer = Application.identifier; return true;
+                case "ShowPrompt":
+                    string[] buttons = { (string)args[4], (string)args[5] };
+                    int fields = args[3] == null ? 1 : 2;
+                    NativeDialog.Show((string)args[0], (string)args[1], buttons, fields, (pressed, typed) =>
+                    {
+                        if (pressed == buttons[0]) Frames.SendMessage("AndroidUtilitiesManager", "onPromptPositiveButtonPressed", string.Join("ValvitixAndroidNative", typed));
+                        else Frames.SendMessage("AndroidUtilitiesManager", "onPromptNegativeButtonPressed", null);
+                    });
+                    return true;
+                case "ShowPopup":
+                    string[] popupButtons = args[3] == null ? new[] { (string)args[2] } : new[] { (string)args[2], (string)args[3] };
+                    NativeDialog.Show((string)args[0], (string)args[1], popupButtons, 0, (pressed, typed) => Frames.SendMessage("AndroidUtilitiesManager", "onPopupButtonPressed", pressed));
+                    return true;
+            }
+            return false;
+        }
+    }
+}

@@ -1,0 +1,117 @@
+// Stand-in for Prime31's Google In-App Billing plugin for Android (GoogleIAB, GoogleIABManager): the
+// Play store of a phone whose user pays for nothing. Purchases fail unless a test's own call sets
+// PayForTests; the products' prices are what a test puts in Products. Answers come in the next frame.
+// Part of stubs/, see README.md.
+using System;
+using System.Collections.Generic;
+using Device;
+
+public class GooglePurchase
+{
+    public string productId;
+    public string orderId;
+    public string purchaseToken;
+
+    public override string ToString() { return productId + " (" + orderId + ")"; }
+}
+
+public class GoogleSkuInfo
+{
+    public string productId;
+    public string title;
+    public string price;
+    public string priceCurrencyCode;
+    public long priceAmountMicros;
+}
+
+public static class GoogleIABManager
+{
+    public static event Action billingSupportedEvent;
+    public static event Action<string> billingNotSupportedEvent;
+    public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
+    public static event Action<string> queryInventoryFailedEvent;
+    public static event Action<GooglePurchase> purchaseSucceededEvent;
+    public static event Action<string, int> purchaseFailedEvent;
+    public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
+    public static event Action<string> consumePurchaseFailedEvent;
+
+    internal static void BillingSupported() { billingSupportedEvent?.Invoke(); }
+    internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }
+    internal static void QueryInventoryFailed(string error) { queryInventoryFailedEvent?.Invoke(error); }
+    internal static void PurchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
+    internal static void PurchaseFailed(string error, int response) { purchaseFailedEvent?.Invoke(error, response); }
+    internal static void ConsumeSucceeded(GooglePurchase purchase) { consumePurchaseSucceededEvent?.Invoke(purchase); }
+    internal static void ConsumeFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
+}
+
+public static class GoogleIAB
+{
+    /// <summary>Only a test sets this: then purchases go through.</summary>
+    public static bool PayForTests;
+
+    /// <summary>The products the store knows, by id; a test fills it, the program never does.</summary>
+    public static readonly Dictionary<string, GoogleSkuInfo> Products = new Dictionary<string, GoogleSkuInfo>();
+
+    static readonly Dictionary<string, GooglePurchase> owned = new Dictionary<string, GooglePurchase>();
+    static bool started;
+    static int orders;
+
+    static GoogleIAB() { UnityEngine.Engine.Booting += Reset; }
+
+    public static void init(string publicKey)
+    {
+        Console.WriteLine("[GoogleIAB] init");
+        started = true;
+        Frames.Next(GoogleIABManager.BillingSupported);
+    }
+
+    public static void queryInventory(string[] skus)
+    {
+        Console.WriteLine("[GoogleIAB] queryInventory " + string.Join(",", skus));
+        Frames.Next(() =>
+        {
+            if (!started) { GoogleIABManager.QueryInventoryFailed("Billing service not started"); return; }
+            List<GooglePurchase> purchases = new List<GooglePurchase>();
+            List<GoogleSkuInfo> infos = new List<GoogleSkuInfo>();
+            foreach (string sku in skus)
+            {
+                if (owned.ContainsKey(sku)) purchases.Add(owned[sku]);
+                if (Products.ContainsKey(sku)) infos.Add(Products[sku]);
+            }
+            GoogleIABManager.QueryInventorySucceeded(purchases, infos);
+        });
+    }
+
+    public static void purchaseProduct(string sku)
+    {
+        Console.WriteLine("[GoogleIAB] purchaseProduct " + sku + (PayForTests ? "" : ": not paid"));
+        Frames.Next(() =>
+        {
+            if (!PayForTests) { GoogleIABManager.PurchaseFailed("User canceled. (response: 1:User Canceled)", 1); return; }
+            GooglePurchase purchase = new GooglePurchase { productId = sku, orderId = "GPA.test-" + (++orders), purchaseToken = "token-" + orders };
+            owned[sku] = purchase;
+            GoogleIABManager.PurchaseSucceeded(purchase);
+        });
+    }
+
+    public static void consumeProduct(string sku)
+    {
+        Console.WriteLine("[GoogleIAB] consumeProduct " + sku);
+        Frames.Next(() =>
+        {
+            GooglePurchase purchase;
+            if (!owned.TryGetValue(sku, out purchase)) { GoogleIABManager.ConsumeFailed("Item not owned: " + sku); return; }
+            owned.Remove(sku);
+            GoogleIABManager.ConsumeSucceeded(purchase);
+        });
+    }
+
+    /// <summary>A new phone: nothing owned, nothing paid, no products.</summary>
+    static void Reset()
+    {
+        PayForTests = false;
+        Products.Clear();
+        owned.Clear();
+        started = false;
+    }
+}
