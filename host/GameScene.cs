@@ -12,10 +12,12 @@ public static partial class GameScene
         camera.transform.position = new Vector3(0f, 0f, -10f);
         BuildPluginManager();
         BuildMenus();
+        BuildStore();
         BuildGame();
     }
 
     static partial void BuildPluginManager();
     static partial void BuildMenus();
+    static partial void BuildStore();
     static partial void BuildGame();
 }

@@ -484,7 +484,7 @@ public class AmazonIAPProvider : MonoBehaviour
     {
         inapp = PluginManager.GetLocalParameter(key);
 
-        if (inapp == null)
+        if (inapp == string.Empty)
         {
             if (PMLogger.DEBUG)
             {
@@ -501,7 +501,7 @@ public class AmazonIAPProvider : MonoBehaviour
     {
         key = PluginManager.GetLocalParameterKey(inapp);
 
-        if (key == null)
+        if (key == string.Empty)
         {
             if (PMLogger.DEBUG)
             {

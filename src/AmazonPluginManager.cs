@@ -41,6 +41,8 @@ public class AmazonPluginManager : AndroidPluginManager
         amazonStore.BuyInapp(key, isConsumable);
     }
 
+    // the Appstore wants no consume call: what is left of it is that the in-app is no longer held
+    public override void ConsumeInapp(string key) { amazonStore.DisableInappUnlocking(key); }
     public override bool IsInappBought(string key) { return amazonStore.IsInappBought(key); }
     public override void RestoreInapps() { amazonStore.RestoreInapps(); }
     public override void DisplayAppInStore(string appId) { amazonStore.DisplayAppInStore(appId); }

@@ -88,10 +88,11 @@ namespace UnityEngine
         }
 
         // A new start of the app is a new process: nothing is subscribed to a static event yet. The static
-        // events of the game and of the SDK stand-ins are emptied (only Booting itself is kept).
+        // events of the game and of the SDK stand-ins are emptied (only Booting itself is kept); those of this
+        // app's own load context only, since another build of it may run beside it (the tests' Amazon build).
         static void ForgetStaticEvents()
         {
-            foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (System.Reflection.Assembly assembly in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly).Assemblies)
             {
                 string name = assembly.GetName().Name;
                 if (assembly.IsDynamic || name.StartsWith("System") || name.StartsWith("Microsoft") || name.StartsWith("xunit") || name == "netstandard" || name == "mscorlib" || name.StartsWith("testhost")) continue;
