@@ -11,11 +11,13 @@ public static partial class GameScene
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0f, 0f, -10f);
         BuildPluginManager();
+        BuildServices();
         BuildMenus();
         BuildGame();
     }
 
     static partial void BuildPluginManager();
+    static partial void BuildServices();
     static partial void BuildMenus();
     static partial void BuildGame();
 }

@@ -1,10 +1,12 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
+using GooglePlayGames;
 using BRANODEX.Utils;
 
 /// <summary>
-/// Google Play Games (through Unity's Social API): sign-in, leaderboards, achievements and saved games.
+/// Google Play Games (through Unity's Social API, and the plugin's own calls where the Social API has none):
+/// sign-in, leaderboards, achievements and saved games.
 /// A player who signed in once is signed in again at the next start (PlayerPrefs GPGS_ENABLED).
 /// </summary>
 public class AndroidGameCenterProvider : MonoBehaviour
@@ -103,7 +105,13 @@ public class AndroidGameCenterProvider : MonoBehaviour
 
 	public void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope)
 	{
-		ShowLeaderboards(timeScope);
+		if (!IsSignedIn())
+		{
+			LogIn();
+			return;
+		}
+		OnFalseBackFromBackground();
+		PlayGamesPlatform.Instance.ShowLeaderboardUI(Id(leaderboardId));
 	}
 
 	public void ShowLeaderboards(LeaderboardTimeScope timeScope)
@@ -141,6 +149,16 @@ public class AndroidGameCenterProvider : MonoBehaviour
 		{
 			if (success && percent >= 100f)
 				achievements[id] = true;
+		});
+	}
+
+	/// <summary>Adds steps to an incremental achievement.</summary>
+	public void ReportAchievementStep(string achievementId, int step)
+	{
+		PlayGamesPlatform.Instance.IncrementAchievement(Id(achievementId), step, success =>
+		{
+			if (PMLogger.DEBUG)
+				PMLogger.Log("{PM} ReportAchievementStep " + achievementId + " +" + step + ": " + success, this);
 		});
 	}
 

@@ -192,14 +192,25 @@ public class AndroidStoreKitProvider : MonoBehaviour
 		return PlayerPrefs.GetInt(FastHash.GenerateFastUniqueHash(key), 0) == 1;
 	}
 
+	/// <summary>Gives a known in-app without a purchase (tests, reviews); the game hears of it as of a purchase.</summary>
 	public void UnlockInapp(string key)
 	{
-		PlayerPrefs.SetInt(FastHash.GenerateFastUniqueHash(key), 1);
+		if (PluginManager.GetLocalParameter(key) == string.Empty)
+		{
+			if (PMLogger.DEBUG)
+				PMLogger.Log("{PM} AndroidStoreKitProvider can't unlock unknown inapp " + key, this);
+			return;
+		}
+		if (!IsInappBought(key))
+		{
+			PlayerPrefs.SetInt(FastHash.GenerateFastUniqueHash(key), 1);
+			OnPurchaseSucesfull(key);
+		}
 	}
 
 	public void DisableInappUnlocking(string key)
 	{
-		PlayerPrefs.DeleteKey(FastHash.GenerateFastUniqueHash(key));
+		PlayerPrefs.SetInt(FastHash.GenerateFastUniqueHash(key), 0);
 	}
 
 	public string GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol)
@@ -214,24 +225,30 @@ public class AndroidStoreKitProvider : MonoBehaviour
 		return (info.priceAmountMicros / 1000000.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
 	}
 
+	/// <summary>The price's digits and its currency code, e.g. "4,99 EUR"; "0" for a product the store didn't list.</summary>
 	public string GetInappPriceWithoutSpecialCharacters(string key)
 	{
-		string symbol;
-		string price = GetInappPrice(key, true, out symbol);
+		string currency;
+		string price = GetInappPrice(key, true, out currency);
+		if (price == string.Empty)
+			return "0";
 		string result = string.Empty;
 		for (int i = 0; i != price.Length; i++)
 		{
 			if (char.IsDigit(price[i]) || price[i] == '.' || price[i] == ',')
 				result += price[i];
 		}
-		return result;
+		return result + " " + currency;
 	}
 
 	public void DisplayAppInStore(string appId)
 	{
+		if (!string.IsNullOrEmpty(appId))
+			OnFalseBackFromBackground();
 		DisplayAppInStore(appId, string.Empty);
 	}
 
+	/// <summary>The plugin manager itself blocks the coming back from the store in this form.</summary>
 	public void DisplayAppInStore(string appId, string banner)
 	{
 		if (string.IsNullOrEmpty(appId))
@@ -239,7 +256,6 @@ public class AndroidStoreKitProvider : MonoBehaviour
 			OnStoreFailToOpen(appId);
 			return;
 		}
-		OnFalseBackFromBackground();
 		openedStoreApp = appId;
 		Application.OpenURL("market://details?id=" + appId);
 		OnStoreIsOpen(appId);

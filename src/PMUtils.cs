@@ -29,6 +29,10 @@ public static class PMUtils {
 		return defaultValue;
 	}
 
+	public static void PlayerPrefsSetDate (string key, DateTime value) {
+		PlayerPrefs.SetString(key, value.ToBinary().ToString());
+	}
+
 	public static IEnumerator WaitForSecondsRealTime (float seconds) {
 		float end = Time.realtimeSinceStartup + seconds;
 		while (Time.realtimeSinceStartup < end)

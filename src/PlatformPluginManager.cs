@@ -288,6 +288,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         bannersMechanism.Initialize(transform, this);
 
         InitUtilityProviders();
+        ConnectRateThisApp();
 
         xmlLoader = FindObjectOfType<XmlLoader>();
         xmlLoader.XmlLoadedEvent += OnFirstConfigLoaded;
@@ -886,9 +887,55 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     #endregion
 
     #region Rate this app
-    public virtual bool CanShowRateThisApp() { return false; }
-    public virtual void ShowRateThisApp() { }
-    public virtual void CloseRateThisApp() { }
+    private RTAProvider rateThisApp;
+
+    /// <summary>Until the player has rated the app (RTAProvider sets PM_CAN_SHOW_RATE_ME then), and not while it is open.</summary>
+    public virtual bool CanShowRateThisApp()
+    {
+        return PlayerPrefs.GetInt("PM_CAN_SHOW_RATE_ME", 0) != 1 && !IsRateThisAppOpen();
+    }
+
+    public virtual void ShowRateThisApp()
+    {
+        if (IsRateThisAppOpen())
+            return;
+        if (rateThisApp == null)
+        {
+            if (providers.ContainsKey("RTA"))
+            {
+                rateThisApp = providers["RTA"] as RTAProvider;
+            }
+            else
+            {
+                GameObject go = new GameObject("RTAProvider", typeof(RTAProvider));
+                rateThisApp = go.GetComponent<RTAProvider>();
+                rateThisApp.Initialize(transform, null);
+            }
+            rateThisApp.RTAWasOpenEvent += OnRateThisAppWasOpen;
+        }
+        rateThisApp.ShowAd();
+    }
+
+    /// <summary>Closes the open dialog as the player's exit button does: not rated.</summary>
+    public virtual void CloseRateThisApp()
+    {
+        if (IsRateThisAppOpen())
+            FindObjectOfType<BRANODEX.RateThisApp.PMRTA>().ExitButtonPressed();
+    }
+
+    bool IsRateThisAppOpen()
+    {
+        BRANODEX.RateThisApp.PMRTA rta = FindObjectOfType<BRANODEX.RateThisApp.PMRTA>();
+        return rta != null && rta.RTAParent.activeSelf;
+    }
+
+    /// <summary>The dialog's answers, whoever opened it (the game, or an ad sequence's RTA).</summary>
+    void ConnectRateThisApp()
+    {
+        BRANODEX.RateThisApp.PMRTA.RateThisAppSuccessEvent += stars => OnRateThisAppSuccess();
+        BRANODEX.RateThisApp.PMRTA.RateThisAppSuccessWithMailEvent += (stars, mail) => OnRateThisAppSuccess();
+        BRANODEX.RateThisApp.PMRTA.RateThisAppFailEvent += OnRateThisAppFail;
+    }
     #endregion
 
     #region Sharing and social

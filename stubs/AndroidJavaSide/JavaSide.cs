@@ -1,8 +1,9 @@
 // Stand-in for the Android Java side of the phone: what it answers to the calls that the C# side makes
 // through AndroidJavaClass/AndroidJavaObject. It knows the phone's installed packages (none, unless a
-// test installs one), runs what is posted to the UI thread, and stands in for the maker's native plugin
-// com.tes.aidemandroidnative.Utils (its dialogs go through Device.NativeDialog and answer by
-// UnitySendMessage). Every other call gets the type's default. Part of stubs/, see README.md.
+// test installs one) and whether it is a TV (no, unless a test says so), runs what is posted to the UI
+// thread, and stands in for the maker's native plugin com.tes.aidemandroidnative.Utils (its dialogs go
+// through Device.NativeDialog and answer by UnitySendMessage). Every other call gets the type's default.
+// Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
 using Device;
@@ -18,6 +19,8 @@ namespace AndroidJavaSide
         public static int SDKVersion = 29;
         public static string Country = "US";
         public static string Language = "en";
+        /// <summary>A phone, unless a test makes it an Android TV.</summary>
+        public static bool IsAndroidTV;
     }
 
     internal static class JavaSide
@@ -44,6 +47,7 @@ namespace AndroidJavaSide
                 case "getISOCountry": answer = Phone.Country; return true;
                 case "getISOLanguage":
                 case "GetDeviceLanguage": answer = Phone.Language; return true;
+                case "IsAndroidTV": answer = Phone.IsAndroidTV; return true;
                 case "GetAppVersion": answer = Application.version; return true;
                 case "GetBundleIdentifier": answer = Application.identifier; return true;
                 case "ShowPrompt":

@@ -22,12 +22,17 @@ namespace Facebook.Unity
     /// <summary>
     /// The SDK's entry point. As on a phone without a Facebook account: Init succeeds in the next frame, a login,
     /// an app request or a share is cancelled by the user, a Graph call answers the Graph API's error for a call
-    /// without an access token, GetAppLink answers with no Url; every answer comes in the next frame. Each call
-    /// prints one line [Facebook] ... As in the SDK, a call that needs the SDK loaded before Init has completed
-    /// throws a NullReferenceException.
+    /// without an access token, GetAppLink answers with no Url (unless a test has set OpenedFromAppLink); every
+    /// answer comes in the next frame. Each call prints one line [Facebook] ... As in the SDK, a call that needs the
+    /// SDK loaded before Init has completed throws a NullReferenceException.
     /// </summary>
     public static class FB
     {
+        /// <summary>The Facebook app link the app was opened with: none, unless a test sets one.</summary>
+        public static string OpenedFromAppLink;
+
+        static FB() { Engine.Booting += () => OpenedFromAppLink = null; }
+
         // The SDK keeps its native side on this object; a new Engine.Boot destroys it, so the SDK starts afresh.
         static FacebookGameObject pluginObject;
 
@@ -132,12 +137,16 @@ namespace Facebook.Unity
         public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
         {
             FacebookGameObject facebook = Loaded("GetAppLink()");
-            Print("GetAppLink(): no app link");
+            Print("GetAppLink(): " + (OpenedFromAppLink == null ? "no app link" : OpenedFromAppLink));
             Dictionary<string, object> answer = new Dictionary<string, object>
             {
                 { "did_complete", true },
                 { "callback_id", facebook.NextCallbackId() }
             };
+            if (OpenedFromAppLink != null)
+            {
+                answer["url"] = OpenedFromAppLink;
+            }
             Answer(facebook, callback, new AppLinkResult(MiniJSON.Json.Serialize(answer)));
         }
 

@@ -83,7 +83,8 @@ namespace Facebook.Unity
         public bool Cancelled { get; private set; }
     }
 
-    // No answer of a phone without an account carries a token, a link, a request or a post: those stay null.
+    // No answer of a phone without an account carries a token, a request or a post: those stay null; a link only
+    // when the app was opened from one (FB.OpenedFromAppLink).
     internal sealed class LoginResult : ResultBase, ILoginResult
     {
         internal LoginResult(string rawResult) : base(rawResult)
@@ -97,6 +98,11 @@ namespace Facebook.Unity
     {
         internal AppLinkResult(string rawResult) : base(rawResult)
         {
+            object url;
+            if (ResultDictionary != null && ResultDictionary.TryGetValue("url", out url))
+            {
+                Url = url as string;
+            }
         }
 
         public string Url { get; private set; }
