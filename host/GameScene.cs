@@ -11,12 +11,14 @@ public static partial class GameScene
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0f, 0f, -10f);
         BuildPluginManager();
+        BuildServices();
         BuildMenus();
         BuildStore();
         BuildGame();
     }
 
     static partial void BuildPluginManager();
+    static partial void BuildServices();
     static partial void BuildMenus();
     static partial void BuildStore();
     static partial void BuildGame();
