@@ -332,11 +332,19 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         PMHelper.StartDebug();
     }
 
-    /// <summary>Takes the provider's tracking events and banners into the shared mechanisms.</summary>
+    /// <summary>Takes the provider's touch blocking, tracking events and banners into the shared mechanisms.</summary>
     void ConnectProvider(string tag, IProvider provider)
     {
         if (provider is IBannerProvider)
             bannersMechanism.AdProvider(tag, provider as IBannerProvider);
+        if (provider is ITouchesDisablingPossible)
+        {
+            ITouchesDisablingPossible touches = provider as ITouchesDisablingPossible;
+            touches.TouchesDisableEvent -= OnDisableAllTouches;
+            touches.TouchesDisableEvent += OnDisableAllTouches;
+            touches.TouchesEnableEvent -= OnEnableAllTouches;
+            touches.TouchesEnableEvent += OnEnableAllTouches;
+        }
         if (provider is IInterstitialTracking)
         {
             IInterstitialTracking tracking = provider as IInterstitialTracking;

@@ -16,6 +16,7 @@ public class ServicesTests : GameTest
     public ServicesTests()
     {
         WaitForPluginManager();
+        UnityEngine.Engine.Run(0.1f);
     }
 
     static string Printed(Action action)
@@ -132,7 +133,7 @@ public class ServicesTests : GameTest
     public void InstalledAppsComeFromThePhone()
     {
         AndroidJavaSide.Phone.InstalledPackages.Add("com.example.rollingsky");
-        Answers("click CheckInstalledApps", ""); // two frames later
+        Answers("click CheckInstalledApps", Status); // two frames later
         Answers("wait 0.1", "installed: com.example.rollingsky");
         Assert.True(PluginManager.AppIsInstalled("com.example.rollingsky"));
 

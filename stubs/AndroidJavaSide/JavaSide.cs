@@ -2,8 +2,9 @@
 // through AndroidJavaClass/AndroidJavaObject. It knows the phone's installed packages (none, unless a
 // test installs one) and whether it is a TV (no, unless a test says so), runs what is posted to the UI
 // thread, and stands in for the maker's native plugin com.tes.aidemandroidnative.Utils (its dialogs go
-// through Device.NativeDialog and answer by UnitySendMessage). Every other call gets the type's default.
-// Part of stubs/, see README.md.
+// through Device.NativeDialog and answer by UnitySendMessage) and its Audience Network rewarded video
+// bridge (loads in the next frame, plays to its end, answers by UnitySendMessage). Every other call gets
+// the type's default. Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
 using Device;
@@ -25,7 +26,11 @@ namespace AndroidJavaSide
 
     internal static class JavaSide
     {
+        static JavaSide() { Engine.Booting += () => fanVideoLoaded = false; }
+
         const string MakerPlugin = "com.tes.aidemandroidnative.Utils";
+        const string MakerFANVideo = "com.tes.aidemandroidnative.FANRewardedVideo";
+        static bool fanVideoLoaded;
 
         internal static bool Answer(string javaName, string method, object[] args, Type type, out object answer)
         {
@@ -39,6 +44,7 @@ namespace AndroidJavaSide
                     answer = Phone.InstalledPackages.Contains((string)args[0]) ? new AndroidJavaObject("android.content.Intent") : null;
                     return true;
             }
+            if (javaName != null && javaName.StartsWith(MakerFANVideo)) return FANVideo(method, args, out answer);
             if (javaName == null || !javaName.StartsWith(MakerPlugin)) return false;
             switch (method)
             {
@@ -62,6 +68,31 @@ namespace AndroidJavaSide
                 case "ShowPopup":
                     string[] popupButtons = args[3] == null ? new[] { (string)args[2] } : new[] { (string)args[2], (string)args[3] };
                     NativeDialog.Show((string)args[0], (string)args[1], popupButtons, 0, (pressed, typed) => Frames.SendMessage("AndroidUtilitiesManager", "onPopupButtonPressed", pressed));
+                    return true;
+            }
+            return false;
+        }
+
+        // The maker's Audience Network rewarded video: loads in the next frame, plays to its end when shown.
+        static bool FANVideo(string method, object[] args, out object answer)
+        {
+            answer = null;
+            switch (method)
+            {
+                case "isVideoReady":
+                    answer = fanVideoLoaded;
+                    return true;
+                case "cacheVideo":
+                    string loadReceiver = (string)args[1];
+                    Frames.Next(() => { fanVideoLoaded = true; Frames.SendMessage(loadReceiver, "VideoDidLoad", null); });
+                    return true;
+                case "showVideo":
+                    if (!fanVideoLoaded) return true;
+                    fanVideoLoaded = false;
+                    string receiver = (string)args[0];
+                    Console.WriteLine("[FAN] rewarded video shown");
+                    foreach (string message in new[] { "VideoWillLogImpression", "VideoDidComplete", "VideoWillClose", "VideoDidClose" })
+                        Frames.SendMessage(receiver, message, null);
                     return true;
             }
             return false;

@@ -55,7 +55,11 @@ public static class FlurryAndroid
             return;
         }
         Console.WriteLine("[Flurry] ad shown (" + adSpace + ")");
-        Frames.Next(() => FlurryAndroidManager.OnVideoCompleted(adSpace));
+        Frames.Next(() =>
+        {
+            FlurryAndroidManager.OnVideoCompleted(adSpace);
+            FlurryAndroidManager.OnSpaceDidDismiss(adSpace);
+        });
     }
 }
 
@@ -68,8 +72,10 @@ public static class FlurryAndroidManager
     public static event Action<string> onRenderFailedEvent;
     public static event Action<string> onApplicationExitEvent;
     public static event Action<string> onVideoCompletedEvent;
+    public static event Action<string> spaceDidDismissEvent;
 
     internal static void OnAdAvailableForSpace(string adSpace) { if (adAvailableForSpaceEvent != null) adAvailableForSpaceEvent(adSpace); }
     internal static void OnSpaceDidReceiveAd(string adSpace) { if (spaceDidReceiveAdEvent != null) spaceDidReceiveAdEvent(adSpace); }
     internal static void OnVideoCompleted(string adSpace) { if (onVideoCompletedEvent != null) onVideoCompletedEvent(adSpace); }
+    internal static void OnSpaceDidDismiss(string adSpace) { if (spaceDidDismissEvent != null) spaceDidDismissEvent(adSpace); }
 }

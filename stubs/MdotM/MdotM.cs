@@ -46,6 +46,7 @@ public static class MdotMAndroid
         }
         interstitialReady = false;
         Console.WriteLine("[MdotM] interstitial shown (" + appKey + ")");
+        Frames.Next(MdotMAndroidManager.OnDismissInterstitial);
     }
 
     public static void createBanner(Enum bannerSize, MdotMAdLocation location)
@@ -70,6 +71,8 @@ public class MdotMAndroidManager : MonoBehaviour
     public static event Action onReceiveInterstitialAdErrorEvent;
     public static event Action onReceiveBannerAdErrorEvent;
     public static event Action onReceiveClickInBannerAdEvent;
+    public static event Action onDismissInterstitialAdEvent;
 
     internal static void OnReceiveInterstitialAd() { if (onReceiveInterstitialAdEvent != null) onReceiveInterstitialAdEvent(); }
+    internal static void OnDismissInterstitial() { if (onDismissInterstitialAdEvent != null) onDismissInterstitialAdEvent(); }
 }

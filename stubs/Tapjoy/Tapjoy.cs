@@ -1,4 +1,4 @@
-// Stand-in for the Tapjoy SDK for Unity (TapjoyUnity.Tapjoy, TJPlacement): Connect succeeds on the next frame; a placement's content loads on the next frame, shows by printing a line and is dismissed on the next frame; events print; the currency balance starts at 0. Part of stubs/, see README.md.
+// Stand-in for the Tapjoy SDK for Unity (TapjoyUnity.Tapjoy, TJPlacement): Connect succeeds on the next frame; a placement's content loads on the next frame, shows by printing a line and is dismissed when it has played (a video placement's video for two seconds); events print; the currency balance starts at 0. Part of stubs/, see README.md.
 using System;
 using Device;
 
@@ -71,11 +71,8 @@ namespace TapjoyUnity
             });
         }
 
-        internal static void OnVideoPlayed()
-        {
-            if (OnVideoStart != null) OnVideoStart();
-            if (OnVideoComplete != null) OnVideoComplete();
-        }
+        internal static void OnVideoStarted() { if (OnVideoStart != null) OnVideoStart(); }
+        internal static void OnVideoCompleted() { if (OnVideoComplete != null) OnVideoComplete(); }
     }
 
     public class TJPlacement
@@ -89,6 +86,9 @@ namespace TapjoyUnity
         public static event Action<TJPlacement> OnContentReady;
         public static event Action<TJPlacement> OnContentShow;
         public static event Action<TJPlacement> OnContentDismiss;
+
+        // A video placement's video plays for two seconds.
+        const int VideoFrames = 100;
 
         TJPlacement(string name) { this.name = name; }
 
@@ -115,7 +115,7 @@ namespace TapjoyUnity
             });
         }
 
-        /// <summary>Shows the ready content; it plays (a video placement's video to its end) and is dismissed on the next frame.</summary>
+        /// <summary>Shows the ready content; a video placement's video plays to its end; then it is dismissed.</summary>
         public void ShowContent()
         {
             if (!ready)
@@ -125,10 +125,15 @@ namespace TapjoyUnity
             }
             available = ready = false;
             Console.WriteLine("[Tapjoy] " + name + " shown");
+            bool video = name.Contains("video");
             Frames.Next(() =>
             {
                 if (OnContentShow != null) OnContentShow(this);
-                Tapjoy.OnVideoPlayed();
+                if (video) Tapjoy.OnVideoStarted();
+            });
+            Frames.Later(video ? VideoFrames : 2, () =>
+            {
+                if (video) Tapjoy.OnVideoCompleted();
                 if (OnContentDismiss != null) OnContentDismiss(this);
             });
         }

@@ -82,31 +82,9 @@ namespace UnityEngine
             Input.Clear();
             AndroidJavaSide.Phone.InstalledPackages.Clear();
             Device.NativeDialog.Clear();
-            ForgetStaticEvents();
+            StaticState.Restore();
             Booting?.Invoke();
             WWW.Clear();
-        }
-
-        // A new start of the app is a new process: nothing is subscribed to a static event yet. The static
-        // events of the game and of the SDK stand-ins are emptied (only Booting itself is kept); those of this
-        // app's own load context only, since another build of it may run beside it (the tests' Amazon build).
-        static void ForgetStaticEvents()
-        {
-            foreach (System.Reflection.Assembly assembly in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Engine).Assembly).Assemblies)
-            {
-                string name = assembly.GetName().Name;
-                if (assembly.IsDynamic || name.StartsWith("System") || name.StartsWith("Microsoft") || name.StartsWith("xunit") || name == "netstandard" || name == "mscorlib" || name.StartsWith("testhost")) continue;
-                Type[] types;
-                try { types = assembly.GetTypes(); }
-                catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (Type type in types)
-                {
-                    if (type.ContainsGenericParameters) continue;
-                    foreach (System.Reflection.FieldInfo field in type.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
-                        if (typeof(Delegate).IsAssignableFrom(field.FieldType) && !field.IsInitOnly && !field.IsLiteral)
-                            if (!(type == typeof(Engine) && field.Name == nameof(Booting))) field.SetValue(null, null);
-                }
-            }
         }
 
         internal static void Register(GameObject go) { if (!go.isAsset) scene.Add(go); }
