@@ -128,7 +128,7 @@ namespace UnityEngine
 
         internal static Type FindType(string name)
         {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            foreach (Assembly assembly in System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Prefab).Assembly).Assemblies)
             {
                 Type type = assembly.GetType(name) ?? assembly.GetTypes().FirstOrDefault(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
                 if (type != null) return type;
