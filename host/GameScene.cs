@@ -12,6 +12,7 @@ public static partial class GameScene
         camera.transform.position = new Vector3(0f, 0f, -10f);
         BuildPluginManager();
         BuildServices();
+        BuildAds();
         BuildMenus();
         BuildStore();
         BuildGame();
@@ -19,6 +20,7 @@ public static partial class GameScene
 
     static partial void BuildPluginManager();
     static partial void BuildServices();
+    static partial void BuildAds();
     static partial void BuildMenus();
     static partial void BuildStore();
     static partial void BuildGame();

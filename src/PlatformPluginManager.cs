@@ -385,7 +385,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         {
             if (param.Value is ValvitixPromptXmlValue)
                 prompts[Variant(param.Key, "VALVITIX_PROMPT_")] = param.Value as ValvitixPromptXmlValue;
-            if (param.Value.Type != PMXmlValueType.sequence)
+            if (param.Value.Type != PMXmlValueType.sequence && !param.Key.Contains("_SEQUENCE_"))
                 continue;
             AdSequenceReader sequence = new AdSequenceReader();
             sequence.LoadAdSequence(param.Value.ToString());
@@ -396,9 +396,9 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
             else if (param.Key.StartsWith("PM_BANNERS_SEQUENCE_"))
                 bannersMechanism.AddSequence(Variant(param.Key, "PM_BANNERS_SEQUENCE_"), sequence);
             else if (param.Key.StartsWith("PM_VIDEOS_SEQUENCE_"))
-                freePoints.AddVideoAdsSequence(Variant(param.Key, "PM_VIDEOS_SEQUENCE_"), param.Value.ToString());
+                freePoints.AddVideoAdsSequence(Variant(param.Key, "PM_VIDEOS_SEQUENCE_").ToLower(), param.Value.ToString());
             else if (param.Key.StartsWith("PM_OFFERWALLS_SEQUENCE_"))
-                freePoints.AddOfferWallsSequence(Variant(param.Key, "PM_OFFERWALLS_SEQUENCE_"), param.Value.ToString());
+                freePoints.AddOfferWallsSequence(Variant(param.Key, "PM_OFFERWALLS_SEQUENCE_").ToLower(), param.Value.ToString());
         }
         if (valvitixPrompt == null)
         {

@@ -27,6 +27,17 @@ public abstract class GameTest
         RunUntil(() => PluginManager.IsPluginManagerReady);
     }
 
+    /// <summary>What an action prints.</summary>
+    protected static string Printed(Action action)
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
     /// <summary>Runs host commands, one a line, and gives back what they printed.</summary>
     protected string Host(string commands)
     {

@@ -19,16 +19,6 @@ public class ServicesTests : GameTest
         UnityEngine.Engine.Run(0.1f);
     }
 
-    static string Printed(Action action)
-    {
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
-    }
-
     /// <summary>Runs host commands; the services screen's status then tells the answer.</summary>
     void Answers(string commands, string status)
     {
