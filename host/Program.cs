@@ -89,7 +89,7 @@ public static class Program
                 string[] send = rest.Split(new[] { ' ' }, 3);
                 GameObject receiver = send.Length >= 2 ? GameObject.Find(send[0]) : null;
                 if (receiver == null) output.WriteLine("no object named " + send[0] + " to send to");
-                else receiver.SendMessage(send[1], send.Length > 2 ? send[2] : "", SendMessageOptions.DontRequireReceiver);
+                else receiver.SendMessage(send[1], Argument(receiver, send[1], send.Length > 2 ? send[2] : ""), SendMessageOptions.DontRequireReceiver);
                 Engine.Frame();
                 break;
             case "press":
@@ -111,6 +111,22 @@ public static class Program
         return true;
     }
 
+    /// <summary>The argument of `send`, as the receiving method takes it: text, or a number, true/false or an enum's name.</summary>
+    static object Argument(GameObject receiver, string methodName, string text)
+    {
+        if (text.Length == 0) return text;
+        foreach (MonoBehaviour behaviour in receiver.GetComponents<MonoBehaviour>())
+        {
+            System.Reflection.MethodInfo method = behaviour.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == 1);
+            if (method == null) continue;
+            Type type = method.GetParameters()[0].ParameterType;
+            if (type.IsEnum) return Enum.Parse(type, text, true);
+            if (type.IsPrimitive) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+        return text;
+    }
+
     static GameObject FindActive(string name)
     {
         return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).FirstOrDefault(g => g.name == name);
@@ -127,12 +143,25 @@ public static class Program
         return any;
     }
 
-    /// <summary>The stand-in's screen: the active objects that hold a text or an image.</summary>
+    /// <summary>Whether a canvas group above the object has faded it out (alpha 0), up to a group that ignores its parents.</summary>
+    static bool FadedOut(Transform t)
+    {
+        for (; t != null; t = t.parent)
+            foreach (CanvasGroup group in t.GetComponents<CanvasGroup>())
+            {
+                if (group.enabled && group.alpha <= 0f) return true;
+                if (group.ignoreParentGroups) return false;
+            }
+        return false;
+    }
+
+    /// <summary>The stand-in's screen: the active objects that hold a text or an image, not faded out.</summary>
     public static void Show(TextWriter output)
     {
         foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
         {
             GameObject go = t.gameObject;
+            if (FadedOut(t)) continue;
             Text text = go.GetComponent<Text>();
             TextMesh mesh = go.GetComponent<TextMesh>();
             Image image = go.GetComponent<Image>();

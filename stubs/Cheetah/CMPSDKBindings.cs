@@ -1,12 +1,18 @@
-// Stand-in for the Cheetah Mobile consent (CMP) SDK binding: no consent card is pending. Part of stubs/, see README.md.
+// Stand-in for the Cheetah Mobile consent (CMP) SDK binding: no consent card is pending, unless a test's own call
+// says so (until the next boot). Part of stubs/, see README.md.
 namespace Cheetah
 {
     public static class CMPSDKBindings
     {
-        /// <summary>Whether the settings button should show its red dot for a pending consent card: none is pending.</summary>
+        /// <summary>Only a test sets this: a consent card waits for the player.</summary>
+        public static bool SettingCardPendingForTests;
+
+        static CMPSDKBindings() { UnityEngine.Engine.Booting += () => SettingCardPendingForTests = false; }
+
+        /// <summary>Whether the settings button should show its red dot for a pending consent card.</summary>
         public static bool CMPCanShowSettingCardRedDot()
         {
-            return false;
+            return SettingCardPendingForTests;
         }
     }
 }

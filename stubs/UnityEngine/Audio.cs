@@ -28,6 +28,7 @@ namespace UnityEngine
         public AudioClip clip;
         public bool loop;
         public float pitch = 1f;
+        public float volume = 1f;
 
         // Seconds of the clip played since Play, at the source's pitch.
         float Elapsed { get { return (Time.time - playStartTime) * pitch; } }
@@ -58,5 +59,7 @@ namespace UnityEngine
             started = true;
             playStartTime = Time.time;
         }
+
+        public void Stop() { started = false; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): renderers, materials, shaders, meshes, TextMesh and Light as plain objects holding their values; nothing is drawn. Part of stubs/, see README.md.
+// Stand-in for the Unity engine (UnityEngine): renderers, materials, shaders, meshes, TextMesh, Light and the fog of RenderSettings as plain objects holding their values; nothing is drawn. Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
 
@@ -196,6 +196,13 @@ namespace UnityEngine
     {
         public string text = "";
         public float characterSize = 1f;
+        public Font font;
+    }
+
+    // The scene's render settings; only the fog's end distance is kept.
+    public static class RenderSettings
+    {
+        public static float fogEndDistance { get; set; } = 300f;
     }
 
     public class Light : Behaviour

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Application, Screen, SystemInfo, PlayerPrefs (one file under
-// persistentDataPath), Debug (to standard output) and QualitySettings. Part of stubs/, see README.md.
+// persistentDataPath), Debug (to standard output), Handheld (the activity indicator, printed) and QualitySettings. Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -69,10 +69,18 @@ namespace UnityEngine
         public static DeviceType deviceType { get { return DeviceType.Handheld; } }
         public static int processorCount { get { return Environment.ProcessorCount; } }
         public static string processorType { get { return System.Runtime.InteropServices.RuntimeInformation.ProcessArchitecture.ToString(); } }
-        public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+        /// <summary>The phone's memory in MB: this machine's, unless set (a test plays a phone with less).</summary>
+        public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
         public static int graphicsMemorySize { get { return 0; } }
         public static bool supportsShadows { get { return false; } }
         public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
+    }
+
+    // The phone's activity indicator (the spinning wheel over the app): each change is printed.
+    public static class Handheld
+    {
+        public static void StartActivityIndicator() { Console.WriteLine("[Handheld] activity indicator shown"); }
+        public static void StopActivityIndicator() { Console.WriteLine("[Handheld] activity indicator hidden"); }
     }
 
     public static class QualitySettings

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// One set of colours for a level's world.
+/// </summary>
+public class ColorSetEditor : MonoBehaviour
+{
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Globalization;
+using BRANODEX;
+
+/// <summary>
+/// The player's data (energy, counters, dates, settings), kept in the cloud save so that it follows the player
+/// to other devices. Dates are kept as ticks.
+/// </summary>
+public class UserDataManager
+{
+    private static UserDataManager instance;
+
+    public static UserDataManager Instance
+    {
+        get
+        {
+            if (instance == null)
+            {
+                instance = new UserDataManager();
+            }
+            return instance;
+        }
+    }
+
+    public int LoadInt(string key, int defaultValue)
+    {
+        return CloudSave.GetInt(key, defaultValue);
+    }
+
+    public bool LoadBool(string key, bool defaultValue)
+    {
+        return CloudSave.GetInt(key, defaultValue ? 1 : 0) != 0;
+    }
+
+    public DateTime? LoadDateTime(string key)
+    {
+        long ticks;
+        if (long.TryParse(CloudSave.GetString(key, string.Empty), NumberStyles.Integer, CultureInfo.InvariantCulture, out ticks))
+        {
+            return new DateTime(ticks);
+        }
+        return null;
+    }
+
+    public void Save(string key, int value)
+    {
+        CloudSave.SetInt(key, value);
+    }
+
+    public void Save(string key, bool value)
+    {
+        CloudSave.SetInt(key, value ? 1 : 0);
+    }
+
+    public void Save(string key, DateTime value)
+    {
+        CloudSave.SetString(key, value.Ticks.ToString(CultureInfo.InvariantCulture));
+    }
+}

@@ -1,0 +1,325 @@
+// The game's shell and its screens, through the scene that host/GameScene.Game.cs builds: energy, rewarded videos
+// (the failure path: no video provider yet), special events, sharing a run, texts and languages, graphics quality,
+// settings and the small screens.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using AssemblyCSharp;
+using Levels;
+using Monetyzation;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class GameShellTests : GameTest, IDisposable
+{
+    readonly int memory = SystemInfo.systemMemorySize;
+
+    public GameShellTests()
+    {
+        ForgetTranslators();
+        WaitForPluginManager();
+        Engine.Frame();
+    }
+
+    public void Dispose()
+    {
+        AndroidJavaSide.Phone.Country = "US";
+        Application.systemLanguage = SystemLanguage.English;
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        SystemInfo.systemMemorySize = memory;
+    }
+
+    // a new start of the app is a new process: the translators of an earlier start are not in its list
+    static void ForgetTranslators()
+    {
+        ((IList)typeof(TextTranslator).GetField("allTranslators", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+    }
+
+    /// <summary>The player comes back: the app starts again on the same data.</summary>
+    void Relaunch()
+    {
+        Program.Boot(DataPath);
+        ForgetTranslators();
+    }
+
+    /// <summary>The config that the server gives this start (set before the game reads it).</summary>
+    static void ServeConfig(string key, string value)
+    {
+        PluginManager.PluginManagerIsReadyEvent += () => PluginManager.RefreshConfig(new Dictionary<string, string> { { key, value } });
+    }
+
+    /// <summary>An object of the game's scene, active or not.</summary>
+    static GameObject Obj(string name)
+    {
+        return GameObject.Find("Game").GetComponentsInChildren<Transform>(true).First(t => t.name == name).gameObject;
+    }
+
+    static T Find<T>(string name) { return Obj(name).GetComponent<T>(); }
+
+    static string Shown(string name) { return Find<Text>(name).text; }
+
+    static int Data(string key) { return UserDataManager.Instance.LoadInt(key, 0); }
+
+    static LevelBase Intro { get { return Find<LevelBase>("Intro"); } }
+
+    string Run(string commands) { return Host("click PlayButton\nclick TapToPlay\nwait 0.1\n" + commands); }
+
+    [Fact]
+    public void EnergyStartsFullIsSpentOnPlayAndItsReturnIsNotified()
+    {
+        List<int> changes = new List<int>();
+        EnergyController.Instance.OnEnergyChangedEvent += changes.Add;
+        Assert.Equal("15/15", Shown("EnergyText"));
+        Assert.True(GameController.Instance.IsFirstLaunch);
+
+        string printed = Host("click PlayButton\nwait 0.5\nshow");
+
+        Assert.Equal(GameState.TAP_TO_PLAY, GameController.Instance.CurrentGameState);
+        Assert.Equal(14, Data("energy"));
+        Assert.Equal(new[] { 14 }, changes);
+        Assert.Contains("EnergyText: \"14/15\"", printed);
+        Assert.Contains("EnergyUsedText: \"-1\"", printed);
+        Assert.Matches("RechargeCounterText: \"0[12]:[0-9]{2}\"", printed);
+        Assert.Contains("scheduleLocalNotification(\"Cubes recharged. Let's dance again.\"", printed);
+    }
+
+    [Fact]
+    public void EnergyComesBackOneByOneForTheTimeTheGameWasAway()
+    {
+        UserDataManager.Instance.Save("energy", 10);
+        UserDataManager.Instance.Save("startCountingRechargeEnergy", DateTime.Now.AddSeconds(-250));
+        Relaunch();
+        int inited = -1;
+        EnergyController.Instance.OnEnergyInitedEvent += energy => inited = energy;
+
+        WaitForPluginManager();
+        RunUntil(() => Data("energy") == 12);
+
+        Assert.False(GameController.Instance.IsFirstLaunch);
+        Assert.Equal(12, inited);
+        string printed = Host("wait 0.5\nshow");
+        Assert.Contains("EnergyText: \"12/15\"", printed);
+        Assert.Contains("EnergyAddedText: \"+2\"", printed);
+    }
+
+    [Fact]
+    public void ByAllTheEnergyComesBackWholeOnceItsTimeHasPassed()
+    {
+        UserDataManager.Instance.Save("energy", 0);
+        UserDataManager.Instance.Save("RechargeTime", DateTime.Now.AddSeconds(-60));
+        Relaunch();
+        ServeConfig("DL_EnergyRechargeMethod", "byall");
+
+        WaitForPluginManager();
+        RunUntil(() => Data("energy") == 15);
+
+        Assert.Equal(EnergyRechargeMethod.ByAll, EnergyController.Instance.EnergyRechargeMethod);
+        Assert.Equal(1, Data("numberOfRecharges"));
+        Assert.Contains("EnergyRefilledText: \"Energy refilled!\"", Host("wait 0.5\nshow"));
+        Assert.DoesNotContain("EnergyRefilledText", Host("click EnergyRefilledOk\nwait 0.5\nshow"));
+
+        // spent to the last cube, the time to refill starts at the end of the run
+        for (int i = 0; i < 15; i++) EnergyController.Instance.ConsumeEnergy();
+        Assert.False(EnergyController.Instance.ConsumeEnergy());
+        string printed = Host("wait 0.5\nsend GameController SetGameState GAME_OVER");
+        Assert.Equal(0, Data("energy"));
+        Assert.InRange(EnergyController.Instance.SecondsToFullRecharge, 118, 120);
+        Assert.Contains("scheduleLocalNotification(\"Cubes recharged. Let's dance again.\"", printed);
+    }
+
+    [Fact]
+    public void InfinityModeSpendsNothingShowsItsTimeLeftAndLastsLongerOnTheWeekendOffer()
+    {
+        EnergyController energy = EnergyController.Instance;
+        energy.InfinityMode = true;
+        Assert.True(energy.ConsumeEnergy());
+        Assert.Equal(15, Data("energy"));
+        string printed = Host("wait 0.1\nshow");
+        Assert.Contains("InfinityTimeText: \"23:59\"", printed);
+        Assert.DoesNotContain("EnergyText", printed);
+
+        energy.ExtendInfinityModeIfEnabled(60);
+        Assert.Contains("InfinityTimeText: \"24:59\"", Host("wait 0.1\nshow"));
+        PluginManager.RefreshConfig(new Dictionary<string, string> { { "DL_InfinityWeekendMode", "true" } });
+        energy.InfinityMode = true;
+        Assert.Contains("InfinityTimeText: \"47:59\"", Host("wait 0.1\nshow"));
+
+        energy.InfinityMode = false;
+        printed = Host("wait 0.1\nshow");
+        Assert.Contains("EnergyText: \"15/15\"", printed);
+        Assert.DoesNotContain("InfinityTimeText", printed);
+    }
+
+    [Fact]
+    public void AVideoAskedForWithoutAnyVideoAdEndsInTheFailurePath()
+    {
+        string printed = Host("click EnergyVideoButton\nwait 1\nshow");
+        Assert.Contains("LoadingContent: [image]", printed);
+
+        printed = Host("wait 5\nshow");
+        Assert.Contains("\"Get HP interface\")", printed);
+        Assert.Contains("VideoStatus: \"EnergyVideoButton: no video\"", printed);
+        Assert.DoesNotContain("LoadingContent", printed);
+        Assert.False(AdsController.Instance.IsWatchingVideo);
+        Assert.Equal(15, Data("energy"));
+        Assert.Equal(0, Data("WideoWatchedCount_RECHARGE_ENERGY"));
+    }
+
+    [Fact]
+    public void AVideoTypeWatchedItsMostTimesWaitsForItsTimeThenComesBack()
+    {
+        UserDataManager.Instance.Save("WideoWatchedCount_OPEN_LUCKYBOX", 10);
+        UserDataManager.Instance.Save("LastVideoWatchedDay_OPEN_LUCKYBOX", DateTime.Now.AddHours(2));
+        Relaunch();
+        WaitForPluginManager();
+
+        string printed = Host("wait 1\nshow");
+        Assert.Matches("LuckyBoxVideoButtonTime: \"01:59:[0-9]{2}\"", printed);
+        Assert.False(Find<Button>("LuckyBoxVideoButton").enabled);
+        Assert.Equal(0f, Find<CanvasGroup>("LuckyBoxVideoButtonAvailable").alpha);
+        Assert.Contains("EnergyVideoButtonReward: \"Get 15 cubes\"", printed);
+        Assert.True(Find<Button>("EnergyVideoButton").enabled);
+
+        UserDataManager.Instance.Save("LastVideoWatchedDay_OPEN_LUCKYBOX", DateTime.Now.AddSeconds(-1));
+        Relaunch();
+        WaitForPluginManager();
+        printed = Host("wait 1\nshow");
+        Assert.DoesNotContain("LuckyBoxVideoButtonTime", printed);
+        Assert.Equal(0, Data("WideoWatchedCount_OPEN_LUCKYBOX"));
+        Assert.True(Find<Button>("LuckyBoxVideoButton").enabled);
+    }
+
+    [Fact]
+    public void AtGameOverDuringAnEventTheGemsOfTheRunCanBeDoubledByVideo()
+    {
+        Intro.SpecialGemsCollected = 5;
+        string printed = Run("send GameController SetGameState GAME_OVER\nwait 1\nshow");
+        Assert.Contains("DoubleGemsCount: \"+5\"", printed);
+        Assert.DoesNotContain("CoinsText", printed);
+
+        printed = Host("click DoubleGemsVideoButton\nwait 6\nshow");
+        Assert.Contains("\"Event cube\")", printed);
+        Assert.Contains("setLabel(\"result=Fail to show the ad\")", printed);
+        Assert.Contains("VideoStatus: \"DoubleGemsVideoButton: no video\"", printed);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        Assert.Contains("[Dialog] No internet: Connect to the internet to watch a video. [Ok]", Host("click DoubleGemsVideoButton\npress Ok"));
+
+        printed = Host("click DoubleGemsClose\nwait 1\nshow");
+        Assert.DoesNotContain("DoubleGemsCount", printed);
+        Assert.Contains("CoinsText", printed);
+        Assert.Contains("setLabel(\"action=Close button clicked\")", printed);
+
+        // when no event is on, nothing is offered
+        PluginManager.RefreshConfig(new Dictionary<string, string>());
+        Assert.DoesNotContain("DoubleGemsCount", Host("click HomeButton\n") + Run("send GameController SetGameState GAME_OVER\nwait 1\nshow"));
+    }
+
+    [Fact]
+    public void TheSpecialGiftPanelFillsWithTheGemsHeldAndOpensTheGiftTheyReach()
+    {
+        SpecialGemsController.Instance.Increase(60);
+        string printed = Host("click SpecialEventButton\nwait 1.5\nshow");
+        Assert.Contains("GiftGems: \"60\"", printed);
+        Assert.Contains("GiftFirstPopupText: \"Special event\"", printed);
+        Assert.Contains("Gift2Price: \"150\"", printed);
+        Assert.Contains("LinePreview: [picture 512x512]", printed);
+        Assert.DoesNotContain("CoinsText", printed);
+        Assert.True(Find<ParticlesController>("ProgressParticles").GetComponentInChildren<ParticleSystem>().isPlaying);
+
+        printed = Host("click GiftInfoButton\nwait 3\nshow");
+        Assert.Contains("GiftSecondPopupCloseLabel", printed);
+        Assert.DoesNotContain("GiftFirstPopupText", printed);
+        Assert.Equal(1, Data("openedSpecialGifts"));
+        Assert.Equal(10, Data("specialGems"));
+        Assert.Equal(50f / 300f, Find<Image>("GiftProgress").fillAmount, 3);
+
+        // shown again: the gift is open, the bar goes on towards the next one, a video offers more gems
+        Host("send GameController SetLastGameState\nwait 1\nclick SpecialEventButton\nwait 2");
+        Assert.True(Obj("Gift1Opened").activeSelf);
+        Assert.False(Obj("Gift2Opened").activeSelf);
+        Assert.False(Obj("GiftFirstPopup").activeSelf);
+        Assert.Equal(0.2f, Find<Image>("GiftProgress").fillAmount, 3);
+        Assert.True(Obj("GiftVideoContent").activeSelf);
+        Assert.Contains("CoinsText", Host("send GameController SetLastGameState\nwait 1\nshow"));
+        Assert.Equal(GameState.MENU, GameController.Instance.CurrentGameState);
+    }
+
+    [Fact]
+    public void ARunWorthSharingOffersTheShareAndSharesThePictureWithTheGameLink()
+    {
+        Intro.PercentInfo.ActualPercent = 80;
+        Intro.PercentInfo.ReachedHighScore = true;
+        string printed = Run("send GameController SetGameState GAME_OVER\nwait 0.5\nshow");
+        Assert.Contains("SharePicture: [picture 1080x1920]", printed);
+        Assert.DoesNotContain("EndingButtonsText", printed);
+        Assert.True(File.Exists(Path.Combine(DataPath, "screenshot.png")) && File.Exists(Path.Combine(DataPath, "facebookScreenshot.png")));
+        Assert.True(Find<AnimContainer>("ShareButton").isAnim);
+        Assert.False(Obj("EndingRewards").activeSelf);
+        Host("wait 3");
+        Assert.True(Obj("EndingRewards").activeSelf);
+
+        printed = Host("click ShareButton\nwait 1.5\nshow");
+        Assert.Contains("[Handheld] activity indicator shown", printed);
+        Assert.Contains("[Sharing] IsCN(false)", printed);
+        Assert.Contains("Can you beat 80% in #DancingLine? Come Play With Me!\nhttps://play.google.com/store/apps/details?id=com.example.dancingline\" + image 1080x1920", printed);
+        Assert.Contains("SharePreviewPicture: [picture 1080x1920]", printed);
+        Assert.False(Find<AnimContainer>("ShareButton").isAnim);
+
+        printed = Host("resume\nwait 1\nshow");
+        Assert.Contains("[Handheld] activity indicator hidden", printed);
+        Assert.DoesNotContain("SharePreviewPicture", printed);
+        Host("click HomeButton");
+        Assert.Null(Find<RawImage>("SharePicture").texture);
+    }
+
+    [Fact]
+    public void TheShareIsOfferedAfterARunOfHighscoreFromThePercentOnOrAtTheEndWithTheLevelsPicture()
+    {
+        Host("click SettingsGear\nclick SettingsBackButton");
+        RunUntil(() => File.Exists(Path.Combine(DataPath, "Intro", "xmas_512.jpg")));
+
+        foreach (var run in new[] { (50, false, ""), (30, true, ""), (100, false, "512x512") })
+        {
+            Intro.PercentInfo.ActualPercent = run.Item1;
+            Intro.PercentInfo.ReachedHighScore = run.Item2;
+            string printed = Run("send GameController SetGameState GAME_OVER\nwait 0.5\nshow");
+            Assert.Equal(run.Item3 != "", printed.Contains("SharePicture: [picture " + run.Item3));
+            Assert.Equal(run.Item3 == "", printed.Contains("EndingButtonsText"));
+            Host("click HomeButton");
+        }
+
+        // a game over that does not end a run offers nothing and takes no picture
+        File.Delete(Path.Combine(DataPath, "screenshot.png"));
+        string shown = Host("click HomeButton\nsend GameController SetGameState GAME_OVER\nwait 0.5\nshow");
+        Assert.Contains("EndingButtonsText", shown);
+        Assert.False(File.Exists(Path.Combine(DataPath, "screenshot.png")));
+    }
+
+    [Fact]
+    public void SharePicturesAreDownloadedOneAtATimeForTheLevelInFocus()
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            Host("click SettingsGear\nclick SettingsBackButton");
+            RunUntil(() => (PlayerPrefs.GetString("ShareDownloadedImages_Intro") + PlayerPrefs.GetString("ShareDownloadedSpecialImages_Intro")).Count(c => c == ',') >= Math.Min(i + 1, 3));
+        }
+        Assert.Equal(new[] { "day_512.jpg", "night_512.jpg", "xmas_512.jpg" }, Directory.GetFiles(Path.Combine(DataPath, "Intro")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Matches("^night_512.jpg-[^-]+-1,day_512.jpg-[^-]+-1,$", PlayerPrefs.GetString("ShareDownloadedImages_Intro"));
+        Assert.Equal("xmas_512.jpg-12/31/2099 00:00:00-1,", PlayerPrefs.GetString("ShareDownloadedSpecialImages_Intro"));
+        Assert.False(Directory.Exists(Path.Combine(DataPath, "Storm")));
+        Assert.Equal(512, ShareImageDownloader.Instance.GetRandomTexture(Intro).width);
+
+        // on a phone with little memory the small pictures are asked for; the server has none
+        SystemInfo.systemMemorySize = 1024;
+        Program.Boot(DataPath + "-small");
+        WaitForPluginManager();
+        Host("wait 0.5\nclick SettingsGear\nclick SettingsBackButton\nwait 1\nclick SettingsGear\nclick SettingsBackButton\nwait 1");
+        Assert.Equal(0, PlayerPrefs.GetInt("ShareDefaultQuality"));
+        Assert.False(Directory.Exists(Path.Combine(DataPath + "-small", "Intro")));
+        Assert.Null(ShareImageDownloader.Instance.GetRandomTexture(Find<LevelBase>("Intro")));
+    }
+}
