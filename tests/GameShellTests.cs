@@ -322,4 +322,186 @@ public class GameShellTests : GameTest, IDisposable
         Assert.False(Directory.Exists(Path.Combine(DataPath + "-small", "Intro")));
         Assert.Null(ShareImageDownloader.Instance.GetRandomTexture(Find<LevelBase>("Intro")));
     }
+
+    [Fact]
+    public void TextsComeInTheDevicesLanguageThenInTheOneChosenRightToLeftForArabic()
+    {
+        Application.systemLanguage = SystemLanguage.Polish;
+        Relaunch();
+        string printed = Host("wait 0.5\nclick SettingsGear\nwait 0.5\nshow");
+        Assert.Contains("SettingsBackButtonLabel: \"Wstecz\"", printed);
+        Assert.Contains("LikeUsButtonLabel: \"Polub nas\"", printed);
+
+        printed = Host("click LanguageButton\nclick Arabic\nwait 0.5\nshow");
+        Assert.Equal(GameState.SETTINGS, GameController.Instance.CurrentGameState);
+        Assert.Equal("Arabic", PlayerPrefs.GetString("UsedLanguage"));
+        Assert.Contains("SettingsBackButtonLabel: \"عوجر\"", printed);
+        Assert.DoesNotContain("HealthyGamingNotice", printed);
+
+        printed = Host("click LanguageButton\nclick ChineseSimplified\nwait 0.5\nshow");
+        Assert.Contains("SettingsBackButtonLabel: \"返回\"", printed);
+        Assert.Contains("HealthyGamingNotice", printed);
+        Assert.Contains("[Sharing] IsCN(true)", Host("click SettingsBackButton\n") + Run("send GameController SetGameState GAME_OVER\nclick ShareButton\nwait 1.5"));
+    }
+
+    static TextTranslator Translated(string key, string tag, TextTranslator.WrapMode wrap, params string[] inserted)
+    {
+        GameObject go = new GameObject(key, typeof(RectTransform), typeof(Text));
+        go.GetComponent<RectTransform>().sizeDelta = new Vector2(400f, 100f);
+        go.GetComponent<Text>().fontSize = 40;
+        TextTranslator translator = go.AddComponent<TextTranslator>();
+        translator.key = key;
+        translator.tag = tag;
+        translator.wrapMode = wrap;
+        translator.textToInsert = inserted;
+        return translator;
+    }
+
+    [Fact]
+    public void ATranslatedTextTakesItsInsertsFormatAndBoxAndAGroupTakesOneSize()
+    {
+        const string longKey = "Your energy is empty, please allow us to notify you when its recharged.";
+        TextTranslator cubes = Translated("Get X cubes", null, TextTranslator.WrapMode.WrapNotAllowed, "15");
+        cubes.textToReplace = new[] { "X" };
+        cubes.textFormatting = Translator.TextFormatting.ToUpper;
+        TextTranslator unknown = Translated("Level %x of %x", null, TextTranslator.WrapMode.WrapNotAllowed, "2", "5");
+        TextTranslator shrunk = Translated(longKey, "group", TextTranslator.WrapMode.WrapNotAllowed);
+        TextTranslator ok = Translated("Ok", "group", TextTranslator.WrapMode.WrapNotAllowed);
+        TextTranslator wrapped = Translated(longKey, null, TextTranslator.WrapMode.WrapAllowed);
+        Engine.Frame();
+
+        Assert.Equal("GET 15 CUBES", cubes.GetComponent<Text>().text);
+        Assert.Equal("Level 2 of 5", unknown.GetComponent<Text>().text);
+        Assert.Equal(11, shrunk.GetComponent<Text>().fontSize);
+        Assert.Equal(11, ok.GetComponent<Text>().fontSize);
+        Text lines = wrapped.GetComponent<Text>();
+        Assert.Contains("\n", lines.text);
+        Assert.All(lines.text.Split('\n'), line => Assert.True(line.Length * lines.fontSize * 0.5f <= 400f, line));
+
+        // in Arabic the characters run from the right and the first words stay on the first row
+        Translator.UseLanguage("Arabic");
+        Assert.True(lines.text.Split('\n').Length > 1);
+        Assert.Equal(Translator.GetString(longKey), string.Join(" ", lines.text.Split('\n').Select(row => new string(row.Reverse().ToArray()))));
+        Translator.UseLanguage("Klingon");
+        Assert.Equal("Arabic", Translator.usedLanguage);
+    }
+
+    [Fact]
+    public void QualityIsFirstChosenFromThePhonesMemoryThenCycledAndKept()
+    {
+        SystemInfo.systemMemorySize = 1500;
+        Program.Boot(DataPath + "-quality");
+        List<int> levels = new List<int>();
+        QualitySettingsButton.OnQualityLevelChanged += levels.Add;
+        Host("wait 0.5\nclick SettingsGear\nwait 0.5");
+
+        Assert.Equal(new[] { 3, 1 }, levels);
+        Assert.Equal(1, QualitySettings.GetQualityLevel());
+        Assert.Equal("QUALITY: MEDIUM", Shown("QualityText"));
+        Assert.False(Camera.main.GetComponent<UnityStandardAssets.ImageEffects.DepthOfField>().enabled);
+        Assert.False(Camera.main.GetComponent<UnityStandardAssets.ImageEffects.TiltShift>().enabled);
+
+        Assert.Contains("QualityText: \"QUALITY: LOW\"", Host("click QualityButton\nshow"));
+        Assert.Contains("QualityText: \"QUALITY: ULTRA\"", Host("click QualityButton\nshow"));
+        Assert.Equal(3, UserDataManager.Instance.LoadInt(SystemInfo.deviceName + "savedQualitySettingsDataName", -1));
+
+        SystemInfo.systemMemorySize = 1000;
+        Program.Boot(DataPath + "-quality");
+        Host("wait 0.5\nclick SettingsGear\nwait 0.5");
+        Assert.Equal(3, QualitySettings.GetQualityLevel());
+    }
+
+    [Fact]
+    public void TheSettingsButtonShowsAPendingConsentAndTheSettingsStackTheirButtons()
+    {
+        Cheetah.CMPSDKBindings.SettingCardPendingForTests = true;
+        Host("click SettingsGear\nwait 0.5\nclick SettingsBackButton\nwait 1");
+        Assert.True(Obj("RedDot").activeSelf);
+        Assert.True(Obj("RedDot").transform.localScale.x > 1f);
+        Host("click SettingsGear\nwait 0.5");
+        Assert.False(Obj("RedDot").activeSelf);
+
+        Assert.Equal(new[] { 0f, 200f, 400f }, new[] { "LanguageButton", "QualityButton", "LikeUsButton" }.Select(b => Find<RectTransform>(b).anchoredPosition.y));
+        Assert.Equal(-200f, Find<RectTransform>("SettingsButtons").anchoredPosition.y);
+        Obj("QualityButton").SetActive(false);
+        Engine.Frame();
+        Assert.Equal(200f, Find<RectTransform>("LikeUsButton").anchoredPosition.y);
+        Assert.Equal(-100f, Find<RectTransform>("SettingsButtons").anchoredPosition.y);
+
+        // no red dot once the ads are removed
+        PlayerPrefs.SetInt("PM_BLOCK_ADS_AFTER_INAPP", 1);
+        Host("click SettingsBackButton\nwait 1");
+        Assert.False(Obj("RedDot").activeSelf);
+    }
+
+    [Fact]
+    public void LikeUsOpensTheRegionsSocialPageOnceRewardedAndTheLinksComeFromTheConfig()
+    {
+        string printed = Host("click SettingsGear\nwait 0.5\nshow\nclick LikeUsButton\nwait 0.5\nshow");
+        Assert.Contains("LikeUsRewardText: \"+100\"", printed);
+        Assert.Contains("[Application] OpenURL https://facebook.example/dancingline", printed);
+        Assert.Equal(100, Data("coins"));
+        Assert.False(Obj("LikeUsReward").activeSelf);
+        Host("click LikeUsButton");
+        Assert.Equal(100, Data("coins"));
+
+        AndroidJavaSide.Phone.Country = "CN";
+        printed = Host("resume\nclick LikeUsButton");
+        Assert.Contains("[Application] OpenURL https://weibo.example/dancingline", printed);
+        Assert.Equal(200, Data("coins"));
+
+        printed = Host("click PrivacyPolicyButton\nclick TermsofServiceButton\nclick AdChoicesButton\nclick DataButton");
+        Assert.Equal(new[] { "privacy", "terms", "ads", "data" }, printed.Split('\n').Where(l => l.StartsWith("[Application] OpenURL")).Select(l => l.Substring(l.LastIndexOf('/') + 1)));
+    }
+
+    [Fact]
+    public void DataManagementIsOfferedInEuropeAndAsksBeforeItsChoice()
+    {
+        Host("click SettingsGear\nwait 0.5");
+        Assert.False(Obj("DataManagementLabel").activeSelf);
+        Assert.False(Find<Image>("DataManagementButton").enabled);
+        Assert.False(Find<Button>("DataManagementTap").enabled);
+        Assert.True(Find<LayoutElement>("DataManagementLayout").ignoreLayout);
+
+        AndroidJavaSide.Phone.Country = "DE";
+        Host("click SettingsBackButton\nwait 0.5\nclick SettingsGear\nwait 0.5\nclick DataManagementTap\nwait 0.5");
+        Assert.Equal(GameState.DATA_MANAGEMENT, GameController.Instance.CurrentGameState);
+        string printed = Host("click DontCollectButton\nwait 0.5\nshow\nclick QuestionYes\nwait 0.5\nshow");
+        Assert.Contains("QuestionText: \"<b>Don’t collect my data</b>", printed);
+        Assert.Contains("QuestionYesText: \"Confirm\"", printed);
+        Assert.Contains("Clicked CONFIRM", printed);
+        Assert.Equal(1, printed.Split(new[] { "QuestionText" }, StringSplitOptions.None).Length - 1);
+        Host("click DataBackButton");
+        Assert.Equal(GameState.SETTINGS, GameController.Instance.CurrentGameState);
+    }
+
+    [Fact]
+    public void TheCoinsPanelReportsItsDisplayAndAScheduledVideoIsAnnouncedThenShownAtItsState()
+    {
+        string printed = Host("click CoinsButton\nwait 0.1\nclick CoinsPanelClose");
+        Assert.Contains("setLabel(\"action=Display of the interface\")", printed);
+        Assert.Contains("setLabel(\"action=Close button clicked\")", printed);
+
+        AdsController.Instance.ScheduleWatchVideo(new AdsController.ScheduledVideoSetting { gameState = GameState.GAME_OVER, level = Intro }, WatchVideoRewardType.RECHARGE_ENERGY);
+        Assert.Contains("ScheduledAdText: \"An ad video will play after this run.\"", Host("click SettingsGear\nwait 0.5\nclick SettingsBackButton\nwait 0.5\nshow"));
+        Run("send GameController SetGameState GAME_OVER\nwait 0.5");
+        Assert.False(AdsController.Instance.HaveVideoAdScheduledForState(GameState.GAME_OVER, Intro));
+        Assert.DoesNotContain("ScheduledAdText", Host("click HomeButton\nwait 0.5\nshow"));
+    }
+
+    [Fact]
+    public void AStateChangeCanBePreventedTheLastStateComesBackAndPausesAreTold()
+    {
+        GameController game = GameController.Instance;
+        List<string> seen = new List<string>();
+        game.OnGameStateChangedEvent += (state, args) => seen.Add(state.ToString());
+        game.OnGameStateWillChange += (GameState current, GameState next, ref bool prevent) => prevent = current == GameState.SETTINGS && next == GameState.GAMEPLAY;
+        List<bool> paused = new List<bool>();
+        game.OnGamePaused += paused.Add;
+
+        Host("click SettingsGear\nsend GameController SetGameState GAMEPLAY\nclick LanguageButton\nsend GameController SetLastGameState\npause\nresume");
+
+        Assert.Equal(new[] { "SETTINGS", "SET_LANGUAGE", "SETTINGS" }, seen);
+        Assert.Equal(new[] { true, false }, paused);
+    }
 }

@@ -146,7 +146,7 @@ namespace UnityEngine
             Input.BeginFrame();
 
             foreach (MonoBehaviour mb in LiveBehaviours())
-                if (!started.Contains(mb) && Lifecycle.IsAwake(mb))
+                if (!started.Contains(mb) && Lifecycle.IsAwake(mb) && mb.isActiveAndEnabled)
                 {
                     started.Add(mb);
                     Messages.Call(mb, "Start");
