@@ -187,11 +187,12 @@ public static partial class GameScene
         like.rewardText = Value("LikeUsRewardText", like.rewardContent.transform, "");
         like.GetComponent<Button>().onClick.AddListener(like.ButtonClicked);
 
-        foreach (OpenLinkButton.LinkType type in new[] { OpenLinkButton.LinkType.PRIVACY_POLICY, OpenLinkButton.LinkType.TERMS_OF_SERVICE, OpenLinkButton.LinkType.AD_CHOICES, OpenLinkButton.LinkType.DATA })
+        string[] linkTitles = { "Privacy Policy", "Terms of Service", "Ad Choices", "Data" };
+        string[] linkNames = { "PrivacyPolicyButton", "TermsOfServiceButton", "AdChoicesButton", "DataButton" };
+        for (int i = 0; i < linkNames.Length; i++)
         {
-            string title = type == OpenLinkButton.LinkType.PRIVACY_POLICY ? "Privacy Policy" : type == OpenLinkButton.LinkType.TERMS_OF_SERVICE ? "Terms of Service" : type == OpenLinkButton.LinkType.AD_CHOICES ? "Ad Choices" : "Data";
-            OpenLinkButton link = Button(title.Replace(" ", "") + "Button", settings, title, null).gameObject.AddComponent<OpenLinkButton>();
-            link.linkType = type;
+            OpenLinkButton link = Button(linkNames[i], settings, linkTitles[i], null).gameObject.AddComponent<OpenLinkButton>();
+            link.linkType = (OpenLinkButton.LinkType)i;
             link.GetComponent<Button>().onClick.AddListener(link.ButtonClicked);
         }
 

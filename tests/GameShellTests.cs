@@ -450,7 +450,7 @@ public class GameShellTests : GameTest, IDisposable
         Assert.Contains("[Application] OpenURL https://weibo.example/dancingline", printed);
         Assert.Equal(200, Data("coins"));
 
-        printed = Host("click PrivacyPolicyButton\nclick TermsofServiceButton\nclick AdChoicesButton\nclick DataButton");
+        printed = Host("click PrivacyPolicyButton\nclick TermsOfServiceButton\nclick AdChoicesButton\nclick DataButton");
         Assert.Equal(new[] { "privacy", "terms", "ads", "data" }, printed.Split('\n').Where(l => l.StartsWith("[Application] OpenURL")).Select(l => l.Substring(l.LastIndexOf('/') + 1)));
     }
 
