@@ -42,7 +42,7 @@ public static partial class GameScene
         mainCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.TiltShift>();
         Component<CameraHolder>(game).MainCamera = mainCamera;
         Component<GameController>(game);
-        Component<AdsController>(game).CanShowNotAvailableLabels = false;
+        Component<AdsController>(game).CanShowNotAvailableLabels = false; // video buttons stay clickable, a request waits for a video
         Component<NewGameController>(game);
         Component<MethodInvoker>(game);
         Component<FogEffects>(game);
