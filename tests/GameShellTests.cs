@@ -1,5 +1,5 @@
 // The game's shell and its screens, through the scene that host/GameScene.Game.cs builds: energy, rewarded videos
-// (the failure path: no video provider yet), special events, sharing a run, texts and languages, graphics quality,
+// (watched, or the failure path with no video ad), special events, sharing a run, texts and languages, graphics quality,
 // settings and the small screens.
 using System;
 using System.Collections;
@@ -155,18 +155,24 @@ public class GameShellTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void AVideoAskedForWithoutAnyVideoAdEndsInTheFailurePath()
+    public void AVideoWatchedGivesItsRewardAndWithoutAVideoAdItEndsInTheFailurePath()
     {
         string printed = Host("click EnergyVideoButton\nwait 1\nshow");
-        Assert.Contains("LoadingContent: [image]", printed);
-
-        printed = Host("wait 5\nshow");
         Assert.Contains("\"Get HP interface\")", printed);
+        Assert.Contains("VideoStatus: \"EnergyVideoButton: video watched\"", printed);
+        Assert.Contains("EnergyAddedText: \"+15\"", printed);
+        Assert.Equal(30, Data("energy"));
+        Assert.Equal(1, Data("WideoWatchedCount_RECHARGE_ENERGY"));
+
+        PluginManager.RefreshConfig(new Dictionary<string, string>());
+        printed = Host("click EnergyVideoButton\nwait 1\nshow");
+        Assert.Contains("LoadingContent: [image]", printed);
+        printed = Host("wait 5\nshow");
         Assert.Contains("VideoStatus: \"EnergyVideoButton: no video\"", printed);
         Assert.DoesNotContain("LoadingContent", printed);
         Assert.False(AdsController.Instance.IsWatchingVideo);
-        Assert.Equal(15, Data("energy"));
-        Assert.Equal(0, Data("WideoWatchedCount_RECHARGE_ENERGY"));
+        Assert.Equal(30, Data("energy"));
+        Assert.Equal(1, Data("WideoWatchedCount_RECHARGE_ENERGY"));
     }
 
     [Fact]
@@ -201,14 +207,16 @@ public class GameShellTests : GameTest, IDisposable
         Assert.Contains("DoubleGemsCount: \"+5\"", printed);
         Assert.DoesNotContain("CoinsText", printed);
 
-        printed = Host("click DoubleGemsVideoButton\nwait 6\nshow");
-        Assert.Contains("\"Event cube\")", printed);
-        Assert.Contains("setLabel(\"result=Fail to show the ad\")", printed);
-        Assert.Contains("VideoStatus: \"DoubleGemsVideoButton: no video\"", printed);
         Application.internetReachability = NetworkReachability.NotReachable;
         Assert.Contains("[Dialog] No internet: Connect to the internet to watch a video. [Ok]", Host("click DoubleGemsVideoButton\npress Ok"));
+        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+        printed = Host("click DoubleGemsVideoButton\nwait 6\nshow");
+        Assert.Contains("\"Event cube\")", printed);
+        Assert.Contains("setLabel(\"result=Successd to show the ad\")", printed);
+        Assert.Contains("VideoStatus: \"DoubleGemsVideoButton: video watched\"", printed);
+        Assert.Equal(5, Data("specialGems"));
 
-        printed = Host("click DoubleGemsClose\nwait 1\nshow");
+        printed = Host("click HomeButton\n") + Run("send GameController SetGameState GAME_OVER\nwait 1\nclick DoubleGemsClose\nwait 1\nshow");
         Assert.DoesNotContain("DoubleGemsCount", printed);
         Assert.Contains("CoinsText", printed);
         Assert.Contains("setLabel(\"action=Close button clicked\")", printed);
