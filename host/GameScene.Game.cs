@@ -270,9 +270,11 @@ public static partial class GameScene
         SpecialGiftPanel panel = go.AddComponent<SpecialGiftPanel>();
         screens[GameState.SPECIAL_EVENT] = panel;
         Transform t = go.transform;
-        panel.videoButton = VideoButton("GemsVideoButton", t, WatchVideoRewardType.GET_SPECIAL_GEMS, null);
-        panel.videoButton.GetComponent<Button>().onClick.AddListener(panel.WatchVideo);
+        // the video for gems is offered when the panel shows again after a gift opened with gems come in
+        // (e.g. `send SpecialGemsController Increase 60`, SpecialEventButton, leave, SpecialEventButton)
         panel.videoButtonContent = Ui("GiftVideoContent", t);
+        panel.videoButton = VideoButton("GemsVideoButton", panel.videoButtonContent.transform, WatchVideoRewardType.GET_SPECIAL_GEMS, null);
+        panel.videoButton.GetComponent<Button>().onClick.AddListener(panel.WatchVideo);
         panel.okButtonContent = Ui("GiftOkContent", t);
         Button ok = Button("GiftOkButton", panel.okButtonContent.transform, "Ok", panel.HidePanel);
         panel.buttonAnims = new[] { ok.gameObject.AddComponent<UiAnimation>() };

@@ -32,7 +32,7 @@ public class LuckyBoxAnim : MonoBehaviour
     public void ShowAnim(bool byVideo, int videosWatched)
     {
         videosText.text = videosWatched.ToString();
-        box.Show();
+        box.ShowNow();
         box.Hide(showTime);
     }
 }

@@ -199,6 +199,49 @@ public class GameShellTests : GameTest, IDisposable
         Assert.True(Find<Button>("LuckyBoxVideoButton").enabled);
     }
 
+    const string AtGameOver = "click PlayButton\nclick TapToPlay\nwait 0.1\nsend GameController SetGameState GAME_OVER\nwait 4\n";
+    const string GiftOpened = "send SpecialGemsController Increase 60\nclick SpecialEventButton\nwait 4\nsend GameController SetLastGameState\nwait 1\nclick SpecialEventButton\nwait 3\n";
+
+    [Theory]
+    [InlineData("click CoinsButton\nclick CoinsVideoButton", "GET_FREE_COINS", 0, "coins", 75, "CoinsText: \"75\"")]
+    [InlineData(AtGameOver + "click HeartsVideoButton", "HEARTS", 0, "hearts", 1, "HeartsText: \"1\"")]
+    [InlineData(AtGameOver + "click RevivalVideoButton", "INSTANT_REVIVAL", 0, "instantRevivals", 1, "RevivalsText: \"1\"")]
+    [InlineData("click LuckyBoxButton\nwait 1\nclick OpenBoxVideoButton", "OPEN_LUCKYBOX", 0, "coins", 0, "OpenedBox: [image]")]
+    [InlineData("click LuckyBoxVideoButton", "OPEN_LUCKYBOX", 9, "coins", 0, "LuckyBoxWonVideos: \"10\"")]
+    [InlineData(GiftOpened + "click GemsVideoButton", "GET_SPECIAL_GEMS", 0, "specialGems", 20, "GemsVideoButton: [image]")]
+    public void EachVideoWatchedGivesItsRewardIsCountedAndAtItsTypesMostTimesWaitsItsTime(string commands, string type, int watched, string key, int value, string shown)
+    {
+        if (watched > 0)
+        {
+            UserDataManager.Instance.Save("WideoWatchedCount_" + type, watched);
+            Relaunch();
+            WaitForPluginManager();
+        }
+        string printed = Host(commands + "\nwait 1\nshow");
+        Assert.Matches("VideoStatus: \"\\w+: video watched\"", printed);
+        Assert.Contains(shown, printed);
+        Assert.Equal(value, Data(key));
+        Assert.Equal(watched + 1, Data("WideoWatchedCount_" + type));
+        // a lucky box can be had by video 10 times and special gems once, then the button waits a day
+        bool atMost = type == "GET_SPECIAL_GEMS" || watched + 1 == 10;
+        Assert.Equal(atMost, System.Text.RegularExpressions.Regex.IsMatch(printed, "VideoButtonTime: \"23:59:[0-9]{2}\""));
+        Assert.Equal(atMost, Host(commands.Substring(commands.LastIndexOf('\n') + 1) + "\nwait 1").Contains("takes no click"));
+        Assert.Equal(watched + (atMost ? 1 : 2), Data("WideoWatchedCount_" + type));
+    }
+
+    [Fact]
+    public void TheUnlockVideoUnlocksTheLevelInFocusForHalfAnHourAndGivesACubeWhenNoneIsLeft()
+    {
+        for (int i = 0; i < 15; i++) EnergyController.Instance.ConsumeEnergy();
+        string printed = Host("wait 0.5\nclick UnlockLevelVideoButton\nwait 1\nshow");
+        Assert.Contains("\"Level unlock interface\")", printed);
+        Assert.Contains("VideoStatus: \"UnlockLevelVideoButton: video watched\"", printed);
+        Assert.Contains("EnergyText: \"1/15\"", printed);
+        TimeSpan unlocked = UserDataManager.Instance.LoadDateTime("LevelUnlockedTemporarily_Intro").Value - PluginManagerUtils.GetServerSideTime();
+        Assert.InRange(unlocked.TotalMinutes, 29, 30);
+        Assert.Equal(1, Data("WideoWatchedCount_UNLOCK_LEVEL"));
+    }
+
     [Fact]
     public void AtGameOverDuringAnEventTheGemsOfTheRunCanBeDoubledByVideo()
     {
