@@ -56,12 +56,7 @@ public sealed class AmazonBuild : AssemblyLoadContext
     /// <summary>What the Amazon build printed while doing that.</summary>
     public string Printed(Action action)
     {
-        StringWriter output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return output.ToString();
+        return GameTest.Printed(action);
     }
 
     /// <summary>Boots the Amazon build as the host does, in a fresh data folder; gives what it printed.</summary>

@@ -28,7 +28,7 @@ public abstract class GameTest
     }
 
     /// <summary>What an action prints.</summary>
-    protected static string Printed(Action action)
+    internal static string Printed(Action action)
     {
         StringWriter output = new StringWriter();
         TextWriter console = Console.Out;
