@@ -72,6 +72,7 @@ public class PMCrossPromoProvider : MonoBehaviour, IAdsProvider, IBannerProvider
 		if (PMLogger.DEBUG) {
 			PMLogger.Log("There is NO PM Cross Promo Provider Initialization in this method");
 		}
+		InitializeOnStart(parent);
 	}
 	
 	private bool isBannerShowed = false;

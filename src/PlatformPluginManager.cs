@@ -231,6 +231,8 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     protected Dictionary<string, string> localParameters;
     protected NewValvitixPrompt valvitixPrompt;
     protected PMBannersMechanism bannersMechanism;
+    protected PMInteractiveIconsManager interactiveIconsManager;
+    protected InteractiveAdsManager interactiveAdsManager;
 
     private Dictionary<string, PMXmlValue> remoteParameters;
     private List<PMPush> pmPushes = new List<PMPush>();
@@ -287,6 +289,16 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         bannersMechanism = go.GetComponent<PMBannersMechanism>();
         bannersMechanism.Initialize(transform, this);
 
+        go = new GameObject("PMInteractiveIconsManager", typeof(PMInteractiveIconsManager));
+        interactiveIconsManager = go.GetComponent<PMInteractiveIconsManager>();
+        interactiveIconsManager.Initialize(transform);
+        interactiveIconsManager.InteractiveIconWasShownEvent += OnInteractiveIconWasShown;
+        interactiveIconsManager.InteractiveIconWasHiddenEvent += OnInteractiveIconWasHidden;
+
+        PMRewardForCode.InitIfDoesntExist(transform);
+        PMRewardForCode.GetRewardSuccessEvent += OnGetRewardSuccess;
+        PMRewardForCode.FailToGetRewardEvent += OnFailToGetReward;
+
         InitUtilityProviders();
         ConnectRateThisApp();
 
@@ -321,11 +333,13 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     void Ready()
     {
+        PMCrossPromoMechanism.AfterFirstConfig = true;
         InitAdProviders();
         foreach (KeyValuePair<string, IProvider> provider in providers)
             ConnectProvider(provider.Key, provider.Value);
         freePoints.InitProviders(providers);
         isPluginManagerReady = true;
+        InitInteractiveIconsAndAds();
         if (PMLogger.DEBUG)
             PMLogger.Log("{PM} PluginManager is ready");
         OnPluginManagerIsReady();
@@ -409,6 +423,37 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         }
         valvitixPrompt.Initialize(transform, prompts);
         OnConfigurationWasChanged();
+    }
+
+    /// <summary>
+    /// With the configuration in: the remote icon list (remote PM_INTERACTIVE_ICONS_URL) and the icons' rotation
+    /// (PM_INTERACTIVE_ICONS_REFRESH_TIME, seconds), and the interactive ads when the scene holds the ValvitixBanner.
+    /// </summary>
+    void InitInteractiveIconsAndAds()
+    {
+        string iconsList = PluginManager.GetRemoteParameter("PM_INTERACTIVE_ICONS_URL");
+        if (iconsList != string.Empty)
+            interactiveIconsManager.LoadRemoteIconsList(iconsList);
+        float refreshTime;
+        if (float.TryParse(PluginManager.GetRemoteParameter("PM_INTERACTIVE_ICONS_REFRESH_TIME"), NumberStyles.Float, CultureInfo.InvariantCulture, out refreshTime))
+            interactiveIconsManager.SetRefreshTime(refreshTime);
+
+        if (ValvitixBanner.Instance == null || ValvitixBanner.Instance.bubbleManager == null)
+        {
+            if (PMLogger.DEBUG)
+                PMLogger.Log("{PM} no ValvitixBanner in the scene, no interactive ads");
+            return;
+        }
+        GameObject go = new GameObject("InteractiveAdsManager", typeof(InteractiveAdsManager));
+        interactiveAdsManager = go.GetComponent<InteractiveAdsManager>();
+        interactiveAdsManager.Initialize(transform);
+        interactiveAdsManager.InteractiveAdWasFinishedEvent += OnInteractiveAdWasFinished;
+    }
+
+    void OnInteractiveAdWasFinished(string name)
+    {
+        if (PMLogger.DEBUG)
+            PMLogger.Log("{PM} interactive ad " + name + " finished");
     }
 
     static string Variant(string key, string prefix)
@@ -639,15 +684,23 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     public virtual bool ShowInteractiveAd()
     {
-        return false;
+        if (blockAllAds || interactiveAdsManager == null)
+            return false;
+        return interactiveAdsManager.StartInteractiveAd();
     }
 
+    /// <summary>The interactive ads have one sequence (remote INTERACTIVE_ADS_SEQUENCE), whatever the variant.</summary>
     public virtual void ShowInteractiveAdWithVariant(string variant)
     {
+        if (PMLogger.DEBUG)
+            PMLogger.Log("{PM} ShowInteractiveAdWithVariant " + variant);
+        ShowInteractiveAd();
     }
 
     public virtual void HideInteractiveAd()
     {
+        if (interactiveAdsManager != null)
+            interactiveAdsManager.EndInteractiveAd();
     }
 
     public virtual void BlockAllAds()
@@ -884,14 +937,24 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     #endregion
 
     #region Interactive icons
-    public virtual void RegisterInteractiveIconPlace(int x, int y, int iconSize) { }
-    public virtual void RegisterSceneInteractiveIcon(int iconID) { }
-    public virtual void UnregisterInteractiveIconPlace(int x, int y, float timeToHide) { }
-    public virtual void UnregisterSceneInteractiveIcon(int iconID, float timeToHide) { }
-    public virtual void UnregisterAllInteractiveIconPlaces(float timeToHide) { }
-    public virtual void UnregisterAllInteractiveIcons(float timeToHide) { }
-    public virtual int GetAvailableIconsCount() { return 0; }
-    public virtual void GetRewardForCode() { }
+    public virtual void RegisterInteractiveIconPlace(int x, int y, int iconSize)
+    {
+        if (IsFunctionalityEnable(PMFunctionality.interactive_icons))
+            interactiveIconsManager.RegisterIconPlace(x, y, iconSize);
+    }
+
+    public virtual void RegisterSceneInteractiveIcon(int iconID)
+    {
+        if (IsFunctionalityEnable(PMFunctionality.interactive_icons))
+            interactiveIconsManager.RegisterSceneInteractiveIcon(iconID);
+    }
+
+    public virtual void UnregisterInteractiveIconPlace(int x, int y, float timeToHide) { interactiveIconsManager.UnregisterIconPlace(x, y, timeToHide); }
+    public virtual void UnregisterSceneInteractiveIcon(int iconID, float timeToHide) { interactiveIconsManager.UnregisterSceneInteractiveIcon(iconID, timeToHide); }
+    public virtual void UnregisterAllInteractiveIconPlaces(float timeToHide) { interactiveIconsManager.UnregisterAllIconPlaces(timeToHide); }
+    public virtual void UnregisterAllInteractiveIcons(float timeToHide) { interactiveIconsManager.UnregisterAllInteractiveIcons(timeToHide); }
+    public virtual int GetAvailableIconsCount() { return interactiveIconsManager.GetAvailableIconsCount(); }
+    public virtual void GetRewardForCode() { PMRewardForCode.GetRewardForCode(); }
     #endregion
 
     #region Rate this app

@@ -1,4 +1,4 @@
-// Stand-in for the Chartboost SDK for Unity (ChartboostSDK): interstitials and rewarded videos of a location cache on the next frame; a show prints a line (after loading the ad if none is cached) and the ad closes on the next frame, a rewarded video with its reward. Part of stubs/, see README.md.
+// Stand-in for the Chartboost SDK for Unity (ChartboostSDK): interstitials, rewarded videos and In-Play ads of a location cache on the next frame; a show prints a line (after loading the ad if none is cached) and the ad closes on the next frame, a rewarded video with its reward. Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
 using Device;
@@ -63,6 +63,7 @@ namespace ChartboostSDK
 
         static readonly HashSet<CBLocation> interstitials = new HashSet<CBLocation>();
         static readonly HashSet<CBLocation> rewardedVideos = new HashSet<CBLocation>();
+        static readonly HashSet<CBLocation> inPlays = new HashSet<CBLocation>();
 
         public static event Action<CBLocation> didCacheInterstitial;
         public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
@@ -78,6 +79,8 @@ namespace ChartboostSDK
         public static event Action<CBLocation> didClickRewardedVideo;
         public static event Action<CBLocation, int> didCompleteRewardedVideo;
         public static event Action<CBLocation> didCloseRewardedVideo;
+        public static event Action<CBLocation> didCacheInPlay;
+        public static event Action<CBLocation, CBImpressionError> didFailToLoadInPlay;
 
         public static void cacheInterstitial(CBLocation location)
         {
@@ -103,6 +106,17 @@ namespace ChartboostSDK
             Show("more apps", location, shown =>
             {
                 if (didCloseMoreApps != null) didCloseMoreApps(shown);
+            });
+        }
+
+        public static bool hasInPlay(CBLocation location) { return inPlays.Contains(location); }
+
+        public static void cacheInPlay(CBLocation location)
+        {
+            Frames.Next(() =>
+            {
+                inPlays.Add(location);
+                if (didCacheInPlay != null) didCacheInPlay(location);
             });
         }
 

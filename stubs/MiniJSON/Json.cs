@@ -1,12 +1,12 @@
-// Stand-in for MiniJSON (the public-domain JSON reader/writer bundled with Unity plugins); the parsing is done by System.Text.Json. Part of stubs/, see README.md.
+// Stand-in for MiniJSON (the public-domain JSON reader/writer bundled with Unity plugins); the parsing and writing
+// are done by the Newtonsoft.Json package. Part of stubs/, see README.md.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Text;
-using System.Text.Encodings.Web;
-using System.Text.Json;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace MiniJSON
 {
@@ -25,9 +25,16 @@ namespace MiniJSON
             }
             try
             {
-                using (JsonDocument document = JsonDocument.Parse(json))
+                using (JsonTextReader reader = new JsonTextReader(new StringReader(json)))
                 {
-                    return Read(document.RootElement);
+                    reader.DateParseHandling = DateParseHandling.None;
+                    reader.FloatParseHandling = FloatParseHandling.Double;
+                    JToken token = JToken.ReadFrom(reader);
+                    while (reader.Read())
+                    {
+                        if (reader.TokenType != JsonToken.Comment) return null;
+                    }
+                    return Read(token);
                 }
             }
             catch (JsonException)
@@ -38,66 +45,59 @@ namespace MiniJSON
 
         public static string Serialize(object obj)
         {
-            using (MemoryStream stream = new MemoryStream())
+            StringWriter text = new StringWriter(CultureInfo.InvariantCulture);
+            using (JsonTextWriter writer = new JsonTextWriter(text))
             {
-                using (Utf8JsonWriter writer = new Utf8JsonWriter(stream, new JsonWriterOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
-                {
-                    Write(writer, obj);
-                }
-                return Encoding.UTF8.GetString(stream.ToArray());
+                Write(writer, obj);
             }
+            return text.ToString();
         }
 
-        static object Read(JsonElement element)
+        static object Read(JToken token)
         {
-            switch (element.ValueKind)
+            switch (token.Type)
             {
-                case JsonValueKind.Object:
+                case JTokenType.Object:
                     Dictionary<string, object> table = new Dictionary<string, object>();
-                    foreach (JsonProperty property in element.EnumerateObject())
+                    foreach (JProperty property in ((JObject)token).Properties())
                     {
                         table[property.Name] = Read(property.Value);
                     }
                     return table;
-                case JsonValueKind.Array:
+                case JTokenType.Array:
                     List<object> array = new List<object>();
-                    foreach (JsonElement item in element.EnumerateArray())
+                    foreach (JToken item in (JArray)token)
                     {
                         array.Add(Read(item));
                     }
                     return array;
-                case JsonValueKind.String:
-                    return element.GetString();
-                case JsonValueKind.Number:
-                    string text = element.GetRawText();
-                    long integer;
-                    if (text.IndexOfAny(new[] { '.', 'e', 'E' }) == -1 && element.TryGetInt64(out integer))
-                    {
-                        return integer;
-                    }
-                    return element.GetDouble();
-                case JsonValueKind.True:
-                    return true;
-                case JsonValueKind.False:
-                    return false;
+                case JTokenType.String:
+                    return (string)token;
+                case JTokenType.Integer:
+                    object value = ((JValue)token).Value;
+                    return value is long ? value : Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                case JTokenType.Float:
+                    return (double)token;
+                case JTokenType.Boolean:
+                    return (bool)token;
                 default:
                     return null;
             }
         }
 
-        static void Write(Utf8JsonWriter writer, object value)
+        static void Write(JsonWriter writer, object value)
         {
             if (value == null)
             {
-                writer.WriteNullValue();
+                writer.WriteNull();
             }
             else if (value is string || value is char)
             {
-                writer.WriteStringValue(value.ToString());
+                writer.WriteValue(value.ToString());
             }
             else if (value is bool)
             {
-                writer.WriteBooleanValue((bool)value);
+                writer.WriteValue((bool)value);
             }
             else if (value is IDictionary)
             {
@@ -118,21 +118,17 @@ namespace MiniJSON
                 }
                 writer.WriteEndArray();
             }
-            else if (value is float)
+            else if (value is float || value is double || value is decimal)
             {
-                writer.WriteRawValue(((float)value).ToString("R", CultureInfo.InvariantCulture), true);
-            }
-            else if (value is double || value is decimal)
-            {
-                writer.WriteRawValue(Convert.ToDouble(value).ToString("R", CultureInfo.InvariantCulture), true);
+                writer.WriteRawValue(Convert.ToDouble(value).ToString("R", CultureInfo.InvariantCulture));
             }
             else if (value is sbyte || value is byte || value is short || value is ushort || value is int || value is uint || value is long || value is ulong)
             {
-                writer.WriteRawValue(Convert.ToString(value, CultureInfo.InvariantCulture), true);
+                writer.WriteRawValue(Convert.ToString(value, CultureInfo.InvariantCulture));
             }
             else
             {
-                writer.WriteStringValue(value.ToString());
+                writer.WriteValue(value.ToString());
             }
         }
     }
