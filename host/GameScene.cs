@@ -10,6 +10,7 @@ public static partial class GameScene
         GameObject camera = new GameObject("Main Camera", typeof(Camera));
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0f, 0f, -10f);
+        BuildPromo();
         BuildPluginManager();
         BuildServices();
         BuildAds();
@@ -18,6 +19,7 @@ public static partial class GameScene
         BuildGame();
     }
 
+    static partial void BuildPromo();
     static partial void BuildPluginManager();
     static partial void BuildServices();
     static partial void BuildAds();

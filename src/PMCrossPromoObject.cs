@@ -146,7 +146,7 @@ public class PMCrossPromoObject : MonoBehaviour
 		} 
 		else
 		{
-			closePos = pmCamera.ScreenToWorldPoint(new Vector3(Screen.height * 0.95f, Screen.height - Screen.height * 0.05f));
+			closePos = pmCamera.ScreenToWorldPoint(new Vector3(Screen.width - Screen.height * 0.05f, Screen.height - Screen.height * 0.05f));
 		}
 		closeCollider.transform.position = new Vector3(closePos.x,closePos.y,closeColliderPosition.z);
 				
@@ -210,6 +210,7 @@ public class PMCrossPromoObject : MonoBehaviour
     private IEnumerator BackFromCrossPromo() {
         yield return new WaitForEndOfFrame();
         if (isDisplayed && creative.Type != PMCrossPromoCreativeType.banner) {
+            PMCameraControler.DisableValvitixCamera();
             SetZeroSize();
             gameObject.SetActive(false);
             OnInterstitialClosed(location, creative.App);
@@ -324,7 +325,7 @@ public class PMCrossPromoObject : MonoBehaviour
 		} else if (Screen.width >= Screen.height) {
 			closePos = pmCamera.ScreenToWorldPoint(new Vector3(Screen.width * 0.95f, Screen.height - Screen.width * 0.05f));
 		} else {
-			closePos = pmCamera.ScreenToWorldPoint(new Vector3(Screen.height * 0.95f, Screen.height - Screen.height * 0.05f));
+			closePos = pmCamera.ScreenToWorldPoint(new Vector3(Screen.width - Screen.height * 0.05f, Screen.height - Screen.height * 0.05f));
 		}
 		
 		closeCollider.transform.position = new Vector3(closePos.x,closePos.y,closeColliderPosition.z);	

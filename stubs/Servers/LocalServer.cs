@@ -1,10 +1,15 @@
 // Stand-in for the maker's config and content servers: one small HTTP server on 127.0.0.1 that serves the
-// files of stubs/Servers/data (copied next to the build output) by their path. The host and the tests start
-// it on the port that the shipped settings (the plist's xmlUrl) name. Part of stubs/, see README.md.
+// files of stubs/Servers/data (copied next to the build output) by their path, and answers the reward-code
+// server's endpoint from the data file rewards/codes.json. The host and the tests start it on the port that
+// the shipped settings (the plist's xmlUrl) name. Part of stubs/, see README.md.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
+using System.Security.Cryptography;
+using System.Text;
 using System.Threading.Tasks;
+using Newtonsoft.Json.Linq;
 
 namespace Servers
 {
@@ -47,7 +52,12 @@ namespace Servers
             string path = Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/');
             string file = Path.GetFullPath(Path.Combine(DataFolder, path));
             byte[] body;
-            if (file.StartsWith(DataFolder) && File.Exists(file))
+            if (path == "CodeRewards/Rewards/send")
+            {
+                body = Encoding.UTF8.GetBytes(RewardForCode(context.Request.QueryString["code"], context.Request.QueryString["t"], context.Request.QueryString["r"]));
+                context.Response.StatusCode = 200;
+            }
+            else if (file.StartsWith(DataFolder) && File.Exists(file))
             {
                 body = File.ReadAllBytes(file);
                 context.Response.StatusCode = 200;
@@ -60,6 +70,23 @@ namespace Servers
             context.Response.ContentLength64 = body.Length;
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
+        }
+
+        /// <summary>
+        /// The reward server's answer to send?code=C&amp;t=T&amp;r=R, where R is md5(key_C_T) with the key of the data
+        /// file; the file lists each code's rewards and the codes already used.
+        /// </summary>
+        static string RewardForCode(string code, string time, string signature)
+        {
+            JObject data = JObject.Parse(File.ReadAllText(Path.Combine(DataFolder, "rewards", "codes.json")));
+            string expected = Convert.ToHexString(MD5.HashData(Encoding.ASCII.GetBytes(data.Value<string>("key") + "_" + code + "_" + time))).ToLowerInvariant();
+            string error = null;
+            if (signature != expected) error = "AUTHORIZATION_FAILED";
+            else if (!data.Value<bool>("enabled")) error = "CAMPAIGN_DISABLED";
+            else if (((JArray)data["used"]).Values<string>().Contains(code)) error = "CODE_USED";
+            else if (code == null || data["codes"][code] == null) error = "WRONG_CODE";
+            if (error != null) return new JObject(new JProperty("Success", false), new JProperty("Error", error)).ToString();
+            return new JObject(new JProperty("Success", true), new JProperty("Rewards", data["codes"][code])).ToString();
         }
     }
 }

@@ -82,7 +82,8 @@ namespace UnityEngine
     // { "name", "active", "tag", "layer", "position", "rotation" (euler), "scale",
     //   "components": [ { "type": "TypeName", "fields": { "field": value } } ], "children": [ ... ] }
     // A value that refers to an object of the same tree is { "ref": "Child/Path" } (the root is ""),
-    // with "component": "TypeName" for one of its components; { "resource": "path" } loads an asset.
+    // with "component": "TypeName" for one of its components; { "resource": "path" } loads an asset;
+    // a material is { "shader": "Name", "color": [r, g, b, a] }.
     internal static class Prefab
     {
         internal static GameObject Build(JsonElement root)
@@ -189,6 +190,12 @@ namespace UnityEngine
                 IList list = (IList)Activator.CreateInstance(type);
                 foreach (JsonElement item in v.EnumerateArray()) list.Add(Convert(item, type.GetGenericArguments()[0], root));
                 return list;
+            }
+            if (type == typeof(Material) && v.TryGetProperty("shader", out JsonElement shader))
+            {
+                Material material = new Material(Shader.Find(shader.GetString()));
+                if (v.TryGetProperty("color", out JsonElement color)) material.color = (Color)Convert(color, typeof(Color), root);
+                return material;
             }
             if (typeof(Object).IsAssignableFrom(type) || type.IsInterface)
             {
