@@ -70,6 +70,7 @@ public static partial class GameScene
         BuildLuckyBoxScreen(ui);
         BuildPopups(ui);
         screens[GameState.MENU].startShown = true;
+        BuildGameplay(game);
 
         root.SetActive(true);
         GameController.Instance.OnGameStateChangedEvent += (state, args) =>
@@ -80,6 +81,9 @@ public static partial class GameScene
             if (shown != null && !shown.IsShown) shown.Show();
         };
     }
+
+    /// <summary>The level that is played, the hero and its line, the line's skins (GameScene.Gameplay.cs).</summary>
+    static partial void BuildGameplay(Transform game);
 
     static void BuildLevels(Transform game)
     {

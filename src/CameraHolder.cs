@@ -1,7 +1,8 @@
+using DG.Tweening;
 using UnityEngine;
 
 /// <summary>
-/// Holds the camera that films the level.
+/// Holds the camera that films the level (the holder follows the hero, the camera in it quakes).
 /// </summary>
 public class CameraHolder : MonoBehaviour
 {
@@ -20,4 +21,16 @@ public class CameraHolder : MonoBehaviour
     }
 
     public Camera MainCamera;
+
+    private Tweener quake;
+
+    /// <summary>Shakes the camera about its place in the holder.</summary>
+    public void AnimateQuake(float power, float duration)
+    {
+        if (quake != null)
+        {
+            quake.Kill(true);
+        }
+        quake = MainCamera.transform.DOShakePosition(duration, Vector3.one * power);
+    }
 }

@@ -5,4 +5,5 @@ using UnityEngine;
 /// </summary>
 public class ColorSetEditor : MonoBehaviour
 {
+    public Color BackgroundColor = Color.black;
 }

@@ -96,6 +96,19 @@ public static class PluginManagerUtils
         return GetKeyValue(ConfigKeyPrefix + key, defaultValue);
     }
 
+    public static string GetInAppPrice(string inappId)
+    {
+        return PluginManager.GetInappPrice(inappId);
+    }
+
+    /// <summary>
+    /// Every skin of the line unlocked, switched on from the config for the testers' builds.
+    /// </summary>
+    public static bool CanUnlockAllSkinsForTests
+    {
+        get { return GetKeyValue("DL_UnlockAllSkinsForTests", false); }
+    }
+
     /// <summary>
     /// The weekend offer of infinity mode, switched on from the config.
     /// </summary>

@@ -151,7 +151,7 @@ public static class Translator
     /// <summary>
     /// The text of the key, or an empty string when it has none.
     /// </summary>
-    public static string GetValidatedString(string key, bool validate)
+    public static string GetValidatedString(string key, bool validate = true)
     {
         string text = Lookup(key);
         if (text == null)

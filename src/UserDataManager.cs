@@ -27,7 +27,7 @@ public class UserDataManager
         return CloudSave.GetInt(key, defaultValue);
     }
 
-    public bool LoadBool(string key, bool defaultValue)
+    public bool LoadBool(string key, bool defaultValue = false)
     {
         return CloudSave.GetInt(key, defaultValue ? 1 : 0) != 0;
     }
@@ -40,6 +40,13 @@ public class UserDataManager
             return new DateTime(ticks);
         }
         return null;
+    }
+
+    /// <summary>An enum's value as it was saved by name; the type's first value when none was saved.</summary>
+    public T LoadEnum<T>(string key) where T : struct
+    {
+        T value;
+        return Enum.TryParse(CloudSave.GetString(key, string.Empty), out value) ? value : default(T);
     }
 
     public void Save(string key, int value)
@@ -55,5 +62,11 @@ public class UserDataManager
     public void Save(string key, DateTime value)
     {
         CloudSave.SetString(key, value.Ticks.ToString(CultureInfo.InvariantCulture));
+    }
+
+    /// <summary>Saves an enum's value by its name.</summary>
+    public void Save(string key, Type type, object value)
+    {
+        CloudSave.SetString(key, Enum.GetName(type, value));
     }
 }

@@ -259,9 +259,10 @@ public class GameShellTests : GameTest, IDisposable
     [Fact]
     public void ARunWorthSharingOffersTheShareAndSharesThePictureWithTheGameLink()
     {
+        Run("");
         Intro.PercentInfo.ActualPercent = 80;
         Intro.PercentInfo.ReachedHighScore = true;
-        string printed = Run("send GameController SetGameState GAME_OVER\nwait 0.5\nshow");
+        string printed = Host("send GameController SetGameState GAME_OVER\nwait 0.5\nshow");
         Assert.Contains("SharePicture: [picture 1080x1920]", printed);
         Assert.DoesNotContain("EndingButtonsText", printed);
         Assert.True(File.Exists(Path.Combine(DataPath, "screenshot.png")) && File.Exists(Path.Combine(DataPath, "facebookScreenshot.png")));
@@ -292,9 +293,10 @@ public class GameShellTests : GameTest, IDisposable
 
         foreach (var run in new[] { (50, false, ""), (30, true, ""), (100, false, "512x512") })
         {
+            Run("");
             Intro.PercentInfo.ActualPercent = run.Item1;
             Intro.PercentInfo.ReachedHighScore = run.Item2;
-            string printed = Run("send GameController SetGameState GAME_OVER\nwait 0.5\nshow");
+            string printed = Host("send GameController SetGameState GAME_OVER\nwait 0.5\nshow");
             Assert.Equal(run.Item3 != "", printed.Contains("SharePicture: [picture " + run.Item3));
             Assert.Equal(run.Item3 == "", printed.Contains("EndingButtonsText"));
             Host("click HomeButton");

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using BRANODEX.Utils;
 using Levels;
+using LineCustomization;
 
 namespace Events
 {
@@ -47,6 +48,11 @@ namespace Events
         public static void CoinsProducedReport(int amount, EventsDataNames.CurrencyFields.ProduceSources source)
         {
             Send("Coins produced", new Dictionary<string, string> { { "amount", amount.ToString() }, { "source", source.ToString() } });
+        }
+
+        public static void LineSkinUnlockReport(UnlockLineSource source, int unlockedCount, string lineName)
+        {
+            Send("Line skin unlock", new Dictionary<string, string> { { "source", source.ToString() }, { "unlocked_count", unlockedCount.ToString() }, { "line", lineName } });
         }
 
         private static void InterfaceReport(string eventName, LevelBase level, string action)

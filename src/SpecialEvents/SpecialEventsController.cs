@@ -23,5 +23,10 @@ namespace SpecialEvents
         {
             return !string.IsNullOrEmpty(PluginManagerUtils.GetKeyValue("DL_SpecialEvent", string.Empty));
         }
+
+        public bool IsEvent(SpecialEventType type)
+        {
+            return string.Equals(PluginManagerUtils.GetKeyValue("DL_SpecialEvent", string.Empty), type.ToString(), System.StringComparison.OrdinalIgnoreCase);
+        }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): AudioClip and AudioSource as plain objects; nothing is heard, a source plays along the simulated clock. Part of stubs/, see README.md.
+// Stand-in for the Unity engine (UnityEngine): AudioClip and AudioSource as plain objects; nothing is heard, a source plays along the simulated clock and can be paused. Part of stubs/, see README.md.
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -24,6 +24,7 @@ namespace UnityEngine
     {
         bool started;
         float playStartTime;
+        float pausedAt = -1f;
 
         public AudioClip clip;
         public bool loop;
@@ -31,12 +32,12 @@ namespace UnityEngine
         public float volume = 1f;
 
         // Seconds of the clip played since Play, at the source's pitch.
-        float Elapsed { get { return (Time.time - playStartTime) * pitch; } }
+        float Elapsed { get { return ((pausedAt >= 0f ? pausedAt : Time.time) - playStartTime) * pitch; } }
 
         /// <summary>Playing from Play on, until a non-looping clip's length has passed.</summary>
         public bool isPlaying
         {
-            get { return started && clip != null && isActiveAndEnabled && (loop || Elapsed < clip.length); }
+            get { return started && pausedAt < 0f && clip != null && isActiveAndEnabled && (loop || Elapsed < clip.length); }
         }
 
         /// <summary>Position in the clip, in seconds; wraps by the clip's length when looping.</summary>
@@ -44,7 +45,7 @@ namespace UnityEngine
         {
             get
             {
-                if (!isPlaying) return 0f;
+                if (!isPlaying && !(started && pausedAt >= 0f)) return 0f;
                 return loop && clip.length > 0f ? Elapsed % clip.length : Elapsed;
             }
         }
@@ -58,8 +59,19 @@ namespace UnityEngine
             }
             started = true;
             playStartTime = Time.time;
+            pausedAt = -1f;
         }
 
-        public void Stop() { started = false; }
+        public void Stop() { started = false; pausedAt = -1f; }
+
+        /// <summary>Holds the clip where it is: not playing, its time kept, until UnPause.</summary>
+        public void Pause() { if (started && pausedAt < 0f) pausedAt = Time.time; }
+
+        public void UnPause()
+        {
+            if (pausedAt < 0f) return;
+            playStartTime += Time.time - pausedAt;
+            pausedAt = -1f;
+        }
     }
 }

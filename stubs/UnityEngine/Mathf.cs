@@ -48,6 +48,13 @@ namespace UnityEngine
             return Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
         }
 
+        /// <summary>The shortest turn from one angle to another, in degrees (-180..180].</summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360f);
+            return delta > 180f ? delta - 360f : delta;
+        }
+
         public static float LerpAngle(float a, float b, float t)
         {
             float delta = Repeat(b - a, 360f);

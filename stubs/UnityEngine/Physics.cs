@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): colliders and bodies as plain objects holding their values,
+// Stand-in for the Unity engine (UnityEngine): colliders, bodies and joints as plain objects holding their values,
 // Physics.Raycast against the enabled colliders' bounds, trigger/collision messages from overlapping
 // bounds, and OnMouse* messages for the collider under the pointer. Part of stubs/, see README.md.
 using System.Collections.Generic;
@@ -84,9 +84,22 @@ namespace UnityEngine
         public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
+    public struct ContactPoint
+    {
+        public Vector3 point { get; internal set; }
+    }
+
+    public class SpringJoint : Component
+    {
+        public Vector3 connectedAnchor;
+    }
+
     public class Collision
     {
         public Collider collider { get; internal set; }
+        /// <summary>One contact, in the middle of where the two bounds overlap.</summary>
+        public ContactPoint[] contacts { get; internal set; }
+        public Vector3 relativeVelocity { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
         public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
@@ -193,9 +206,20 @@ namespace UnityEngine
             }
             else
             {
-                pair.a.SendMessage("OnCollision" + when, new Collision { collider = pair.b }, SendMessageOptions.DontRequireReceiver);
-                if (pair.a && pair.b) pair.b.SendMessage("OnCollision" + when, new Collision { collider = pair.a }, SendMessageOptions.DontRequireReceiver);
+                pair.a.SendMessage("OnCollision" + when, Between(pair.a, pair.b), SendMessageOptions.DontRequireReceiver);
+                if (pair.a && pair.b) pair.b.SendMessage("OnCollision" + when, Between(pair.b, pair.a), SendMessageOptions.DontRequireReceiver);
             }
+        }
+
+        // What `self` hears of a collision with `other`: the middle of the overlap, the velocity of other relative to self.
+        static Collision Between(Collider self, Collider other)
+        {
+            Bounds a = self.bounds, b = other.bounds;
+            Vector3 min = new Vector3(System.Math.Max(a.min.x, b.min.x), System.Math.Max(a.min.y, b.min.y), System.Math.Max(a.min.z, b.min.z));
+            Vector3 max = new Vector3(System.Math.Min(a.max.x, b.max.x), System.Math.Min(a.max.y, b.max.y), System.Math.Min(a.max.z, b.max.z));
+            Vector3 selfVelocity = self.attachedRigidbody != null ? self.attachedRigidbody.velocity : Vector3.zero;
+            Vector3 otherVelocity = other.attachedRigidbody != null ? other.attachedRigidbody.velocity : Vector3.zero;
+            return new Collision { collider = other, contacts = new[] { new ContactPoint { point = (min + max) / 2f } }, relativeVelocity = otherVelocity - selfVelocity };
         }
 
         /// <summary>OnMouseEnter/Exit/Down/Up/UpAsButton for the collider under the pointer, seen through the cameras.</summary>

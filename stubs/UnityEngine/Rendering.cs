@@ -199,10 +199,12 @@ namespace UnityEngine
         public Font font;
     }
 
-    // The scene's render settings; only the fog's end distance is kept.
+    // The scene's render settings; only the fog's distances and colour are kept.
     public static class RenderSettings
     {
+        public static float fogStartDistance { get; set; } = 0f;
         public static float fogEndDistance { get; set; } = 300f;
+        public static Color fogColor { get; set; } = Color.gray;
     }
 
     public class Light : Behaviour
