@@ -51,6 +51,8 @@ public static partial class GameScene
         Transform ui = game.Find("GameCanvas") ?? game;
         ShopPanel shop = Ui("ShopPanel", ui, typeof(ShopPanel)).GetComponent<ShopPanel>();
         shop.currentLineText = Value("CurrentLineText", shop.transform, "");
+        LineCustomizationController lines = game.GetComponentInChildren<LineCustomizationController>(true);
+        lines.OnSettingsChanged.AddListener(() => shop.SetCurrentLineParams(lines.CurrentSettings.Type));
         Text status = Value("LevelStatus", ui, "");
         level.OnStart.AddListener(() => status.text = "Run started");
         level.OnReseted.AddListener(() => status.text = "Level ready");
@@ -126,7 +128,7 @@ public static partial class GameScene
         filler.cog2 = Obj("Cog2", fillar.transform).transform;
 
         SledgeController sledge = Obj("Sledge", t, typeof(SledgeController)).GetComponent<SledgeController>();
-        sledge.transform.localPosition = new Vector3(-20f, 0f, 20f);
+        sledge.transform.localPosition = new Vector3(-40f, 0f, -20f);
         sledge.sledgeContainer = Obj("SledgeContainer", sledge.transform).transform;
         sledge.sledgeContainer.localPosition = new Vector3(0f, 0.45f, 0f);
         sledge.HeroPosition = Obj("HeroPosition", sledge.sledgeContainer).transform;
@@ -251,7 +253,7 @@ public static partial class GameScene
     /// with the menu's music while the game is in the menu.</summary>
     static void BuildPreview(Transform game, LevelBase level)
     {
-        LinePreviewCharacter preview = Obj("LinePreview", game, typeof(LinePreviewCharacter)).GetComponent<LinePreviewCharacter>();
+        LinePreviewCharacter preview = Obj("LinePreviewCharacter", game, typeof(LinePreviewCharacter)).GetComponent<LinePreviewCharacter>();
         preview.transform.position = new Vector3(-500f, 0f, 0f);
         preview.startPos = preview.transform.localPosition;
         preview.cameraTrans = Obj("PreviewCameraHolder", preview.transform).transform;
@@ -323,7 +325,7 @@ public static partial class GameScene
             bat.lookAtTransform = head.transform;
             bat.moveToTransform = Obj("BatSpot" + i, head.transform).transform;
             bat.moveToTransform.localPosition = new Vector3(i == 0 ? -1f : 1f, 1.5f, -1f);
-            bat.moveSpeed = 8f;
+            bat.moveSpeed = 12f;
             bat.trailRenderer = bat.GetComponent<TrailRenderer>();
         }
         Wire(events.OnStarted, bats, "Play");
@@ -337,13 +339,14 @@ public static partial class GameScene
         GameObject head = Head("SnakeHead", prefabs);
         NormalSnakeController snake = head.AddComponent<NormalSnakeController>();
         snake.Head = head.transform;
+        head.AddComponent<NormalSnakeTailPart>();
         snake.TailParts = Obj("Tail", head.transform).transform;
         for (int i = 0; i < 4; i++)
         {
             NormalSnakeTailPart part = Obj("TailPart" + i, snake.TailParts, typeof(NormalSnakeTailPart)).GetComponent<NormalSnakeTailPart>();
             part.TailSavePosInterval = 4;
             part.TailGap = 0.5f;
-            part.TailSpeed = 4f;
+            part.TailSpeed = 25f;
         }
         snake.TailParts.GetChild(0).gameObject.AddComponent<LookAtPlayer>().hero = true;
         CustomizedHead events = head.GetComponent<CustomizedHead>();

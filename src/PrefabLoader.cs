@@ -1,8 +1,10 @@
+using System.Collections;
 using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Puts a copy of a prefab under itself when it is wanted (as its first child) and takes it away when it is not.
+/// Puts a copy of a prefab under itself when it is wanted (as its first child, made in the next frame, so that
+/// loading it is spread over frames) and takes it away when it is not.
 /// </summary>
 public class PrefabLoader : MonoBehaviour
 {
@@ -12,6 +14,13 @@ public class PrefabLoader : MonoBehaviour
 
     public void Load(UnityAction onLoaded)
     {
+        StopAllCoroutines();
+        StartCoroutine(LoadCoroutine(onLoaded));
+    }
+
+    private IEnumerator LoadCoroutine(UnityAction onLoaded)
+    {
+        yield return null;
         if (loaded == null)
         {
             loaded = Instantiate(Prefab, transform);
@@ -25,6 +34,7 @@ public class PrefabLoader : MonoBehaviour
 
     public void Unload()
     {
+        StopAllCoroutines();
         if (loaded != null)
         {
             Destroy(loaded);

@@ -85,7 +85,6 @@ namespace AssemblyCSharp
 
         public void StopHero()
         {
-            isAlive = false;
             ResetRigidBody();
             RigidBody.isKinematic = true;
             CustomizedHead skin = Skin;
@@ -137,12 +136,13 @@ namespace AssemblyCSharp
         {
             if (PMLogger.DEBUG) PMLogger.Log("Hero killed by " + killer.name);
             KilledBy = killer;
-            StopHero();
+            isAlive = false;
             CustomizedHead skin = Skin;
             if (skin)
             {
                 skin.Killed();
             }
+            StopHero();
             OnHeroDied.Invoke();
         }
 

@@ -225,15 +225,15 @@ namespace Levels
             }
 
             GameCharacter character = FirstHaracter();
+            character.StopHaracter(true);
+            character.HeroObject.transform.localPosition = heroStartPosition;
+            character.SetOffsetVecRot(Quaternion.identity);
+            character.Init(character.startDirection);
             CustomizedHead skin = character.HeroObject.Head.GetComponentInChildren<CustomizedHead>();
             if (skin)
             {
                 skin.Clear();
             }
-            character.StopHaracter(true);
-            character.HeroObject.transform.localPosition = heroStartPosition;
-            character.SetOffsetVecRot(Quaternion.identity);
-            character.Init(character.startDirection);
             isReset = true;
         }
 
