@@ -8,7 +8,8 @@
 // On the way (level time, going RIGHT): a Diamont at 0.35 s, a Star at 0.7 s, the reversing zone (DirZone, with the
 // tap-measuring DelayZone; perfect tap at 1.3 s) from 1 s to 1.6 s, the Wall at 1.77 s. At level times: the light
 // (1 s), the fog (1.5 s), a camera quake (2 s), colour sets (2.5 s, 3.5 s), the tail blinking out (3 s), the
-// DiamontFillar's taps (2 s, 2.5 s). The labels CurrentLineText (the skin worn) and LevelStatus (the run) are shown.
+// DiamontFillar's taps (2 s, 2.5 s). The labels CurrentLineText (the skin worn), SkinStatus (what its head heard),
+// LevelStatus (the run) and PreviewStatus (the menu's preview) are shown.
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Levels;
@@ -26,6 +27,7 @@ using UnityEngine.UI;
 public static partial class GameScene
 {
     static int backgroundLayer;
+    static Text skinStatus;
 
     static partial void BuildGameplay(Transform game)
     {
@@ -42,13 +44,14 @@ public static partial class GameScene
         holder.gameObject.AddComponent<SetCameraProjection>();
         Component<Effects.DustEffects>(game).groundHit = Component<ParticleSystem>(game);
 
+        Transform ui = game.Find("GameCanvas");
+        skinStatus = Value("SkinStatus", ui, "");
         GameCharacter character = BuildLevel(level);
         BuildLevelHelpers(level, character.HeroObject);
         BuildEffects(level, game);
         BuildSkins(game);
-        BuildPreview(game, level);
+        BuildPreview(game, Value("PreviewStatus", ui, ""));
 
-        Transform ui = game.Find("GameCanvas") ?? game;
         ShopPanel shop = Ui("ShopPanel", ui, typeof(ShopPanel)).GetComponent<ShopPanel>();
         shop.currentLineText = Value("CurrentLineText", shop.transform, "");
         LineCustomizationController lines = game.GetComponentInChildren<LineCustomizationController>(true);
@@ -251,7 +254,7 @@ public static partial class GameScene
 
     /// <summary>The menu's preview: a hero of its own, far from the level, drawing the focused level's line in time
     /// with the menu's music while the game is in the menu.</summary>
-    static void BuildPreview(Transform game, LevelBase level)
+    static void BuildPreview(Transform game, Text status)
     {
         LinePreviewCharacter preview = Obj("LinePreviewCharacter", game, typeof(LinePreviewCharacter)).GetComponent<LinePreviewCharacter>();
         preview.transform.position = new Vector3(-500f, 0f, 0f);
@@ -268,6 +271,8 @@ public static partial class GameScene
         preview.LayerMaskName = "HeadPreview";
         preview.ChangedDirection = new UnityEvent();
         preview.OnPreveivCharacterStarted = new UnityEvent();
+        preview.OnPreveivCharacterStarted.AddListener(() => status.text = "Preview started");
+        preview.ChangedDirection.AddListener(() => status.text = "Preview turned at " + LevelsButtonsController.Instance.CurrentFocusedLevel.LevelSoundtrackObject.MenuMusicTime.ToString("0.00") + " s of the menu music");
 
         game.GetComponentInChildren<MethodInvoker>(true).CallAfterFrames(args => preview.StartPreviewAnim(), 1);
         game.GetComponentInChildren<GameController>(true).OnGameStateChangedEvent += (state, args) =>
@@ -409,11 +414,17 @@ public static partial class GameScene
         return head;
     }
 
-    /// <summary>A skin's head: the CustomizedHead that hears the hero, and a head that turns smoothly with it.</summary>
+    /// <summary>A skin's head: the CustomizedHead that hears the hero (and tells the label SkinStatus), and a head
+    /// that turns smoothly with it.</summary>
     static GameObject Head(string name, Transform parent)
     {
         GameObject head = Obj(name, parent, typeof(CustomizedHead));
         Obj("RotatingHead", head.transform, typeof(DirectRotateHead), typeof(MeshFilter), typeof(MeshRenderer));
+        CustomizedHead events = head.GetComponent<CustomizedHead>();
+        Wire(events.OnStarted, skinStatus, "set_text", name + ": started");
+        Wire(events.OnKilled, skinStatus, "set_text", name + ": killed");
+        Wire(events.OnCleared, skinStatus, "set_text", name + ": cleared");
+        Wire(events.OnDirectionChanged, skinStatus, "set_text", name + ": turned");
         return head;
     }
 

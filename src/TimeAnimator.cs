@@ -3,7 +3,7 @@ using Levels;
 using UnityEngine;
 
 /// <summary>
-/// Something of a level that happens at a moment of its clock (TriggerTime): it is triggered once when the running
+/// Something of a level (one of its children) that happens at a moment of its clock (TriggerTime): it is triggered once when the running
 /// level's clock passes that moment (or when forced), and set back when the level is reset.
 /// </summary>
 public class TimeAnimator : MonoBehaviour
@@ -19,10 +19,6 @@ public class TimeAnimator : MonoBehaviour
     protected virtual void Start()
     {
         level = GetComponentInParent<LevelBase>();
-        if (level == null)
-        {
-            level = LevelsButtonsController.Instance.CurrentFocusedLevel;
-        }
         LevelBase.LevelResetedEvent += LevelReseted;
     }
 

@@ -270,10 +270,6 @@ namespace Levels.Level_TheLine
             CurrentBackground = null;
         }
 
-        void Awake () {
-            instance = this;
-        }
-
         void Start () {
             HeroObject.onBackgroundTouch.AddListener (HeroTouchedBackground);
             HeroObject.onBackgroundTouchExit.AddListener (HeroExitBackground);
