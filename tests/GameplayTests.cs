@@ -8,7 +8,6 @@ using LevelHelpers.Chinese;
 using Levels;
 using Levels.GameModes;
 using Levels.Level_TheLine;
-using LevelsHelpers.Chinese;
 using LineCustomization;
 using NormalSnake;
 using UnityEngine;
@@ -212,6 +211,7 @@ public class GameplayTests : GameTest
         Assert.True(Lines.Settings.All(s => !s.IsNew));
         LineCustomizationSettings robot = Lines.GetLineParams(LineCustomizationNames.Robot), jelly = Lines.GetLineParams(LineCustomizationNames.Jelly);
         robot.IsNew = jelly.IsNew = true;
+        Assert.True(robot.IsNew);
         UserDataManager.Instance.Save("LineSettingsIsNewDataName_Jelly", false);
         Assert.True(jelly.IsNew);
         BRANODEX.CloudSave.LoadCompleteHandler();
