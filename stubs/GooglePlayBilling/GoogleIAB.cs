@@ -27,7 +27,6 @@ public class GoogleSkuInfo
 public static class GoogleIABManager
 {
     public static event Action billingSupportedEvent;
-    public static event Action<string> billingNotSupportedEvent;
     public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
     public static event Action<string> queryInventoryFailedEvent;
     public static event Action<GooglePurchase> purchaseSucceededEvent;
