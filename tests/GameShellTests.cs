@@ -6,7 +6,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using AssemblyCSharp;
 using Levels;
 using Monetyzation;
@@ -20,7 +19,6 @@ public class GameShellTests : GameTest, IDisposable
 
     public GameShellTests()
     {
-        ForgetTranslators();
         WaitForPluginManager();
         Engine.Frame();
     }
@@ -33,17 +31,10 @@ public class GameShellTests : GameTest, IDisposable
         SystemInfo.systemMemorySize = memory;
     }
 
-    // a new start of the app is a new process: the translators of an earlier start are not in its list
-    static void ForgetTranslators()
-    {
-        ((IList)typeof(TextTranslator).GetField("allTranslators", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
-    }
-
     /// <summary>The player comes back: the app starts again on the same data.</summary>
     void Relaunch()
     {
         Program.Boot(DataPath);
-        ForgetTranslators();
     }
 
     /// <summary>The config that the server gives this start (set before the game reads it).</summary>

@@ -1,7 +1,6 @@
 // The world-space GUI (PMGUI) and the tweens, through the scene that host/GameScene.Menus.cs builds.
 using System.Collections.Generic;
 using System.Globalization;
-using System.Reflection;
 using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
@@ -12,8 +11,6 @@ public class PMGUITests : GameTest
 
     public PMGUITests()
     {
-        // the menu manager is a static of the program: a fresh one, as in a program just started
-        typeof(MenuManagerPMGUI).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         MenuManagerPMGUI menus = MenuManagerPMGUI.Instance;
         menus.MenuOpen += w => events.Add("open " + w.name);
         menus.MenuOpened += w => events.Add("opened " + w.name);

@@ -26,7 +26,6 @@ namespace AndroidJavaSide
 
     internal static class JavaSide
     {
-        static JavaSide() { Engine.Booting += () => fanVideoLoaded = false; }
 
         const string MakerPlugin = "com.tes.aidemandroidnative.Utils";
         const string MakerFANVideo = "com.tes.aidemandroidnative.FANRewardedVideo";

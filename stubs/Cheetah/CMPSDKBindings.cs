@@ -7,7 +7,6 @@ namespace Cheetah
         /// <summary>Only a test sets this: a consent card waits for the player.</summary>
         public static bool SettingCardPendingForTests;
 
-        static CMPSDKBindings() { UnityEngine.Engine.Booting += () => SettingCardPendingForTests = false; }
 
         /// <summary>Whether the settings button should show its red dot for a pending consent card.</summary>
         public static bool CMPCanShowSettingCardRedDot()

@@ -31,7 +31,6 @@ namespace Facebook.Unity
         /// <summary>The Facebook app link the app was opened with: none, unless a test sets one.</summary>
         public static string OpenedFromAppLink;
 
-        static FB() { Engine.Booting += () => OpenedFromAppLink = null; }
 
         // The SDK keeps its native side on this object; a new Engine.Boot destroys it, so the SDK starts afresh.
         static FacebookGameObject pluginObject;

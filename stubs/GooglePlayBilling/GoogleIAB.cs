@@ -55,7 +55,6 @@ public static class GoogleIAB
     static bool started;
     static int orders;
 
-    static GoogleIAB() { UnityEngine.Engine.Booting += Reset; }
 
     public static void init(string publicKey)
     {
@@ -103,14 +102,5 @@ public static class GoogleIAB
             owned.Remove(sku);
             GoogleIABManager.ConsumeSucceeded(purchase);
         });
-    }
-
-    /// <summary>A new phone: nothing owned, nothing paid, no products.</summary>
-    static void Reset()
-    {
-        PayForTests = false;
-        Products.Clear();
-        owned.Clear();
-        started = false;
     }
 }

@@ -52,9 +52,6 @@ namespace UnityEngine
         /// <summary>Builds the scene of a level when SceneManager.LoadScene asks for it (set by the host).</summary>
         public static Action<string> SceneBuilder;
 
-        /// <summary>Raised when the engine starts afresh: the stand-ins of the phone's SDKs forget their state.</summary>
-        public static event Action Booting;
-
         /// <summary>Starts the engine afresh: an empty scene, the clock at zero, the platform as given.</summary>
         public static void Boot(RuntimePlatform platform, bool isEditor, string persistentDataPath)
         {
@@ -81,9 +78,7 @@ namespace UnityEngine
             PlayerPrefs.Load();
             Input.Clear();
             AndroidJavaSide.Phone.InstalledPackages.Clear();
-            Device.NativeDialog.Clear();
             StaticState.Restore();
-            Booting?.Invoke();
             WWW.Clear();
         }
 

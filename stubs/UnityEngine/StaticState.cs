@@ -2,7 +2,8 @@
 // again in the same process (the tests do), the static fields of the game and of the SDK stand-ins go back to
 // what they were when the app first started: values as first set, collections with their first contents,
 // events with no subscribers. Only this app's own load context is touched (the tests run an Amazon build
-// beside it). The engine's own state (UnityEngine, Device, AndroidJavaSide, Servers) is reset by Boot itself.
+// beside it). The engine's core (namespace UnityEngine itself) is reset by Boot, the servers' stand-in
+// (Servers) keeps serving, and the phone (AndroidJavaSide.Phone) stays the same phone.
 // Not a Unity type. Part of stubs/, see README.md.
 using System;
 using System.Collections;
@@ -25,7 +26,7 @@ namespace UnityEngine
 
         static readonly List<Saved> saved = new List<Saved>();
         static readonly HashSet<Assembly> taken = new HashSet<Assembly>();
-        static readonly string[] engineNamespaces = { "UnityEngine", "Device", "AndroidJavaSide", "Servers" };
+        static bool IsEngine(Type type) { return type.Namespace == "UnityEngine" || type.Namespace == "Servers" || type == typeof(AndroidJavaSide.Phone); }
 
         static bool IsAppAssembly(Assembly assembly)
         {
@@ -53,7 +54,7 @@ namespace UnityEngine
             catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
             foreach (Type type in types)
             {
-                if (type.ContainsGenericParameters || (type.Namespace != null && engineNamespaces.Any(n => type.Namespace == n || type.Namespace.StartsWith(n + ".")))) continue;
+                if (type.ContainsGenericParameters || IsEngine(type)) continue;
                 try { RuntimeHelpers.RunClassConstructor(type.TypeHandle); } catch (Exception) { continue; }
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
