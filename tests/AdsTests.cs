@@ -106,7 +106,10 @@ public class AdsTests : GameTest
         Assert.Equal("ad closed", Status);
         Assert.Contains("[Chartboost] more apps shown", Host("click MoreGames\nwait 0.5"));
         Assert.Contains("OpenURL http://android.gamesandapps.com/dancingline", Host("click MoreGames\nwait 0.5"));
-        Assert.Equal(3, Take().FindAll(e => e == "end").Count);
+        // the own window's second turn: its icons are still loaded, and the ads after it still show
+        Assert.Contains("OpenURL market://details?id=com.example.linerunner", Host("click MoreGames\nwait 1\nclick Line Runner\nclick CLOSE\nwait 0.5"));
+        Assert.Contains("[AdMob] banner shown", Host("click ShowBanner\nwait 0.5"));
+        Assert.Equal(4, Take().FindAll(e => e == "end").Count);
     }
 
     [Fact]
@@ -155,6 +158,8 @@ public class AdsTests : GameTest
         Assert.Equal("offer wall closed, 0 point(s) earned", Status);
         Host("click OfferWallPoints\nwait 0.5");
         Assert.Equal("0 offer wall point(s)", Status);
+        PluginManager.GetOfferWallPoints("NOPE");
+        Assert.Equal("no offer wall points", Status);
 
         PluginManager.RefreshConfig(new Dictionary<string, string>());
         PluginManager.ShowOfferWall("default");
@@ -196,6 +201,13 @@ public class AdsTests : GameTest
         PluginManager.ShowVideoForCoin(variant.ToLower());
         Host("wait 3");
         Assert.Single(Take().FindAll(e => e.StartsWith("video ") && !e.StartsWith("video of")));
+    }
+
+    [Fact]
+    public void ASequenceNamingDfpAndNotAdMobServesThroughAdMob()
+    {
+        BootWithConfig(config => config.Replace(";AdMob;", ";DFP;"));
+        Assert.Contains("[AdMob] interstitial shown (/0000000/dfp_interstitial)", Host("click CacheAds\nwait 0.5\nclick ShowAd\nwait 0.5"));
     }
 
     [Theory]

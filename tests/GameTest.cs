@@ -27,6 +27,22 @@ public abstract class GameTest
         RunUntil(() => PluginManager.IsPluginManagerReady);
     }
 
+    /// <summary>Boots again with the servers' remote config edited until the PluginManager has it (then the shipped one is back).</summary>
+    protected void BootWithConfig(Func<string, string> edit)
+    {
+        string config = Path.Combine(Servers.LocalServer.DataFolder, "configs", "androidpluginmanager"), shipped = File.ReadAllText(config);
+        File.WriteAllText(config, edit(shipped));
+        try
+        {
+            Program.Boot(DataPath);
+            WaitForPluginManager();
+        }
+        finally
+        {
+            File.WriteAllText(config, shipped);
+        }
+    }
+
     /// <summary>What an action prints.</summary>
     internal static string Printed(Action action)
     {
