@@ -349,6 +349,7 @@ public class PMCrossPromoObject : MonoBehaviour
 
             SetCorrectObjectSizeAndPos(creative);
 
+            pmCamera.gameObject.SetActive(true);
             gameObject.SetActive(true);
 
         } else {
@@ -379,6 +380,7 @@ public class PMCrossPromoObject : MonoBehaviour
 
             SetCorrectObjectSizeAndPos(creative);
 
+            pmCamera.gameObject.SetActive(true);
             gameObject.SetActive(true);
         } else {
             if (PMLogger.DEBUG) {

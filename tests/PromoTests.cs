@@ -287,6 +287,8 @@ public class PromoTests : GameTest
         Host("click HideBubbles\nwait 1");
         Assert.False(dimness.activeSelf);
         Assert.Null(ValvitixBanner.Instance.GetComponentInChildren<BubbleAd>());
+        // the bubbles switched the camera's object off: a cross-promo ad after them is seen and tapped
+        Assert.Contains(Store("linerunner"), Host("click CrossPromoAd\nwait 0.5\ntap 540 900\nwait 0.5"));
     }
 
     [Fact]
@@ -299,6 +301,13 @@ public class PromoTests : GameTest
         Assert.False(GameObject.Find("BubbleStarter") != null);
         BubbleAd bubble = ValvitixBanner.Instance.GetComponentInChildren<BubbleAd>();
         Assert.Equal(at.x, ValvitixCamera.WorldToScreenPoint(bubble.transform.position).x, 0);
+    }
+
+    [Fact]
+    public void WithoutBubblesTheStarterStaysOffWhenTouchesComeBack()
+    {
+        BootWithConfig(config => config.Replace("BUBBLES_SEQUENCE", "NO_BUBBLES"));
+        Assert.DoesNotContain("Exception", Host("click CrossPromoAd\nwait 0.5\ntap 984 1824\nwait 0.5\ntap 100 100\nwait 0.5"));
     }
 
     [Fact]
@@ -359,7 +368,8 @@ public class PromoTests : GameTest
 
         rewards.Clear();
         string printed = Host("click RedeemCode\nwait 0.5\ntype NOPE\npress OK\nwait 0.5\nclick RedeemCode\nwait 0.5\ntype WELCOME\npress OK\nwait 0.5\nclick RedeemCode\nwait 0.5\npress NO\nwait 0.5");
-        Assert.Equal(new[] { "WRONG_CODE", "CODE_USED" }, rewards);
+        printed += Host("click RedeemCode\nwait 0.5\ntype DANCE100\npress OK\nwait 0.5");
+        Assert.Equal(new[] { "WRONG_CODE", "CODE_USED", "CODE_USED" }, rewards);
         Assert.Contains("REDEEM ERROR: WRONG CODE, PLEASE TRY AGAIN", printed);
         Assert.Contains("REDEEM ERROR: This Code has already been Redeemed", printed);
     }
@@ -370,6 +380,7 @@ public class PromoTests : GameTest
         string printed = Host("click ValvitixPrompt\nwait 0.5\npress Get it now!\nwait 0.5");
         Assert.Contains("Line Runner: Try our new game Line Runner! [No, thanks] [Get it now!]", printed);
         Assert.Contains(Store("linerunner"), printed);
+        Assert.DoesNotContain("https://games.example", printed);
         // not asked for now: every second call (the variant's frequency)
         Host("click ValvitixPromptLater");
         Assert.Equal("prompt shown: False", Status);
@@ -377,6 +388,7 @@ public class PromoTests : GameTest
         Assert.Equal("prompt shown: True", Status);
         Assert.Contains("Rolling Sky: Try our game Rolling Sky!", printed);
         Assert.DoesNotContain("market://", printed);
+        Assert.DoesNotContain("end", events);
     }
 
     [Fact]

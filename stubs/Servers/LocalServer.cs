@@ -1,8 +1,10 @@
 // Stand-in for the maker's config and content servers: one small HTTP server on 127.0.0.1 that serves the
 // files of stubs/Servers/data (copied next to the build output) by their path, and answers the reward-code
-// server's endpoint from the data file rewards/codes.json. The host and the tests start it on the port that
-// the shipped settings (the plist's xmlUrl) name. Part of stubs/, see README.md.
+// server's endpoint from the data file rewards/codes.json (a code redeemed is used while the server runs, the file
+// stays as it is). The host and the tests start it on the port that the shipped settings (the plist's xmlUrl)
+// name. Part of stubs/, see README.md.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -16,6 +18,7 @@ namespace Servers
     public static class LocalServer
     {
         static HttpListener listener;
+        static readonly HashSet<string> redeemed = new HashSet<string>();
 
         public static string DataFolder { get { return Path.Combine(AppContext.BaseDirectory, "Servers", "data"); } }
 
@@ -74,7 +77,7 @@ namespace Servers
 
         /// <summary>
         /// The reward server's answer to send?code=C&amp;t=T&amp;r=R, where R is md5(key_C_T) with the key of the data
-        /// file; the file lists each code's rewards and the codes already used.
+        /// file; the file lists each code's rewards and the codes already used, and a code redeemed here is used from then on.
         /// </summary>
         static string RewardForCode(string code, string time, string signature)
         {
@@ -83,9 +86,10 @@ namespace Servers
             string error = null;
             if (signature != expected) error = "AUTHORIZATION_FAILED";
             else if (!data.Value<bool>("enabled")) error = "CAMPAIGN_DISABLED";
-            else if (((JArray)data["used"]).Values<string>().Contains(code)) error = "CODE_USED";
+            else if (((JArray)data["used"]).Values<string>().Contains(code) || redeemed.Contains(code)) error = "CODE_USED";
             else if (code == null || data["codes"][code] == null) error = "WRONG_CODE";
             if (error != null) return new JObject(new JProperty("Success", false), new JProperty("Error", error)).ToString();
+            redeemed.Add(code);
             return new JObject(new JProperty("Success", true), new JProperty("Rewards", data["codes"][code])).ToString();
         }
     }
