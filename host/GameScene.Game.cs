@@ -1,6 +1,8 @@
-// The game's shell: its controllers, the levels, and its screens (uGUI), one for each game state, shown when the
-// game comes to that state (MenuScreen at the start). What a user does (see `show` for the names):
+// The game's shell: its controllers, the levels, and its screens (uGUI), one for each game state, which
+// GameController shows when the game comes to that state (MenuScreen at the start). What a user does (see `show`
+// for the names):
 //   MenuScreen      PlayButton (spends a cube; TapToPlay starts the run; `send GameController SetGameState GAME_OVER` ends it),
+//                   IntroButton, SeasonsButton (the level in focus; Seasons stays locked until UnlockLevelVideoButton),
 //                   SettingsGear, SpecialEventButton, CoinsButton (CoinsPanel, CoinsPanelClose), video buttons
 //                   EnergyVideoButton, UnlockLevelVideoButton, LuckyBoxVideoButton, LuckyBoxButton
 //   SettingsScreen  LanguageButton, QualityButton, LikeUsButton, DataManagementButton, the links
@@ -8,8 +10,8 @@
 //   LanguageScreen  English, Polish, ChineseSimplified, Arabic
 //   DataScreen      DontCollectButton (question popup: QuestionYes, QuestionNo), DataBackButton
 //   GameOverScreen  ShareButton, HeartsVideoButton, RevivalVideoButton, DoubleGemsVideoButton, DoubleGemsClose, HomeButton
-//   SpecialGiftPanel GemsVideoButton, GiftOkButton, GiftInfoButton, GiftSecondPopupClose
-//   LuckyBoxScreen  OpenBoxVideoButton, LuckyBoxBackButton;  EnergyRefillPopUp: EnergyRefilledOk
+//   SpecialGiftPanel GemsVideoButton, GiftOkButton, GiftInfoButton, GiftSecondPopupClose, GiftCloseButton
+//   LuckyBoxScreen  OpenBoxVideoButton (LuckyBoxSkin: the skin it held), LuckyBoxBackButton;  EnergyRefillPopUp: EnergyRefilledOk
 // The energy counter (EnergyText, RechargeCounterText, InfinityTimeText) and the coins, gems, hearts and revivals
 // counters stay on top.
 using System;
@@ -41,7 +43,7 @@ public static partial class GameScene
         mainCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.DepthOfField>();
         mainCamera.gameObject.AddComponent<UnityStandardAssets.ImageEffects.TiltShift>();
         Component<CameraHolder>(game).MainCamera = mainCamera;
-        Component<GameController>(game);
+        GameController controller = Component<GameController>(game);
         Component<AdsController>(game).CanShowNotAvailableLabels = false; // video buttons stay clickable, a request waits for a video
         Component<NewGameController>(game);
         Component<MethodInvoker>(game);
@@ -72,14 +74,8 @@ public static partial class GameScene
         screens[GameState.MENU].startShown = true;
         BuildGameplay(game);
 
+        controller.screens = screens.Select(s => new GameController.StateScreen { state = s.Key, screen = s.Value }).ToArray();
         root.SetActive(true);
-        GameController.Instance.OnGameStateChangedEvent += (state, args) =>
-        {
-            UiAnimation shown;
-            screens.TryGetValue(state, out shown);
-            foreach (UiAnimation screen in screens.Values.Distinct()) if (screen != shown) screen.Hide();
-            if (shown != null && !shown.IsShown) shown.Show();
-        };
     }
 
     /// <summary>The level that is played, the hero and its line, the line's skins (GameScene.Gameplay.cs).</summary>
@@ -90,7 +86,7 @@ public static partial class GameScene
         Component<LevelsButtonsController>(game);
         Component<LevelsLockController>(game);
         Transform levels = Component<LevelsController>(game).transform;
-        foreach (LevelInAppName name in new[] { LevelInAppName.Intro, LevelInAppName.Storm, LevelInAppName.ComingSoon })
+        foreach (LevelInAppName name in new[] { LevelInAppName.Intro, LevelInAppName.Seasons })
         {
             LevelBase level = Obj(name.ToString(), levels, typeof(LevelBase)).GetComponent<LevelBase>();
             level.LevelInAppName = name;
@@ -144,7 +140,12 @@ public static partial class GameScene
     static void BuildMenuScreen(Transform ui)
     {
         Transform menu = Screen("MenuScreen", ui, GameState.MENU, GameState.LEVEL_PICK).transform;
-        Button("PlayButton", menu, "Play", () => { if (EnergyController.Instance.ConsumeEnergy()) GameController.Instance.SetGameState(GameState.TAP_TO_PLAY); });
+        PlayButton play = Button("PlayButton", menu, "Play", null).gameObject.AddComponent<PlayButton>();
+        play.GetComponent<Button>().onClick.AddListener(play.Clicked);
+        foreach (LevelBase level in ui.parent.GetComponentsInChildren<LevelBase>(true))
+        {
+            Button(level.name + "Button", menu, level.name, () => LevelsButtonsController.Instance.FocusLevel(level));
+        }
         Button("TapToPlay", Screen("TapToPlayScreen", ui, GameState.TAP_TO_PLAY).transform, "Play", () => GameController.Instance.SetGameState(GameState.GAMEPLAY));
         Screen("GameplayScreen", ui, GameState.GAMEPLAY);
 
@@ -281,6 +282,7 @@ public static partial class GameScene
         panel.videoButton.GetComponent<Button>().onClick.AddListener(panel.WatchVideo);
         panel.okButtonContent = Ui("GiftOkContent", t);
         Button ok = Button("GiftOkButton", panel.okButtonContent.transform, "Ok", panel.HidePanel);
+        Button("GiftCloseButton", t, "Back", panel.HidePanel);
         panel.buttonAnims = new[] { ok.gameObject.AddComponent<UiAnimation>() };
         Button("GiftInfoButton", t, null, panel.ShowSecondPopup);
         panel.progressBar = Ui("GiftProgress", t, typeof(Image)).GetComponent<Image>();
@@ -315,6 +317,7 @@ public static partial class GameScene
         box.closedBox = Ui("ClosedBox", box.transform, typeof(Image));
         box.openedBox = Ui("OpenedBox", box.transform, typeof(Image));
         box.openedBox.SetActive(false);
+        box.lineText = Value("LuckyBoxSkin", box.openedBox.transform, "");
         WatchVideoBtn video = VideoButton("OpenBoxVideoButton", screen, WatchVideoRewardType.OPEN_LUCKYBOX, null);
         video.GetComponent<Button>().onClick.AddListener(video.WatchVideo);
         Button("LuckyBoxBackButton", screen, "Back", () => GameController.Instance.SetGameState(GameState.MENU));
@@ -349,6 +352,7 @@ public static partial class GameScene
         LuckyBoxAnim boxAnim = Component<LuckyBoxAnim>(ui);
         boxAnim.box = Ui("LuckyBoxWon", boxAnim.transform, typeof(UiAnimation)).GetComponent<UiAnimation>();
         boxAnim.videosText = Value("LuckyBoxWonVideos", boxAnim.box.transform, "");
+        boxAnim.lineText = Value("LuckyBoxWonSkin", boxAnim.box.transform, "");
     }
 
     /// <summary>A video button: its panels (available, not available, the time until it comes back) and reward text;

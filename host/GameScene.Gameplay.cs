@@ -1,15 +1,17 @@
-// The level that is played (Intro, the focused one; the other levels are not loaded), the hero and its line, the
-// skins of the line and the menu's preview. What a user does:
+// The levels that are played (Intro, the focused one, with all its parts; Seasons, a short one of 4 s on the Intro's
+// course; only the focused level is loaded), the hero and its line, the skins of the line, the shop and the menu's
+// preview. What a user does:
 //   click PlayButton, click TapToPlay   the run starts (the level's clock, its song, the hero going RIGHT);
 //   tap 100 100                         the hero turns (any tap that hits no menu); a run ends when the hero runs into
 //                                       the Wall (tap before 1.7 s) or at 100% (8 s); pause / resume pause the run;
 //   send LineCustomizationController SetType Jelly   wears a skin (Line, Jelly, Witch, Snake, Robot, Mascot, ...);
-//   send Sledge Play / Finish, send ChristmasStar Play ...   the level's parts that a level's own triggers start.
+//   send Sledge Play / Finish, send ChristmasStar Play ...   the level's parts that a level's own triggers start;
+//   ShopVideoButton (unlocks the shop's skin, Jelly, for a while), ShopBuyButton (buys its in-app).
 // On the way (level time, going RIGHT): a Diamont at 0.35 s, a Star at 0.7 s, the reversing zone (DirZone, with the
 // tap-measuring DelayZone; perfect tap at 1.3 s) from 1 s to 1.6 s, the Wall at 1.77 s. At level times: the light
 // (1 s), the fog (1.5 s), a camera quake (2 s), colour sets (2.5 s, 3.5 s), the tail blinking out (3 s), the
 // DiamontFillar's taps (2 s, 2.5 s). The labels CurrentLineText (the skin worn), SkinStatus (what its head heard),
-// LevelStatus (the run) and PreviewStatus (the menu's preview) are shown.
+// LevelStatus (the run), PreviewStatus (the menu's preview) and the shop's ShopLine* are shown.
 using System.Collections.Generic;
 using AssemblyCSharp;
 using Levels;
@@ -33,7 +35,6 @@ public static partial class GameScene
     {
         backgroundLayer = LayerMask.NameToLayer("BACKGROUND");
         LevelBase[] levels = game.GetComponentInChildren<LevelsController>(true).Levels;
-        for (int i = 1; i < levels.Length; i++) levels[i].gameObject.SetActive(false);
         LevelBase level = levels[0];
 
         CameraHolder holder = game.GetComponentInChildren<CameraHolder>(true);
@@ -46,35 +47,35 @@ public static partial class GameScene
 
         Transform ui = game.Find("GameCanvas");
         skinStatus = Value("SkinStatus", ui, "");
-        GameCharacter character = BuildLevel(level);
-        BuildLevelHelpers(level, character.HeroObject);
+        Text status = Value("LevelStatus", ui, "");
+        foreach (LevelBase played in levels)
+        {
+            GameCharacter character = BuildLevel(played, played == level ? 8 : 4);
+            played.OnStart.AddListener(() => status.text = played.name + " run started");
+            played.OnReseted.AddListener(() => status.text = played.name + " ready");
+            played.OnDiamontCollected.AddListener(() => status.text = "Diamond collected");
+            played.OnStarCollected.AddListener(() => status.text = "Star collected");
+            character.HeroObject.OnHeroDied.AddListener(() => status.text = "Hero died at " + played.PercentInfo.ActualPercent + "%");
+            played.gameObject.SetActive(played == level);
+        }
+        BuildLevelHelpers(level, level.FirstHaracter().HeroObject);
         BuildEffects(level, game);
         BuildSkins(game);
         BuildPreview(game, Value("PreviewStatus", ui, ""));
-
-        ShopPanel shop = Ui("ShopPanel", ui, typeof(ShopPanel)).GetComponent<ShopPanel>();
-        shop.currentLineText = Value("CurrentLineText", shop.transform, "");
-        LineCustomizationController lines = game.GetComponentInChildren<LineCustomizationController>(true);
-        lines.OnSettingsChanged.AddListener(() => shop.SetCurrentLineParams(lines.CurrentSettings.Type));
-        Text status = Value("LevelStatus", ui, "");
-        level.OnStart.AddListener(() => status.text = "Run started");
-        level.OnReseted.AddListener(() => status.text = "Level ready");
-        level.OnDiamontCollected.AddListener(() => status.text = "Diamond collected");
-        level.OnStarCollected.AddListener(() => status.text = "Star collected");
-        character.HeroObject.OnHeroDied.AddListener(() => status.text = "Hero died at " + level.PercentInfo.ActualPercent + "%");
+        BuildShop(ui, game.GetComponentInChildren<LineCustomizationController>(true));
         LevelBase.LevelReached100Event += reached => status.text = "Level complete: 100%";
         LevelBase.LevelPausedEvent += paused => status.text = "Paused";
         LevelBase.LevelResumedEvent += resumed => status.text = "Resumed";
     }
 
     /// <summary>The level's run: its song, the character with its line pool, the hero, the ground and what lies on the way.</summary>
-    static GameCharacter BuildLevel(LevelBase level)
+    static GameCharacter BuildLevel(LevelBase level, int seconds)
     {
         Transform t = level.transform;
         LevelSoundtrack song = Obj("Soundtrack", t, typeof(LevelSoundtrack), typeof(AudioSource)).GetComponent<LevelSoundtrack>();
         song.Source = song.GetComponent<AudioSource>();
-        song.Source.clip = AudioClip.Create("Intro", 8 * 44100, 1, 44100, false);
-        song.MenuEndTime = 4f;
+        song.Source.clip = AudioClip.Create(level.name, seconds * 44100, 1, 44100, false);
+        song.MenuEndTime = seconds / 2f;
         level.LevelSoundtrackObject = song;
 
         GameCharacter character = level.GetComponentInChildren<GameCharacter>(true);
@@ -249,7 +250,12 @@ public static partial class GameScene
             GameObject head;
             settings.Head.Prefab = heads.TryGetValue(name, out head) ? head : plain;
         }
-        lines.levelClickTimes = new[] { new LineCustomizationController.ClicksPerLevel { levelName = LevelInAppName.Intro, clickTime = new[] { 1.3f, 2.5f, 3.5f }, autoPlay = game.GetComponentInChildren<AutoPlayController>(true) } };
+        AutoPlayController[] autoPlays = game.GetComponentsInChildren<AutoPlayController>(true);
+        lines.levelClickTimes = new[]
+        {
+            new LineCustomizationController.ClicksPerLevel { levelName = LevelInAppName.Intro, clickTime = new[] { 1.3f, 2.5f, 3.5f }, autoPlay = autoPlays[0] },
+            new LineCustomizationController.ClicksPerLevel { levelName = LevelInAppName.Seasons, clickTime = new[] { 1.3f }, autoPlay = autoPlays[1] }
+        };
     }
 
     /// <summary>The menu's preview: a hero of its own, far from the level, drawing the focused level's line in time
@@ -273,13 +279,23 @@ public static partial class GameScene
         preview.OnPreveivCharacterStarted = new UnityEvent();
         preview.OnPreveivCharacterStarted.AddListener(() => status.text = "Preview started");
         preview.ChangedDirection.AddListener(() => status.text = "Preview turned at " + LevelsButtonsController.Instance.CurrentFocusedLevel.LevelSoundtrackObject.MenuMusicTime.ToString("0.00") + " s of the menu music");
+    }
 
-        game.GetComponentInChildren<MethodInvoker>(true).CallAfterFrames(args => preview.StartPreviewAnim(), 1);
-        game.GetComponentInChildren<GameController>(true).OnGameStateChangedEvent += (state, args) =>
-        {
-            if (state == GameState.MENU || state == GameState.LEVEL_PICK) preview.StartPreviewAnim();
-            else preview.StopPreviewAnim();
-        };
+    /// <summary>The shop: the skin worn, and one skin offered (Jelly) with its video and its in-app.</summary>
+    static void BuildShop(Transform ui, LineCustomizationController lines)
+    {
+        ShopPanel shop = Ui("ShopPanel", ui, typeof(ShopPanel)).GetComponent<ShopPanel>();
+        shop.currentLineText = Value("CurrentLineText", shop.transform, "");
+        Wire(lines.OnSettingsChanged, shop, "ShowCurrentLine");
+        shop.line = LineCustomizationNames.Jelly;
+        shop.nameText = Value("ShopLineName", shop.transform, "");
+        shop.priceText = Value("ShopLinePrice", shop.transform, "");
+        shop.lockText = Value("ShopLineLock", shop.transform, "");
+        shop.newBadge = Ui("ShopLineNew", shop.transform, typeof(Image));
+        WatchVideoBtn video = VideoButton("ShopVideoButton", shop.transform, WatchVideoRewardType.UNLOCK_LINE, null);
+        video.GetComponent<Button>().onClick.AddListener(video.WatchVideo);
+        Wire(video.OnVideoWatchSucces, shop, "UnlockLineByVideo");
+        Button("ShopBuyButton", shop.transform, "Buy", shop.BuyLine);
     }
 
     static GameObject JellyHead(Transform prefabs)

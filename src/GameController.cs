@@ -3,11 +3,19 @@ using BRANODEX.Utils;
 using UnityEngine;
 
 /// <summary>
-/// Holds the game's state: changes it (the listeners of OnGameStateWillChange can prevent a change), goes back
-/// to the last one, tells when the app is paused and whether this is the first launch of the game.
+/// Holds the game's state: changes it (the listeners of OnGameStateWillChange can prevent a change) and shows
+/// the state's screen, goes back to the last one, tells when the app is paused and whether this is the first
+/// launch of the game.
 /// </summary>
 public class GameController : MonoBehaviour
 {
+    [Serializable]
+    public class StateScreen
+    {
+        public GameState state;
+        public CoreUi.UiAnimation screen;
+    }
+
     private static GameController instance;
 
     public static GameController Instance
@@ -30,6 +38,9 @@ public class GameController : MonoBehaviour
     public event GameStateChangedDelegate OnGameStateChangedEvent;
     public event GameStateWillChangeDelegate OnGameStateWillChange;
     public event Action<bool> OnGamePaused;
+
+    /// <summary>The screen of each state (a screen may serve several states); the others hide.</summary>
+    public StateScreen[] screens = new StateScreen[0];
 
     private GameState lastGameState;
 
@@ -59,10 +70,34 @@ public class GameController : MonoBehaviour
         lastGameState = CurrentGameState;
         CurrentGameState = state;
         if (PMLogger.DEBUG) PMLogger.Log("GameController: " + lastGameState + " -> " + state);
+        ShowScreen(state);
 
         if (OnGameStateChangedEvent != null)
         {
             OnGameStateChangedEvent(state, new object[0]);
+        }
+    }
+
+    private void ShowScreen(GameState state)
+    {
+        CoreUi.UiAnimation shown = null;
+        foreach (StateScreen screen in screens)
+        {
+            if (screen.state == state)
+            {
+                shown = screen.screen;
+            }
+        }
+        foreach (StateScreen screen in screens)
+        {
+            if (screen.screen != shown)
+            {
+                screen.screen.Hide();
+            }
+        }
+        if (shown != null && !shown.IsShown)
+        {
+            shown.Show();
         }
     }
 

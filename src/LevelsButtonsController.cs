@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// The list of levels that the player picks from: the level in focus (the first one until the player moves
-/// on), the level after a level, and the temporary unlock of the level in focus.
+/// on, the only one loaded), the level after a level, and the temporary unlock of the level in focus.
 /// </summary>
 public class LevelsButtonsController : MonoBehaviour
 {
@@ -38,6 +38,20 @@ public class LevelsButtonsController : MonoBehaviour
     {
         LevelBase[] levels = LevelsController.INSTANCE.Levels;
         return levels[(Array.IndexOf(levels, level) + 1) % levels.Length];
+    }
+
+    /// <summary>A level button: the level comes in focus, loaded in place of the last one, and is picked.</summary>
+    public void FocusLevel(LevelBase level)
+    {
+        LevelBase focused = CurrentFocusedLevel;
+        if (level != focused)
+        {
+            focused.LevelSoundtrackObject.Stop();
+            focused.gameObject.SetActive(false);
+            focusedLevelIndex = Array.IndexOf(LevelsController.INSTANCE.Levels, level);
+            level.gameObject.SetActive(true);
+        }
+        GameController.Instance.SetGameState(GameState.LEVEL_PICK);
     }
 
     public void UnlockLevelTemoporarly()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// A lucky box won outside the lucky box screen, popping up for a moment.
+/// A lucky box won outside the lucky box screen, popping up for a moment with the skin that it held.
 /// </summary>
 public class LuckyBoxAnim : MonoBehaviour
 {
@@ -27,11 +27,13 @@ public class LuckyBoxAnim : MonoBehaviour
 
     public CoreUi.UiAnimation box;
     public Text videosText;
+    public Text lineText;
     public float showTime = 1.5f;
 
     public void ShowAnim(bool byVideo, int videosWatched)
     {
         videosText.text = videosWatched.ToString();
+        lineText.text = LuckyBoxPanel.OpenBox();
         box.ShowNow();
         box.Hide(showTime);
     }

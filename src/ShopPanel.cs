@@ -1,9 +1,11 @@
+using System;
 using LineCustomization;
 using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The shop of the line's skins: shows the skin in use.
+/// The shop of the line's skins: shows the skin in use, and offers one skin (line) with its name, price title,
+/// new badge and lock (the time left when unlocked for a while); its video unlocks it for a while, its in-app buys it.
 /// </summary>
 public class ShopPanel : MonoBehaviour
 {
@@ -22,9 +24,41 @@ public class ShopPanel : MonoBehaviour
     }
 
     public Text currentLineText;
+    public LineCustomizationNames line;
+    public Text nameText;
+    public Text priceText;
+    public GameObject newBadge;
+    public Text lockText;
 
     public void SetCurrentLineParams(LineCustomizationNames type)
     {
         currentLineText.text = LineCustomizationController.Instance.GetName(type);
+    }
+
+    /// <summary>Shows the skin in use again once it has changed.</summary>
+    public void ShowCurrentLine()
+    {
+        SetCurrentLineParams(LineCustomizationController.Instance.CurrentSettings.Type);
+    }
+
+    /// <summary>The offered skin's video has been watched.</summary>
+    public void UnlockLineByVideo()
+    {
+        LineCustomizationController.Instance.UnlockTemporairly(line, UnlockLineSource.Video);
+    }
+
+    public void BuyLine()
+    {
+        PluginManager.BuyInapp(LineCustomizationController.Instance.GetLineParams(line).InappName);
+    }
+
+    void Update()
+    {
+        LineCustomizationController lines = LineCustomizationController.Instance;
+        nameText.text = lines.GetName(line);
+        priceText.text = lines.GetPriceTitle(line);
+        newBadge.SetActive(lines.GetLineParams(line).IsNew);
+        TimeSpan left = lines.UnlockedTemporairlyTimeLeft(line);
+        lockText.text = !lines.IsUnlocked(line) ? "locked" : lines.IsUnlockedTemporairly(line) ? string.Format("unlocked {0:00}:{1:00}", (int)left.TotalMinutes, left.Seconds) : "unlocked";
     }
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using BRANODEX.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -185,7 +187,8 @@ public static class Translator
         }
     }
 
-    // each line's characters reversed for a right-to-left language, which a left-to-right renderer then shows right
+    // each line's characters reversed for a right-to-left language, which a left-to-right renderer then shows right;
+    // a run of digits keeps its order
     private static string Validate(string text)
     {
         if (!rightToLeft)
@@ -197,7 +200,7 @@ public static class Translator
         {
             char[] characters = lines[i].ToCharArray();
             Array.Reverse(characters);
-            lines[i] = new string(characters);
+            lines[i] = Regex.Replace(new string(characters), "[0-9]+", digits => new string(digits.Value.Reverse().ToArray()));
         }
         return string.Join("\n", lines);
     }

@@ -197,8 +197,8 @@ public class GameShellTests : GameTest, IDisposable
     [InlineData("click CoinsButton\nclick CoinsVideoButton", "GET_FREE_COINS", 0, "coins", 75, "CoinsText: \"75\"")]
     [InlineData(AtGameOver + "click HeartsVideoButton", "HEARTS", 0, "hearts", 1, "HeartsText: \"1\"")]
     [InlineData(AtGameOver + "click RevivalVideoButton", "INSTANT_REVIVAL", 0, "instantRevivals", 1, "RevivalsText: \"1\"")]
-    [InlineData("click LuckyBoxButton\nwait 1\nclick OpenBoxVideoButton", "OPEN_LUCKYBOX", 0, "coins", 0, "OpenedBox: [image]")]
-    [InlineData("click LuckyBoxVideoButton", "OPEN_LUCKYBOX", 9, "coins", 0, "LuckyBoxWonVideos: \"10\"")]
+    [InlineData("click LuckyBoxButton\nwait 1\nclick OpenBoxVideoButton", "OPEN_LUCKYBOX", 0, "UnlockedSettingsDataKey_Chaos", 1, "OpenedBox: [image]")]
+    [InlineData("click LuckyBoxVideoButton", "OPEN_LUCKYBOX", 9, "UnlockedSettingsDataKey_Chaos", 1, "LuckyBoxWonVideos: \"10\"")]
     [InlineData(GiftOpened + "click GemsVideoButton", "GET_SPECIAL_GEMS", 0, "specialGems", 20, "GemsVideoButton: [image]")]
     public void EachVideoWatchedGivesItsRewardIsCountedAndAtItsTypesMostTimesWaitsItsTime(string commands, string type, int watched, string key, int value, string shown)
     {
@@ -233,11 +233,37 @@ public class GameShellTests : GameTest, IDisposable
         Assert.Equal(1, Data("WideoWatchedCount_UNLOCK_LEVEL"));
     }
 
+    /// <summary>A run that has collected 5 special gems, then the commands.</summary>
+    string RunWithGems(string commands)
+    {
+        Run("");
+        Intro.SpecialGemsCollected = 5;
+        return Host(commands);
+    }
+
+    [Fact]
+    public void ALevelAfterTheFirstIsRefusedUntilItsVideoUnlocksItInFocus()
+    {
+        string printed = Host("click SeasonsButton\nwait 0.5\nclick PlayButton\nwait 0.5\nshow");
+        Assert.Equal(GameState.LEVEL_PICK, GameController.Instance.CurrentGameState);
+        Assert.Contains("EnergyText: \"15/15\"", printed);
+        Assert.False(Intro.gameObject.activeSelf);
+        Assert.True(Find<LevelBase>("Seasons").LevelSoundtrackObject.IsPlayingMenuMusic);
+
+        Host("click UnlockLevelVideoButton\nwait 1\nclick PlayButton\nclick TapToPlay\nwait 0.5");
+        Assert.True(Find<LevelBase>("Seasons").IsPlaying);
+        Assert.Equal(14, Data("energy"));
+        Assert.NotNull(UserDataManager.Instance.LoadDateTime("LevelUnlockedTemporarily_Seasons"));
+
+        Host("send GameController SetGameState GAME_OVER\nclick HomeButton\nclick IntroButton\nwait 0.5\nclick PlayButton");
+        Assert.Equal(GameState.TAP_TO_PLAY, GameController.Instance.CurrentGameState);
+        Assert.False(Obj("Seasons").activeSelf);
+    }
+
     [Fact]
     public void AtGameOverDuringAnEventTheGemsOfTheRunCanBeDoubledByVideo()
     {
-        Intro.SpecialGemsCollected = 5;
-        string printed = Run("send GameController SetGameState GAME_OVER\nwait 1\nshow");
+        string printed = RunWithGems("send GameController SetGameState GAME_OVER\nwait 1\nshow");
         Assert.Contains("DoubleGemsCount: \"+5\"", printed);
         Assert.DoesNotContain("CoinsText", printed);
 
@@ -250,14 +276,30 @@ public class GameShellTests : GameTest, IDisposable
         Assert.Contains("VideoStatus: \"DoubleGemsVideoButton: video watched\"", printed);
         Assert.Equal(5, Data("specialGems"));
 
-        printed = Host("click HomeButton\n") + Run("send GameController SetGameState GAME_OVER\nwait 1\nclick DoubleGemsClose\nwait 1\nshow");
+        printed = Host("click HomeButton\n") + RunWithGems("send GameController SetGameState GAME_OVER\nwait 1\nclick DoubleGemsClose\nwait 1\nshow");
         Assert.DoesNotContain("DoubleGemsCount", printed);
         Assert.Contains("CoinsText", printed);
         Assert.Contains("setLabel(\"action=Close button clicked\")", printed);
 
         // when no event is on, nothing is offered
         PluginManager.RefreshConfig(new Dictionary<string, string>());
-        Assert.DoesNotContain("DoubleGemsCount", Host("click HomeButton\n") + Run("send GameController SetGameState GAME_OVER\nwait 1\nshow"));
+        Assert.DoesNotContain("DoubleGemsCount", Host("click HomeButton\n") + RunWithGems("send GameController SetGameState GAME_OVER\nwait 1\nshow"));
+    }
+
+    [Fact]
+    public void ADiamondCollectedDuringAnEventIsASpecialGemOfTheRunAndEachRunStartsFromNone()
+    {
+        string printed = Run("wait 0.5\nsend GameController SetGameState GAME_OVER\nwait 1\nshow");
+        Assert.Equal(1, Intro.SpecialGemsCollected);
+        Assert.Contains("DoubleGemsCount: \"+1\"", printed);
+        Host("click HomeButton\nclick PlayButton");
+        Assert.Equal(0, Intro.SpecialGemsCollected);
+
+        // when no event is on, a diamond is no special gem
+        PluginManager.RefreshConfig(new Dictionary<string, string>());
+        Host("click TapToPlay\nwait 0.5");
+        Assert.False(Obj("Diamont").activeSelf);
+        Assert.Equal(0, Intro.SpecialGemsCollected);
     }
 
     [Fact]
@@ -286,7 +328,7 @@ public class GameShellTests : GameTest, IDisposable
         Assert.False(Obj("GiftFirstPopup").activeSelf);
         Assert.Equal(0.2f, Find<Image>("GiftProgress").fillAmount, 3);
         Assert.True(Obj("GiftVideoContent").activeSelf);
-        Assert.Contains("CoinsText", Host("send GameController SetLastGameState\nwait 1\nshow"));
+        Assert.Contains("CoinsText", Host("click GiftCloseButton\nwait 1\nshow"));
         Assert.Equal(GameState.MENU, GameController.Instance.CurrentGameState);
     }
 
@@ -381,6 +423,7 @@ public class GameShellTests : GameTest, IDisposable
         Assert.Equal("Arabic", PlayerPrefs.GetString("UsedLanguage"));
         Assert.Contains("SettingsBackButtonLabel: \"عوجر\"", printed);
         Assert.DoesNotContain("HealthyGamingNotice", printed);
+        Assert.Contains("EnergyVideoButtonReward: \"تابعكم 15 ىلع لصحا\"", Host("click SettingsBackButton\nwait 0.5\nshow\nclick SettingsGear\nwait 0.5"));
 
         printed = Host("click LanguageButton\nclick ChineseSimplified\nwait 0.5\nshow");
         Assert.Contains("SettingsBackButtonLabel: \"返回\"", printed);

@@ -169,6 +169,27 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
+    public void TheShopOffersItsSkinLockedBuysItsInappUnpaidAndItsVideoUnlocksItForAWhile()
+    {
+        string printed = Host("wait 0.1\nshow");
+        Assert.Contains("ShopLineName: \"Jelly\"", printed);
+        Assert.Contains("ShopLinePrice: \"" + Lines.GetPriceTitle(LineCustomizationNames.Jelly) + "\"", printed);
+        Assert.Contains("ShopLineLock: \"locked\"", printed);
+        Assert.DoesNotContain("ShopLineNew", printed);
+        Lines.GetLineParams(LineCustomizationNames.Jelly).IsNew = true;
+        Assert.Contains("ShopLineNew: [image]", Host("wait 0.1\nshow"));
+
+        List<string> failed = new List<string>();
+        PluginManager.PurchaseInappFailEvent += key => failed.Add(key);
+        Host("click ShopBuyButton\nwait 1");
+        Assert.Equal(new[] { "DL_LineSkin2" }, failed);
+        Assert.False(Lines.IsUnlocked(LineCustomizationNames.Jelly));
+        printed = Host("click ShopVideoButton\nwait 1\nshow");
+        Assert.Matches("ShopLineLock: \"unlocked 0[45]:[0-9]{2}\"", printed);
+        Assert.True(Lines.IsUnlockedTemporairly(LineCustomizationNames.Jelly));
+    }
+
+    [Fact]
     public void WithoutRemoteSettingsTheGamesOwnPricesAndMinutesHold()
     {
         Program.Boot(DataPath);
@@ -374,6 +395,11 @@ public class GameplayTests : GameTest
         Host("click HomeButton\nwait 0.1");
         Assert.Equal(witch.transform, bat.transform.parent.parent);
         Assert.Equal(Vector3.zero, witch.witch.localEulerAngles);
+
+        // she cheers when the level is complete
+        Host(Start + "wait 0.78\n" + Tap + "wait 7.3");
+        Assert.Equal(100, Intro.PercentInfo.ActualPercent);
+        Assert.True(witch.WinSource.isPlaying);
     }
 
     [Fact]

@@ -4,6 +4,7 @@ using AssemblyCSharp;
 using BRANODEX.Utils;
 using Levels.Level_TheLine;
 using LineCustomization;
+using SpecialEvents;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -69,6 +70,7 @@ namespace Levels
         /// <summary>Whether the current run has ended.</summary>
         public bool IsRunCompleted;
 
+        /// <summary>The special gems of the current run: the diamonds picked up while a special event is on.</summary>
         public int SpecialGemsCollected;
 
         private float runTime;
@@ -115,7 +117,7 @@ namespace Levels
             FirstHaracter().HeroObject.OnHeroDied.AddListener(HeroDied);
             GameController.Instance.OnGameStateChangedEvent += GameStateChanged;
             GameController.Instance.OnGamePaused += GamePaused;
-            if (IsFocused && GameController.Instance.CurrentGameState == GameState.MENU)
+            if (IsFocused && (GameController.Instance.CurrentGameState == GameState.MENU || GameController.Instance.CurrentGameState == GameState.LEVEL_PICK))
             {
                 LevelSoundtrackObject.PlayMenuMusic();
             }
@@ -212,6 +214,7 @@ namespace Levels
             soundtrackStarted = false;
             IsRunCompleted = false;
             PercentInfo.ActualPercent = 0;
+            SpecialGemsCollected = 0;
             foreach (GameObject item in collected)
             {
                 item.SetActive(true);
@@ -244,6 +247,10 @@ namespace Levels
             {
                 item.SetActive(false);
                 collected.Add(item);
+                if (SpecialEventsController.Instance.IsEvent())
+                {
+                    SpecialGemsCollected++;
+                }
                 OnDiamontCollected.Invoke();
             }
             else if (item.CompareTag(StarTag))
@@ -297,11 +304,11 @@ namespace Levels
 
             if (PercentInfo.ActualPercent >= 100)
             {
-                EndRun();
                 if (LevelReached100Event != null)
                 {
                     LevelReached100Event(this);
                 }
+                EndRun();
                 GameController.Instance.SetGameState(GameState.GAME_OVER);
             }
         }

@@ -24,7 +24,7 @@ namespace Levels.Level_TheLine
         {
             get
             {
-                if (instance == null)
+                if (instance == null || !instance.gameObject.activeInHierarchy)
                 {
                     instance = FindObjectOfType<GameCharacter>();
                 }
