@@ -65,7 +65,7 @@ public static partial class GameScene
         Service(panel, "PromptTwoFields", () => PluginManager.ShowPrompt("Sign up", "Your name and mail", "name", "mail", false));
         Service(panel, "UpdatePopup", PluginManager.ShowUpdatePopup);
         Service(panel, "Mail", () => Status("mail " + PluginManager.IsEmailAvaileable() + " " + PluginManager.ShowMailComposer("support@example.com", "Dancing Line", "Hello", false)));
-        Service(panel, "MailWithImage", () => PluginManager.ShowMailComposer("support@example.com", "My score", "Look!", "http://127.0.0.1:8817/icons/linerunner.png"));
+        Service(panel, "MailWithImage", () => PluginManager.ShowMailComposer("support@example.com", "My score", "Look!", Server("/icons/linerunner.png")));
         Service(panel, "MailWithAttachment", () => PluginManager.ShowMailComposerWithAttachment("/sdcard/", "image/png", "score.png", "support@example.com", "My score", "Look!", false));
         Service(panel, "Sms", () => Status("sms " + PluginManager.IsSMSAvailable() + " " + PluginManager.ShowSMSComposer(new[] { "+100000000" }, "Play Dancing Line!")));
 
@@ -94,7 +94,7 @@ public static partial class GameScene
         Service(panel, "FacebookLikePage", () => PluginManager.FacebookLike("https://www.facebook.com/dancingline"));
         Service(panel, "FacebookLikeSite", () => PluginManager.FacebookLike(PMFBSite.valtaro));
         Service(panel, "FacebookInvite", () => PluginManager.FacebookInvite("Dancing Line", "Play with me!", "https://example.com/dancingline"));
-        Service(panel, "FacebookShare", () => PluginManager.FacebookShare("Dancing Line", "https://example.com/dancingline", "http://127.0.0.1:8817/icons/linerunner.png", "I scored 120!"));
+        Service(panel, "FacebookShare", () => PluginManager.FacebookShare("Dancing Line", "https://example.com/dancingline", Server("/icons/linerunner.png"), "I scored 120!"));
         Service(panel, "FacebookShareTexture", () => PluginManager.FacebookShareWithTexture("Dancing Line", "https://example.com/dancingline", new Texture2D(64, 64), "I scored 120!"));
         Service(panel, "FacebookLogout", PluginManager.FacebookLogout);
         Service(panel, "FacebookGraph", () => PluginManager.FacebookGraphRequest("me/friends", (error, result) => Status("graph: " + error)));
@@ -107,7 +107,7 @@ public static partial class GameScene
         Service(panel, "Tweet", () => PluginManager.Tweet("I scored 120 in Dancing Line!"));
         Service(panel, "TweetImage", () => PluginManager.Tweet("I scored 120!", "/sdcard/score.png", "https://example.com/dancingline"));
         Service(panel, "TweetTexture", () => PluginManager.TweetWithTexture("I scored 120!", new Texture2D(64, 64), "https://example.com/dancingline"));
-        Service(panel, "TweetUrlGraphic", () => PluginManager.TweetWithUrlGraphic("I scored 120!", "http://127.0.0.1:8817/icons/linerunner.png", "https://example.com/dancingline"));
+        Service(panel, "TweetUrlGraphic", () => PluginManager.TweetWithUrlGraphic("I scored 120!", Server("/icons/linerunner.png"), "https://example.com/dancingline"));
         Service(panel, "TwitterFollow", () => PluginManager.TwitterFollow("dancingline"));
         Service(panel, "CheckTwitterFollow", () => PluginManager.CheckTwitterFollow("dancingline"));
 

@@ -1,7 +1,7 @@
 // The game's in-app store, as a scene of the game holds it: once the PluginManager is ready it starts the
-// in-apps (InitInapps) and then shows the price of its in-app, REMOVE_ADS (its store id is in the shipped
-// settings); BuyButton buys it, RateButton opens the game's page in the store. StoreStatus tells what the store
-// answered (see `show`).
+// in-apps (InitInapps: REMOVE_ADS and the line skins' DL_LineSkin1 to 7; their store ids are in the shipped
+// settings) and then shows the price of REMOVE_ADS; BuyButton buys it, RateButton opens the game's page in
+// the store. StoreStatus tells what the store answered (see `show`).
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -18,7 +18,7 @@ public static partial class GameScene
         StoreButton("BuyButton", store, "Remove ads", () => PluginManager.BuyInapp(StoreInapp));
         StoreButton("RateButton", store, "Rate us", () => PluginManager.DisplayAppInStore(PluginManager.GetLocalParameter("appId")));
 
-        PluginManager.PluginManagerIsReadyEvent += () => PluginManager.InitInapps(new[] { StoreInapp });
+        PluginManager.PluginManagerIsReadyEvent += () => PluginManager.InitInapps(new[] { StoreInapp, "DL_LineSkin1", "DL_LineSkin2", "DL_LineSkin3", "DL_LineSkin4", "DL_LineSkin5", "DL_LineSkin6", "DL_LineSkin7" });
         PluginManager.InitInappsSuccessfullEvent += () =>
         {
             status.text = "in-apps ready";

@@ -17,6 +17,7 @@ public static partial class GameScene
         BuildMenus();
         BuildStore();
         BuildGame();
+        FollowGameState();
     }
 
     static partial void BuildPromo();
@@ -26,4 +27,5 @@ public static partial class GameScene
     static partial void BuildMenus();
     static partial void BuildStore();
     static partial void BuildGame();
+    static partial void FollowGameState();
 }

@@ -111,18 +111,22 @@ public static class Program
         return true;
     }
 
-    /// <summary>The argument of `send`, as the receiving method takes it: text, or a number, true/false or an enum's name.</summary>
+    /// <summary>The argument of `send`, as the receiving method takes it: text, or a number, true/false or an enum's name
+    /// (else the text itself, which the engine fails to pass on and logs, as Unity does); none when not given.</summary>
     static object Argument(GameObject receiver, string methodName, string text)
     {
-        if (text.Length == 0) return text;
+        if (text.Length == 0) return null;
         foreach (MonoBehaviour behaviour in receiver.GetComponents<MonoBehaviour>())
         {
             System.Reflection.MethodInfo method = behaviour.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == 1);
             if (method == null) continue;
             Type type = method.GetParameters()[0].ParameterType;
-            if (type.IsEnum) return Enum.Parse(type, text, true);
-            if (type.IsPrimitive) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+            object value;
+            if (type.IsEnum && Enum.TryParse(type, text, true, out value)) return value;
+            try { if (type.IsPrimitive) return Convert.ChangeType(text, type, CultureInfo.InvariantCulture); }
+            catch (FormatException) { }
+            catch (OverflowException) { }
         }
         return text;
     }

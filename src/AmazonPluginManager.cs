@@ -38,6 +38,7 @@ public class AmazonPluginManager : AndroidPluginManager
     {
         if (adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed)
             return;
+        buyingInAppInProgress = PluginManager.GetLocalParameter(key) != string.Empty; // the Appstore is asked (and answers) only for the settings' in-apps
         amazonStore.BuyInapp(key, isConsumable);
     }
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using GooglePlayGames;
+using GooglePlayGames.BasicApi.SavedGame;
 using BRANODEX.Utils;
 
 /// <summary>
@@ -40,6 +41,26 @@ public class AndroidGameCenterProvider : MonoBehaviour
 	void OnLoadCloudFail() { if (LoadCloudFailEvent != null) LoadCloudFailEvent(); }
 	void OnSaveCloudFail() { if (SaveCloudFailEvent != null) SaveCloudFailEvent(); }
 	void OnSelectCloudFail() { if (SelectCloudFailEvent != null) SelectCloudFailEvent(); }
+
+	void OnCheckCloudSuccess(int saves)
+	{
+		if (CheckCloudSuccessEvent != null) CheckCloudSuccessEvent(saves);
+	}
+
+	void OnLoadCloudSuccess(byte[] data)
+	{
+		if (LoadCloudSuccessEvent != null) LoadCloudSuccessEvent(data);
+	}
+
+	void OnSaveCloudSuccess()
+	{
+		if (SaveCloudSuccessEvent != null) SaveCloudSuccessEvent();
+	}
+
+	void OnSelectCloudSuccess(string fileName)
+	{
+		if (SelectCloudSuccessEvent != null) SelectCloudSuccessEvent(fileName);
+	}
 
 	void OnGetWorldRankSucesfull(string rank, string leaderboard)
 	{
@@ -89,6 +110,7 @@ public class AndroidGameCenterProvider : MonoBehaviour
 
 	public void LogOut()
 	{
+		PlayGamesPlatform.Instance.SignOut();
 		PlayerPrefs.SetInt("GPGS_ENABLED", 0);
 		OnSignOut();
 	}
@@ -217,29 +239,55 @@ public class AndroidGameCenterProvider : MonoBehaviour
 		return null;
 	}
 
-	/// <summary>Saved games need a signed-in Play Games player.</summary>
+	/// <summary>Saved games (Play Games' saved games) need a signed-in Play Games player.</summary>
 	public void CheckCloudSaves()
 	{
-		OnCheckCloudFail();
+		PlayGamesPlatform.Instance.SavedGame.FetchAllSavedGames(DataSource.ReadCacheOrNetwork, (status, games) =>
+		{
+			if (status == SavedGameRequestStatus.Success) OnCheckCloudSuccess(games.Count);
+			else OnCheckCloudFail();
+		});
 	}
 
 	public void ShowSelectUI()
 	{
-		OnSelectCloudFail();
+		PlayGamesPlatform.Instance.SavedGame.ShowSelectSavedGameUI("Saved games", 10, false, false, (status, game) =>
+		{
+			if (status == SelectUIStatus.SavedGameSelected) OnSelectCloudSuccess(game.Filename);
+			else OnSelectCloudFail();
+		});
 	}
 
 	public void SaveGame(string fileName, byte[] data)
 	{
-		OnSaveCloudFail();
+		SaveGame(fileName, data, null);
 	}
 
+	/// <summary>The texture's bytes (a PNG) become the save's cover image.</summary>
 	public void SaveGame(string fileName, byte[] data, byte[] texture)
 	{
-		OnSaveCloudFail();
+		OpenSave(fileName, OnSaveCloudFail, game => PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, new SavedGameMetadataUpdate.Builder().WithUpdatedPngCoverImage(texture).Build(), data, (status, saved) =>
+		{
+			if (status == SavedGameRequestStatus.Success) OnSaveCloudSuccess();
+			else OnSaveCloudFail();
+		}));
 	}
 
 	public void LoadGameData(string fileName)
 	{
-		OnLoadCloudFail();
+		OpenSave(fileName, OnLoadCloudFail, game => PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, (status, data) =>
+		{
+			if (status == SavedGameRequestStatus.Success) OnLoadCloudSuccess(data);
+			else OnLoadCloudFail();
+		}));
+	}
+
+	void OpenSave(string fileName, AdAction failed, System.Action<ISavedGameMetadata> opened)
+	{
+		PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(fileName, DataSource.ReadCacheOrNetwork, ConflictResolutionStrategy.UseLongestPlaytime, (status, game) =>
+		{
+			if (status == SavedGameRequestStatus.Success) opened(game);
+			else failed();
+		});
 	}
 }

@@ -59,6 +59,7 @@ public class GameController : MonoBehaviour
         lastGameState = CurrentGameState;
         CurrentGameState = state;
         if (PMLogger.DEBUG) PMLogger.Log("GameController: " + lastGameState + " -> " + state);
+        PluginManager.SetInGameplay(state == GameState.GAMEPLAY);
 
         if (OnGameStateChangedEvent != null)
         {

@@ -72,9 +72,9 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     public event AdActionString StoreWasClosedEvent;
     protected void OnStoreWasClosed (string value) { if (StoreWasClosedEvent != null) StoreWasClosedEvent(value); }
     public event AdActionString PurchaseSucesfullEvent;
-    protected void OnPurchaseSucesfull (string value) { if (PurchaseSucesfullEvent != null) PurchaseSucesfullEvent(value); }
+    protected void OnPurchaseSucesfull (string value) { buyingInAppInProgress = false; if (PurchaseSucesfullEvent != null) PurchaseSucesfullEvent(value); }
     public event AdActionString PurchaseFailEvent;
-    protected void OnPurchaseFail (string value) { if (PurchaseFailEvent != null) PurchaseFailEvent(value); }
+    protected void OnPurchaseFail (string value) { buyingInAppInProgress = false; if (PurchaseFailEvent != null) PurchaseFailEvent(value); }
     public event AdAction RestoreInappsSuccessfullEvent;
     protected void OnRestoreInappsSuccesssfull () { if (RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent(); }
     public event AdAction RestoreInappsFailEvent;
@@ -239,6 +239,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     private Dictionary<string, AdSequenceReader> adSequences = new Dictionary<string, AdSequenceReader>();
     private Dictionary<string, AdSequenceReader> moreGamesSequences = new Dictionary<string, AdSequenceReader>();
     private XmlLoader xmlLoader;
+    private Queue<bool> configLoads = new Queue<bool>(); // each load under way, in the order asked: whether it is a refresh
     private bool isPluginManagerReady;
     private PMGameState gameState = PMGameState.main_menu;
 
@@ -303,8 +304,9 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         ConnectRateThisApp();
 
         xmlLoader = FindObjectOfType<XmlLoader>();
-        xmlLoader.XmlLoadedEvent += OnFirstConfigLoaded;
-        xmlLoader.XmlLoadFailEvent += OnFirstConfigFailed;
+        xmlLoader.XmlLoadedEvent += OnConfigLoaded;
+        xmlLoader.XmlLoadFailEvent += OnConfigFailed;
+        configLoads.Enqueue(false);
         xmlLoader.LoadXml(xmlUrl);
     }
 
@@ -314,18 +316,24 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
             PMLogger.Log("{PM} PlatformPluginManager initialized, ready=" + isPluginManagerReady);
     }
 
-    void OnFirstConfigLoaded(Dictionary<string, PMXmlValue> xmlParams)
+    /// <summary>The answer to the oldest load under way: the first config makes the PluginManager ready, a refresh is told.</summary>
+    void OnConfigLoaded(Dictionary<string, PMXmlValue> xmlParams)
     {
-        xmlLoader.XmlLoadedEvent -= OnFirstConfigLoaded;
-        xmlLoader.XmlLoadFailEvent -= OnFirstConfigFailed;
+        PMUtils.PlayerPrefsSetDate("PM_CONFIG_LOADED_DATE", DateTime.Now);
         SetRemoteParameters(xmlParams);
-        Ready();
+        if (configLoads.Dequeue())
+            OnRefreshConfigSuccess();
+        else
+            Ready();
     }
 
-    void OnFirstConfigFailed(string xmlPath)
+    void OnConfigFailed(string xmlPath)
     {
-        xmlLoader.XmlLoadedEvent -= OnFirstConfigLoaded;
-        xmlLoader.XmlLoadFailEvent -= OnFirstConfigFailed;
+        if (configLoads.Dequeue())
+        {
+            OnRefreshConfigFail();
+            return;
+        }
         Debug.LogWarning("{PM} No remote configuration from " + xmlPath + ", starting without it");
         SetRemoteParameters(new Dictionary<string, PMXmlValue>());
         Ready();
@@ -583,7 +591,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     public virtual void ShowMoreGames()
     {
-        if (adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed)
+        if (adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed || !IsFunctionalityEnable(PMFunctionality.more_games))
             return;
         AdSequenceReader sequence = SequenceOf(moreGamesSequences, "DEFAULT");
         for (int i = 0; sequence != null && i != sequence.Count; i++)
@@ -745,7 +753,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     public virtual void ShowVideoForCoin(string variant, bool ignoreBlockAllAds)
     {
-        if ((blockAllAds && !ignoreBlockAllAds) || adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed)
+        if ((blockAllAds && !ignoreBlockAllAds) || adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed || !IsFunctionalityEnable(PMFunctionality.videos))
         {
             OnFailWhileWathchingVideo();
             return;
@@ -756,6 +764,11 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     public virtual void ShowOfferWall(string variant)
     {
+        if (!IsFunctionalityEnable(PMFunctionality.offer_walls))
+        {
+            OnFailWhileShowingOfferWall();
+            return;
+        }
         HideBannerIfShowed();
         freePoints.ShowOfferWall(variant);
     }
@@ -774,8 +787,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     public virtual void RefreshConfig(string configUrl)
     {
-        xmlLoader.XmlLoadedEvent += OnRefreshedConfigLoaded;
-        xmlLoader.XmlLoadFailEvent += OnRefreshedConfigFailed;
+        configLoads.Enqueue(true);
         xmlLoader.LoadXml(configUrl);
     }
 
@@ -783,21 +795,6 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     {
         SetRemoteParameters(MelveTia.DictionaryExtensions.ToPMXmlValuesDictionary(config));
         OnRefreshConfigSuccess();
-    }
-
-    void OnRefreshedConfigLoaded(Dictionary<string, PMXmlValue> xmlParams)
-    {
-        xmlLoader.XmlLoadedEvent -= OnRefreshedConfigLoaded;
-        xmlLoader.XmlLoadFailEvent -= OnRefreshedConfigFailed;
-        SetRemoteParameters(xmlParams);
-        OnRefreshConfigSuccess();
-    }
-
-    void OnRefreshedConfigFailed(string xmlPath)
-    {
-        xmlLoader.XmlLoadedEvent -= OnRefreshedConfigLoaded;
-        xmlLoader.XmlLoadFailEvent -= OnRefreshedConfigFailed;
-        OnRefreshConfigFail();
     }
 
     /// <summary>The version under review in the store is this one (remote PM_REVIEW_VERSION).</summary>
@@ -1025,7 +1022,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     public virtual void FacebookInvite(string subject, string inviteMessage, string inviteLink) { OnFacebookInviteFail(); }
     public virtual void FacebookInvite(string subject, string inviteMessage, string inviteLink, List<string> toFBUsers) { OnFacebookInviteFail(); }
     public virtual void FacebookShare(string subject, string link, string picture, string shareMessage) { OnFacebookShareFail(); }
-    public virtual void FacebookShareWithTexture(string subject, string link, Texture2D pictureUrl, string shareMessage) { FacebookShare(subject, link, string.Empty, shareMessage); }
+    public virtual void FacebookShareWithTexture(string subject, string link, Texture2D pictureUrl, string shareMessage) { FacebookShare(subject, link, new Uri(SavePicture(pictureUrl, "facebook_share.png")).AbsoluteUri, shareMessage); }
     public virtual void FacebookShareForMacOS(string shareMessage, string shareLink) { FacebookShare(string.Empty, shareLink, string.Empty, shareMessage); }
     public virtual void FacebookShareForMacOS(string subject, string link, string picture, string shareMessage, string redirectUrl) { FacebookShare(subject, link, picture, shareMessage); }
     public virtual void FacebookLogout() { }
@@ -1041,7 +1038,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     public virtual void Tweet(string status) { }
     public virtual void Tweet(string status, string pathToImage) { }
     public virtual void Tweet(string status, string pathToImage, string link) { }
-    public virtual void TweetWithTexture(string status, Texture2D texture, string link) { Tweet(status, string.Empty, link); }
+    public virtual void TweetWithTexture(string status, Texture2D texture, string link) { Tweet(status, SavePicture(texture, "tweet.png"), link); }
     public virtual void TweetWithUrlGraphic(string status, string url, string link) { }
     public virtual void TwitterFollow(string twitterUser) { Application.OpenURL("https://twitter.com/" + twitterUser); }
     public virtual void CheckTwitterFollow(string twitterUser) { OnTwitterCheckFollowFail(twitterUser); }
@@ -1050,9 +1047,16 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     public virtual void SpotifyFollow(string spotifyArtist, bool isTrack) { Application.OpenURL("https://open.spotify.com/" + (isTrack ? "track/" : "artist/") + spotifyArtist); }
     public virtual void AppleMusicAdd(string appleMusicId, bool isAlbum) { Application.OpenURL("https://itunes.apple.com/" + (isAlbum ? "album/id" : "song/id") + appleMusicId); }
 
-    private string clipboard = string.Empty;
-    public virtual void CopyToClipboard(string clipboard) { this.clipboard = clipboard; }
-    public virtual string PasteFromClipboard() { return clipboard; }
+    /// <summary>Writes a picture as a PNG file in the app's data folder, for the providers that take a picture's file.</summary>
+    protected string SavePicture(Texture2D picture, string fileName)
+    {
+        string path = PMUtils.PersistentDataPath + PMUtils.DirSeparator + fileName;
+        System.IO.File.WriteAllBytes(path, picture.EncodeToPNG());
+        return path;
+    }
+
+    public virtual void CopyToClipboard(string clipboard) { GUIUtility.systemCopyBuffer = clipboard; }
+    public virtual string PasteFromClipboard() { return GUIUtility.systemCopyBuffer; }
     #endregion
 
     #region Notifications
@@ -1116,10 +1120,15 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     #endregion
 
     #region Lifecycle
+    /// <summary>Back from the background, the remote config is loaded again once xmlUpdateInterval_hours have passed since it was last loaded.</summary>
     public virtual void OnApplicationPause(bool pause)
     {
         if (PMLogger.DEBUG)
             PMLogger.Log("{PM} OnApplicationPause " + pause);
+        if (!pause)
+            gameCenterDisplayed = false;
+        if (!pause && isPluginManagerReady && configLoads.Count == 0 && DateTime.Now >= PMUtils.PlayerPrefsGetDate("PM_CONFIG_LOADED_DATE", DateTime.MinValue).AddHours(xmlUpdateIntervalHours))
+            RefreshConfig();
     }
 
     public virtual void BlockBackFromBackground() { }

@@ -103,7 +103,7 @@ public class AmazonTests : IClassFixture<AmazonBuild>
 
         string printed = amazon.Host("wait 2\nshow");
 
-        Assert.Contains("[Amazon] Initialize(" + Sku + ")", printed);
+        Assert.Contains("[Amazon] Initialize(" + Sku + ", com.example.dancingline.lineskin1", printed);
         Assert.Contains("StoreStatus: \"in-apps ready\"", printed);
         Assert.DoesNotContain("[GoogleIAB] queryInventory", printed);
     }
@@ -111,13 +111,8 @@ public class AmazonTests : IClassFixture<AmazonBuild>
     [Fact]
     public void PricesAreTheAppstoresOnes()
     {
-        dynamic product = amazon.New("SA_AmazonProductData");
-        product.Sku = Sku;
-        product.Price = "$0.99";
-        amazon.Appstore.availableItems[Sku] = product;
-
-        Assert.Contains("InappPrice: \"$0.99\"", amazon.Host("wait 2\nshow"));
-        Assert.Equal("0.99 USD", amazon.Call("PluginManager", "GetInappPriceWithoutSpecialCharacters", Inapp));
+        Assert.Contains("InappPrice: \"$2.99\"", amazon.Host("wait 2\nshow")); // the Appstore's catalogue
+        Assert.Equal("2.99 USD", amazon.Call("PluginManager", "GetInappPriceWithoutSpecialCharacters", Inapp));
     }
 
     [Fact]

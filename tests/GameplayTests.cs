@@ -152,6 +152,7 @@ public class GameplayTests : GameTest
         Assert.Equal(500, Lines.GetPrice(LineCustomizationNames.Headphones));
         Assert.Equal("500", Lines.GetPriceTitle(LineCustomizationNames.Headphones));
         Assert.Equal(-1, Lines.GetPrice(LineCustomizationNames.Jelly));
+        Assert.Equal("0.99", Lines.GetPriceTitle(LineCustomizationNames.Jelly)); // its in-app's price in the store
         Assert.True(Lines.IsPremiumLine(LineCustomizationNames.Jelly) && !Lines.IsPremiumLine(LineCustomizationNames.Chaos));
         Assert.Equal(LineCustomizationNames.Jelly, Lines.GetLineParamsByInappID("DL_LineSkin2").Type);
         Assert.Equal(new[] { 15f, 5f, 20f }, new[] { Lines.LineUnlockMinutesFromVideo, Lines.PremiumLineUnlockMinutesFromVideo, Lines.PremiumLineUnlockMinutesFromLuckyBox });

@@ -1,5 +1,6 @@
 // The PluginManager on the Android route: boot, configuration, game state and lifecycle, device info,
 // and the test console, as the host's scene starts it.
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -66,6 +67,40 @@ public class PluginManagerTests : GameTest
     }
 
     [Fact]
+    public void EachRefreshGetsOneAnswerInTurn()
+    {
+        List<string> events = new List<string>();
+        PluginManager.RefreshConfigSuccessEvent += () => events.Add("success");
+        PluginManager.RefreshConfigFailEvent += () => events.Add("fail");
+        PluginManager.RefreshConfig(PlatformPluginManager.xmlUrl + "_Test"); // while the first config loads
+        WaitForPluginManager();
+        Assert.Empty(events);
+        RunUntil(() => events.Count == 1);
+        Assert.Equal("TRUE", PluginManager.GetRemoteParameter("PM_TEST_CONFIG"));
+
+        PluginManager.RefreshConfig();
+        PluginManager.RefreshConfig(PlatformPluginManager.xmlUrl + "_Test");
+        PluginManager.RefreshConfig("http://127.0.0.1:1/configs/never_saved");
+        RunUntil(() => events.Count == 4);
+        Engine.Run(0.5f);
+        Assert.Equal(new[] { "success", "success", "success", "fail" }, events);
+        Assert.Equal("TRUE", PluginManager.GetRemoteParameter("PM_TEST_CONFIG"));
+    }
+
+    [Fact]
+    public void BackFromTheBackgroundTheConfigIsLoadedAgainOnceItsHoursHavePassed()
+    {
+        WaitForPluginManager();
+        int refreshed = 0;
+        PluginManager.RefreshConfigSuccessEvent += () => refreshed++;
+        Host("pause\nresume\nwait 0.5");
+        Assert.Equal(0, refreshed);
+        PMUtils.PlayerPrefsSetDate("PM_CONFIG_LOADED_DATE", DateTime.Now.AddHours(-2.5)); // the settings say 2 hours
+        Host("pause\nresume\nwait 0.5\npause\nresume\nwait 0.5");
+        Assert.Equal(1, refreshed);
+    }
+
+    [Fact]
     public void ReviewLimitsTheFunctionalities()
     {
         WaitForPluginManager();
@@ -79,6 +114,26 @@ public class PluginManagerTests : GameTest
         Assert.False(PluginManager.IsFunctionalityEnable(PMFunctionality.interestitials));
         PluginManager.RefreshConfig(new Dictionary<string, string> { { "PM_VIDEOS_ON", "FALSE" } });
         Assert.False(PluginManager.IsFunctionalityEnable(PMFunctionality.videos));
+    }
+
+    [Fact]
+    public void EachKindIsShownOnlyWhenItsSwitchIsOn()
+    {
+        WaitForPluginManager();
+        string config = Path.Combine(DataPath, "switches.xml");
+        File.WriteAllText(config, File.ReadAllText(Path.Combine(Servers.LocalServer.DataFolder, "configs", "androidpluginmanager")).Replace("</pluginmanager>",
+            "<standard key=\"PM_VIDEOS_ON\">FALSE</standard><standard key=\"PM_OFFER_WALLS_ON\">FALSE</standard><standard key=\"PM_MORE_GAMES_ON\">FALSE</standard><standard key=\"PM_GAME_CENTER_ON\">FALSE</standard></pluginmanager>"));
+        PluginManager.RefreshConfig("file://" + config);
+        RunUntil(() => PluginManager.GetRemoteParameter("PM_VIDEOS_ON") != string.Empty);
+        Engine.Run(0.5f);
+
+        string printed = Host("click ShowVideo\nwait 0.5\nshow\nclick OfferWall\nwait 0.5\nshow\nclick MoreGames\nwait 0.5\nclick CLOSE\nclick Leaderboards\nclick Achievements");
+        Assert.Contains("AdsStatus: \"no video\"", printed);
+        Assert.Contains("AdsStatus: \"no offer wall\"", printed);
+        Assert.DoesNotContain("[Vungle] video shown", printed);
+        Assert.DoesNotContain("[Tapjoy] offerwall_unit shown", printed);
+        Assert.Contains("no active object or button named CLOSE", printed);
+        Assert.DoesNotContain("[Social]", printed);
     }
 
     [Fact]
@@ -104,6 +159,15 @@ public class PluginManagerTests : GameTest
 
         Host("send AndroidPauseCollector CollectPause");
         Assert.Equal(1, pause);
+        PMUtils.LoadScene(0); // the test console's Reload: the collector stays with the manager
+        Host("send AndroidPauseCollector CollectPause");
+        Assert.Equal(2, pause);
+
+        // the game tells when a run starts and ends
+        PluginManager.SetGameState(PMGameState.main_menu);
+        Assert.Contains("PMStatus: \"gameplay, pause made by the PluginManager\"", Host("click PlayButton\nclick TapToPlay\nshow"));
+        Host("send GameController SetGameState GAME_OVER");
+        Assert.Equal(PMGameState.main_menu, PluginManager.GetGameState());
     }
 
     [Fact]

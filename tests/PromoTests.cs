@@ -59,7 +59,7 @@ public class PromoTests : GameTest
 
         PMCrossPromoMechanism.Instance.CrossPromoInitSuccessEvent += () => events.Add("init");
         PMCrossPromoMechanism.Instance.CrossPromoAfterInitEvent += () => events.Add("after init");
-        PMCrossPromoMechanism.Instance.RefreshConfig("http://127.0.0.1:8817/cp/crosspromo.json");
+        PMCrossPromoMechanism.Instance.RefreshConfig(GameScene.Server("/cp/crosspromo.json"));
         Assert.False(PMCrossPromoMechanism.IsAfterInitialization);
         Engine.Run(0.5f);
         Assert.Contains("init", events);
@@ -114,7 +114,7 @@ public class PromoTests : GameTest
     [Fact]
     public void WithoutTheConfigTheCrossPromoAdFails()
     {
-        PlayerPrefs.SetString("PM_CP_CONF", "http://127.0.0.1:8817/cp/missing.json");
+        PlayerPrefs.SetString("PM_CP_CONF", GameScene.Server("/cp/missing.json"));
         Restart();
         PluginManager.AdFailEvent += () => events.Add("fail");
         Host("click CrossPromoAd\nwait 0.5");
@@ -307,8 +307,8 @@ public class PromoTests : GameTest
         List<string> loaded = new List<string>(), failed = new List<string>();
         PMResourcesManager.PMResorcesLoadedEvent += (type, tag) => loaded.Add(tag);
         PMResourcesManager.FailToLoadUrlPMResourceEvent += (type, tag) => failed.Add(tag);
-        PMResourcesManager.TryLoadResourceFromUrl("icon", "http://127.0.0.1:8817/icons/rollingsky.png");
-        PMResourcesManager.TryLoadResourceFromUrl("none", "http://127.0.0.1:8817/icons/none.png");
+        PMResourcesManager.TryLoadResourceFromUrl("icon", GameScene.Server("/icons/rollingsky.png"));
+        PMResourcesManager.TryLoadResourceFromUrl("none", GameScene.Server("/icons/none.png"));
         PMResourcesManager.TryLoadResourceFromPath("default", "PluginManager/BubbleIcon/default_1");
         Engine.Run(0.5f);
         Assert.Equal(new[] { "default", "icon" }, loaded.GetRange(0, 2).ToArray());
@@ -320,8 +320,8 @@ public class PromoTests : GameTest
         PMNewResourceManager.ResourceLoadedEvent += (obj, tag) => loaded.Add(tag + " " + ((Texture2D)obj).width);
         PMNewResourceManager.FailToLoadResourceEvent += tag => failed.Add(tag);
         PMNewResourceManager.AddResourceFromUnity(PMNResourceType.texture, "unity", "InteractiveIcons/linerunner_hd");
-        PMNewResourceManager.AddResourceFromInternet(PMNResourceType.texture, "web", "http://127.0.0.1:8817/icons/linerunner.png", false);
-        PMNewResourceManager.AddResourceFromInternet(PMNResourceType.texture, "lost", "http://127.0.0.1:8817/icons/lost.png", false);
+        PMNewResourceManager.AddResourceFromInternet(PMNResourceType.texture, "web", GameScene.Server("/icons/linerunner.png"), false);
+        PMNewResourceManager.AddResourceFromInternet(PMNResourceType.texture, "lost", GameScene.Server("/icons/lost.png"), false);
         PMNewResourceManager.AddResourceAsObject(PMNResourceType.texture, "made", new Texture2D(8, 8));
         foreach (string tag in new[] { "unity", "web", "lost", "made" }) PMNewResourceManager.LoadResource(tag);
         Engine.Run(1f);

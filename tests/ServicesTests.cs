@@ -43,12 +43,11 @@ public class ServicesTests : GameTest
         PluginManager.PurchaseInappSucesfullEvent += key => events.Add("bought " + key);
         PluginManager.PurchaseInappFailEvent += key => events.Add("failed " + key);
         PluginManager.RestoreInappsSuccessfullEvent += () => events.Add("restored");
-        GoogleIAB.Products["com.example.dancingline.noads"] = new GoogleSkuInfo { productId = "com.example.dancingline.noads", price = "$0.99", priceCurrencyCode = "USD", priceAmountMicros = 990000 };
         Answers("click InitInapps\nwait 0.1", "inapps ready");
-        Assert.Equal("$0.99", PluginManager.GetInappFormattedPrice("no_ads"));
-        Assert.Equal("0.99", PluginManager.GetInappPrice("no_ads"));
-        Assert.Equal("0.99 USD", PluginManager.GetInappPriceWithoutSpecialCharacters("no_ads"));
-        Assert.Equal("0", PluginManager.GetInappPriceWithoutSpecialCharacters("coins_pack"));
+        Assert.Equal("$1.99", PluginManager.GetInappFormattedPrice("no_ads")); // the store's catalogue
+        Assert.Equal("1.99", PluginManager.GetInappPrice("no_ads"));
+        Assert.Equal("1.99 USD", PluginManager.GetInappPriceWithoutSpecialCharacters("no_ads"));
+        Assert.Equal("0", PluginManager.GetInappPriceWithoutSpecialCharacters("no_such_inapp"));
 
         Assert.Contains("purchaseProduct com.example.dancingline.noads: not paid", Host("click BuyNoAds\nwait 0.1"));
         Assert.False(PluginManager.IsInappBought("no_ads"));
@@ -148,6 +147,11 @@ public class ServicesTests : GameTest
         Assert.Contains("[Social] localUser.Authenticate()", Host("press OK\nclick Leaderboards"));
         Assert.DoesNotContain("[Dialog]", Printed(() => PluginManager.ShowPopup("Three", "buttons", new[] { "A", "B", "C" })));
         Assert.Contains("[Social]", Host("click Leaderboards"));
+
+        // nor while a purchase waits for the store's answer
+        PluginManager.BuyInapp("no_ads");
+        Assert.DoesNotContain("[Social]", Printed(() => PluginManager.ShowLeaderboards(LeaderboardTimeScope.week)));
+        Assert.Contains("[Social]", Host("wait 0.1\nclick Leaderboards"));
     }
 
     [Fact]
@@ -186,7 +190,7 @@ public class ServicesTests : GameTest
         Assert.Contains("[Etcetera] email composer to support@example.com, subject \"Dancing Line\": \"Hello\"", Host("click Mail"));
         Assert.Equal("mail True True", Status);
         Assert.Contains("attachment /sdcard/score.png", Host("click MailWithAttachment"));
-        Assert.Contains("<img src='http://127.0.0.1:8817/icons/linerunner.png'", Host("click MailWithImage"));
+        Assert.Contains("<img src='" + GameScene.Server("/icons/linerunner.png") + "'", Host("click MailWithImage"));
         Assert.Contains("[Etcetera] SMS composer to +100000000", Host("click Sms"));
         Assert.Equal("sms True True", Status);
     }
@@ -209,6 +213,15 @@ public class ServicesTests : GameTest
         Answers("click LoadGame", "game not loaded");
         Answers("click GamesLogOut", "games: signed out");
 
+        // Play Games' saved games refuse while nobody is signed in, and keep a signed-in player's bytes
+        GooglePlayGames.PlayGamesPlatform.SignedInForTests = true;
+        Answers("click SaveGame\nwait 0.1", "game saved");
+        Answers("click LoadGame\nwait 0.1", "game loaded, 3 bytes");
+        Answers("click CloudSaves", "1 cloud save(s)");
+        Answers("click SelectSave\npress progress", "selected progress");
+        Assert.Contains("[PlayGames] SignOut()", Host("click GamesLogOut"));
+        Answers("click LoadGame\nwait 0.1", "game not loaded");
+
         // a player who signed in once is signed in again at the next start
         PlayerPrefs.SetInt("GPGS_ENABLED", 1);
         Assert.Contains("[Social] localUser.Authenticate()", Printed(Reboot));
@@ -222,7 +235,7 @@ public class ServicesTests : GameTest
         Answers("click FacebookLogin\nwait 0.1", "facebook: login failed");
         Answers("click FacebookInvite\nwait 0.1", "facebook: invite failed");
         Answers("click FacebookShare\nwait 0.1", "facebook: share failed");
-        Assert.Contains("ShareLink(https://example.com/dancingline", Host("click FacebookShareTexture\nwait 0.1"));
+        Assert.Contains("ShareLink(https://example.com/dancingline, \"Dancing Line\", \"I scored 120!\", file://" + DataPath, Host("click FacebookShareTexture\nwait 0.1"));
         PluginManager.FacebookAppRequestFailEvent += () => events.Add("request failed");
         Answers("click FacebookAppRequest\nwait 0.1", "app request: ");
         Answers("click FacebookGraph\nwait 0.1", "graph: An access token is required to request this resource.");
@@ -249,6 +262,7 @@ public class ServicesTests : GameTest
         Answers("click CanTweet", "can tweet False");
         Assert.Contains("[Twitter] AuthenticateUser(): no account, fails", Host("click Tweet\nwait 0.1"));
         Assert.Contains("[Twitter] AuthenticateUser()", Host("click TweetTexture\nwait 0.1"));
+        Assert.True(File.Exists(Path.Combine(DataPath, "tweet.png"))); // the picture that the tweet would share
         Assert.Contains("[Twitter] AuthenticateUser()", Host("click TweetUrlGraphic\nwait 0.1"));
         Assert.Contains("OpenURL https://twitter.com/dancingline", Host("click TwitterFollow"));
         Answers("click CheckTwitterFollow", "can't tell whether you follow dancingline");
@@ -291,6 +305,10 @@ public class ServicesTests : GameTest
         Assert.True(PlayerPrefs.HasKey("PM_FirstStartDate"));
 
         Answers("click TrackAd", "tracked a interstital request of MG");
+
+        Assert.DoesNotContain("user_return_day", Printed(Reboot)); // back within a day: no return
+        PMUtils.PlayerPrefsSetDate("PM_FirstStartDate", DateTime.Now.AddDays(-2));
+        Assert.Contains("[AppsFlyer] event PM_AF_user_return_day_2_3", Printed(Reboot));
     }
 
     [Fact]
@@ -364,6 +382,8 @@ public class ServicesTests : GameTest
     public void ClipboardFollowsAndNoScreenRecording()
     {
         Answers("click Copy\nclick Paste", "clipboard \"DANCE-2024\"");
+        GUIUtility.systemCopyBuffer = "copied in another app"; // the phone's clipboard
+        Answers("click Paste", "clipboard \"copied in another app\"");
         string printed = Host("click Instagram\nclick Youtube\nclick Spotify\nclick AppleMusic");
         Assert.Contains("OpenURL https://instagram.com/dancingline", printed);
         Assert.Contains("OpenURL https://www.youtube.com/user/dancingline?sub_confirmation=1", printed);

@@ -1,7 +1,11 @@
-// Stand-in for Stan's Assets Amazon Native: in-app billing through the Amazon Appstore, which answers unpaid. Part of stubs/, see README.md.
+// Stand-in for Stan's Assets Amazon Native: in-app billing through the Amazon Appstore, which answers unpaid; the
+// Appstore's catalogue is the data file products.json of this folder. Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Device;
+using Newtonsoft.Json;
 using UnityEngine;
 
 /// <summary>The component singleton: found in the scene or made on a new object named after the type.</summary>
@@ -29,8 +33,8 @@ public abstract class AMN_Singleton<T> : MonoBehaviour where T : MonoBehaviour
 
 /// <summary>
 /// The Amazon Appstore's billing, answering unpaid; each answer comes in the next frame and each call prints one
-/// line [Amazon] ... Initialize answers product data for the SKUs asked: those in availableItems (empty unless a
-/// test adds items) are available, the others unavailable. A purchase fails (Status "FAILED", no receipt) unless a
+/// line [Amazon] ... Initialize answers product data for the SKUs asked: those in availableItems (the Appstore's
+/// catalogue, and the items a test adds) are available, the others unavailable. A purchase fails (Status "FAILED", no receipt) unless a
 /// test has set PayForTests; then it succeeds with a receipt, which GetProductUpdates lists from then on.
 /// </summary>
 public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
@@ -46,7 +50,8 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
 #pragma warning restore CS0067
 
     public List<string> unavailableSkus = new List<string>();
-    public Dictionary<string, SA_AmazonProductData> availableItems = new Dictionary<string, SA_AmazonProductData>();
+    public Dictionary<string, SA_AmazonProductData> availableItems = JsonConvert.DeserializeObject<List<SA_AmazonProductData>>(
+        File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "AmazonNative", "products.json"))).ToDictionary(product => product.Sku);
     public List<SA_AmazonReceipt> listReceipts = new List<SA_AmazonReceipt>();
 
     int requests;

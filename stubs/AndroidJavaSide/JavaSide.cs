@@ -1,6 +1,7 @@
 // Stand-in for the Android Java side of the phone: what it answers to the calls that the C# side makes
 // through AndroidJavaClass/AndroidJavaObject. It knows the phone's installed packages (none, unless a
-// test installs one) and whether it is a TV (no, unless a test says so), runs what is posted to the UI
+// test installs one), its country and language (DANCING_LINE_COUNTRY and DANCING_LINE_LANGUAGE, else US and en)
+// and whether it is a TV (no, unless a test says so), runs what is posted to the UI
 // thread, and stands in for the maker's native plugin com.tes.aidemandroidnative.Utils (its dialogs go
 // through Device.NativeDialog and answer by UnitySendMessage) and its Audience Network rewarded video
 // bridge (loads in the next frame, plays to its end, answers by UnitySendMessage). Every other call gets
@@ -18,8 +19,8 @@ namespace AndroidJavaSide
         public static readonly HashSet<string> InstalledPackages = new HashSet<string>();
         public static string OSVersion = "10.0";
         public static int SDKVersion = 29;
-        public static string Country = "US";
-        public static string Language = "en";
+        public static string Country = Environment.GetEnvironmentVariable("DANCING_LINE_COUNTRY") ?? "US";
+        public static string Language = Environment.GetEnvironmentVariable("DANCING_LINE_LANGUAGE") ?? "en";
         /// <summary>A phone, unless a test makes it an Android TV.</summary>
         public static bool IsAndroidTV;
     }

@@ -1,10 +1,14 @@
 // Stand-in for Prime31's Google In-App Billing plugin for Android (GoogleIAB, GoogleIABManager): the
 // Play store of a phone whose user pays for nothing. Purchases fail unless a test's own call sets
-// PayForTests; the products' prices are what a test puts in Products. Answers come in the next frame.
+// PayForTests; the products and their prices are the store's catalogue (the data file products.json of
+// this folder) and those a test puts in Products. Answers come in the next frame.
 // Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Device;
+using Newtonsoft.Json;
 
 public class GooglePurchase
 {
@@ -48,8 +52,9 @@ public static class GoogleIAB
     /// <summary>Only a test sets this: then purchases go through.</summary>
     public static bool PayForTests;
 
-    /// <summary>The products the store knows, by id; a test fills it, the program never does.</summary>
-    public static readonly Dictionary<string, GoogleSkuInfo> Products = new Dictionary<string, GoogleSkuInfo>();
+    /// <summary>The products the store knows, by id: its catalogue, and those a test adds; the program never adds any.</summary>
+    public static readonly Dictionary<string, GoogleSkuInfo> Products = JsonConvert.DeserializeObject<List<GoogleSkuInfo>>(
+        File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "GooglePlayBilling", "products.json"))).ToDictionary(product => product.productId);
 
     static readonly Dictionary<string, GooglePurchase> owned = new Dictionary<string, GooglePurchase>();
     static bool started;

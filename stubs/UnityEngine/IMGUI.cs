@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI (GUI, GUILayout, GUISkin); nothing is drawn;
+// Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI (GUI, GUILayout, GUISkin, and GUIUtility's
+// clipboard, the phone's, which keeps its text for the whole process); nothing is drawn;
 // a button is clicked when the host clicks its label (GUI.Click), in the next OnGUI that draws it. Part of stubs/, see README.md.
 namespace UnityEngine
 {
@@ -75,5 +76,10 @@ namespace UnityEngine
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Clicked(text); }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(GUILayoutOption.Type.FixedWidth, width); }
         public static GUILayoutOption Height(float height) { return new GUILayoutOption(GUILayoutOption.Type.FixedHeight, height); }
+    }
+
+    public static class GUIUtility
+    {
+        public static string systemCopyBuffer { get; set; } = string.Empty;
     }
 }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -27,7 +28,7 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(string methodName, object value)
         {
-            MethodInfo method = Messages.Find(GetType(), methodName);
+            MethodInfo method = Messages.Find(GetType(), methodName, value != null);
             if (method == null)
             {
                 Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
@@ -59,15 +60,16 @@ namespace UnityEngine
     // Finds and calls the Unity messages of a behaviour by name, private ones included.
     internal static class Messages
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> cache = new Dictionary<(Type, string, bool), MethodInfo>();
 
-        internal static MethodInfo Find(Type type, string name)
+        /// <summary>The method a message calls: of two overloads, the one with a parameter when the message has an argument.</summary>
+        internal static MethodInfo Find(Type type, string name, bool withArgument = false)
         {
-            if (cache.TryGetValue((type, name), out MethodInfo found)) return found;
+            if (cache.TryGetValue((type, name, withArgument), out MethodInfo found)) return found;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
-                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).OrderBy(m => m.GetParameters().Length == 1 != withArgument))
                     if (m.Name == name && m.GetParameters().Length <= 1 && !m.IsGenericMethodDefinition) { found = m; break; }
-            cache[(type, name)] = found;
+            cache[(type, name, withArgument)] = found;
             return found;
         }
 
@@ -75,7 +77,7 @@ namespace UnityEngine
 
         internal static bool Call(MonoBehaviour mb, string name, object arg = null)
         {
-            MethodInfo m = Find(mb.GetType(), name);
+            MethodInfo m = Find(mb.GetType(), name, arg != null);
             if (m == null) return false;
             ParameterInfo[] parameters = m.GetParameters();
             object[] args = parameters.Length == 0 ? null : new[] { arg ?? (parameters[0].ParameterType.IsValueType ? Activator.CreateInstance(parameters[0].ParameterType) : null) };
@@ -87,6 +89,10 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
+            }
+            catch (ArgumentException e)
+            {
+                Debug.LogError("Failed to call function " + name + " of class " + mb.GetType().Name + ": " + e.Message);
             }
             return true;
         }

@@ -1,5 +1,7 @@
-// Stand-in for the Unity engine (UnityEngine): Application, Screen, SystemInfo, PlayerPrefs (one file under
-// persistentDataPath), Debug (to standard output), Handheld (the activity indicator, printed) and QualitySettings. Part of stubs/, see README.md.
+// Stand-in for the Unity engine (UnityEngine): Application (its network reachability and system language as the
+// environment variables DANCING_LINE_NETWORK and DANCING_LINE_LANGUAGE say at boot), Screen, SystemInfo,
+// PlayerPrefs (one file under persistentDataPath), Debug (to standard output), Handheld (the activity indicator,
+// printed) and QualitySettings. Part of stubs/, see README.md.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -27,8 +29,10 @@ namespace UnityEngine
         public static string productName { get; set; } = "Dancing Line";
         public static string identifier { get; set; } = "com.example.dancingline";
         public static string bundleIdentifier { get { return identifier; } }
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
+        /// <summary>Online (on a local network), unless DANCING_LINE_NETWORK names another NetworkReachability.</summary>
+        public static NetworkReachability internetReachability { get; set; } = Enum.TryParse(Environment.GetEnvironmentVariable("DANCING_LINE_NETWORK"), out NetworkReachability network) ? network : NetworkReachability.ReachableViaLocalAreaNetwork;
+        /// <summary>English, unless DANCING_LINE_LANGUAGE names the phone's language (its ISO 639-1 code, as the Java side gives it).</summary>
+        public static SystemLanguage systemLanguage { get; set; } = LanguageOf(Environment.GetEnvironmentVariable("DANCING_LINE_LANGUAGE") ?? "en");
         public static int targetFrameRate { get; set; } = -1;
         public static bool runInBackground { get; set; }
 
@@ -38,6 +42,14 @@ namespace UnityEngine
             Application.isEditor = isEditor;
             Application.persistentDataPath = persistentDataPath;
             Directory.CreateDirectory(persistentDataPath);
+        }
+
+        // Unity's name of a language: its English name; Chinese is the simplified one
+        static SystemLanguage LanguageOf(string isoCode)
+        {
+            SystemLanguage language;
+            if (isoCode == "zh") return SystemLanguage.ChineseSimplified;
+            return Enum.TryParse(new CultureInfo(isoCode).EnglishName, out language) ? language : SystemLanguage.Unknown;
         }
 
         public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
