@@ -71,6 +71,7 @@ public class GameController : MonoBehaviour
         CurrentGameState = state;
         if (PMLogger.DEBUG) PMLogger.Log("GameController: " + lastGameState + " -> " + state);
         ShowScreen(state);
+        PluginManager.SetInGameplay(state == GameState.GAMEPLAY);
 
         if (OnGameStateChangedEvent != null)
         {
