@@ -16,11 +16,26 @@ public class AMMoreGamesProvider : MonoBehaviour, IAdsProvider, ITouchesDisablin
 	public event AdAction TouchesEnableEvent;
 	public event AdAction TouchesDisableEvent;
 
-	void OnAdFail() { if (AdFailEvent != null) AdFailEvent(); }
-	void OnEndOfAd() { if (EndOfAdEvent != null) EndOfAdEvent(); }
-	void OnFalseBackFromBackground() { if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent(); }
-	void OnTouchesEnable() { if (TouchesEnableEvent != null) TouchesEnableEvent(); }
-	void OnTouchesDisable() { if (TouchesDisableEvent != null) TouchesDisableEvent(); }
+	void OnAdFail()
+	{
+		if (AdFailEvent != null) AdFailEvent();
+	}
+	void OnEndOfAd()
+	{
+		if (EndOfAdEvent != null) EndOfAdEvent();
+	}
+	void OnFalseBackFromBackground()
+	{
+		if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent();
+	}
+	void OnTouchesEnable()
+	{
+		if (TouchesEnableEvent != null) TouchesEnableEvent();
+	}
+	void OnTouchesDisable()
+	{
+		if (TouchesDisableEvent != null) TouchesDisableEvent();
+	}
 
 	private bool isProviderEnable = true;
 	private MoreGamesXmlValue moreGames;

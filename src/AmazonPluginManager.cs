@@ -31,8 +31,14 @@ public class AmazonPluginManager : AndroidPluginManager
             PMLogger.Log("{PM} Amazon store on");
     }
 
-    public override void InitInapps(string[] keys) { amazonStore.InitInapps(keys); }
-    public override void BuyInapp(string key) { BuyInapp(key, false); }
+    public override void InitInapps(string[] keys)
+    {
+        amazonStore.InitInapps(keys);
+    }
+    public override void BuyInapp(string key)
+    {
+        BuyInapp(key, false);
+    }
 
     public override void BuyInapp(string key, bool isConsumable)
     {
@@ -43,15 +49,42 @@ public class AmazonPluginManager : AndroidPluginManager
     }
 
     // the Appstore wants no consume call: what is left of it is that the in-app is no longer held
-    public override void ConsumeInapp(string key) { amazonStore.DisableInappUnlocking(key); }
-    public override bool IsInappBought(string key) { return amazonStore.IsInappBought(key); }
-    public override void RestoreInapps() { amazonStore.RestoreInapps(); }
-    public override void DisplayAppInStore(string appId) { amazonStore.DisplayAppInStore(appId); }
-    public override void DisplayAppInStore(string appId, string banner) { amazonStore.DisplayAppInStore(appId, banner); }
-    public override string GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol) { return amazonStore.GetInappPrice(key, getFormattedPrice, out priceSymbol); }
-    public override string GetInappPriceWithoutSpecialCharacters(string key) { return amazonStore.GetInappPriceWithoutSpecialCharacters(key); }
-    public override string GetAppLink() { return "amzn://apps/android?p=" + appId; }
-    public override void DisableInappUnlocking(string key) { amazonStore.DisableInappUnlocking(key); }
+    public override void ConsumeInapp(string key)
+    {
+        amazonStore.DisableInappUnlocking(key);
+    }
+    public override bool IsInappBought(string key)
+    {
+        return amazonStore.IsInappBought(key);
+    }
+    public override void RestoreInapps()
+    {
+        amazonStore.RestoreInapps();
+    }
+    public override void DisplayAppInStore(string appId)
+    {
+        amazonStore.DisplayAppInStore(appId);
+    }
+    public override void DisplayAppInStore(string appId, string banner)
+    {
+        amazonStore.DisplayAppInStore(appId, banner);
+    }
+    public override string GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol)
+    {
+        return amazonStore.GetInappPrice(key, getFormattedPrice, out priceSymbol);
+    }
+    public override string GetInappPriceWithoutSpecialCharacters(string key)
+    {
+        return amazonStore.GetInappPriceWithoutSpecialCharacters(key);
+    }
+    public override string GetAppLink()
+    {
+        return "amzn://apps/android?p=" + appId;
+    }
+    public override void DisableInappUnlocking(string key)
+    {
+        amazonStore.DisableInappUnlocking(key);
+    }
 
     public override void UnlockInapp(string key)
     {

@@ -31,16 +31,46 @@ public class AndroidGameCenterProvider : MonoBehaviour
 	public event AdActionString SelectCloudSuccessEvent;
 	public event AdAction SelectCloudFailEvent;
 
-	void OnLoginInGCSuccessfull() { if (LoginInGCSuccessfullEvent != null) LoginInGCSuccessfullEvent(); }
-	void OnLoginInGCFail() { if (LoginInGCFailEvent != null) LoginInGCFailEvent(); }
-	void OnSignOut() { if (SignOutEvent != null) SignOutEvent(); }
-	void OnGetWorldRankFail() { if (GetWorldRankFailEvent != null) GetWorldRankFailEvent(); }
-	void OnGetBestRankFail() { if (GetBestRankFailEvent != null) GetBestRankFailEvent(); }
-	void OnFalseBackFromBackground() { if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent(); }
-	void OnCheckCloudFail() { if (CheckCloudFailEvent != null) CheckCloudFailEvent(); }
-	void OnLoadCloudFail() { if (LoadCloudFailEvent != null) LoadCloudFailEvent(); }
-	void OnSaveCloudFail() { if (SaveCloudFailEvent != null) SaveCloudFailEvent(); }
-	void OnSelectCloudFail() { if (SelectCloudFailEvent != null) SelectCloudFailEvent(); }
+	void OnLoginInGCSuccessfull()
+	{
+		if (LoginInGCSuccessfullEvent != null) LoginInGCSuccessfullEvent();
+	}
+	void OnLoginInGCFail()
+	{
+		if (LoginInGCFailEvent != null) LoginInGCFailEvent();
+	}
+	void OnSignOut()
+	{
+		if (SignOutEvent != null) SignOutEvent();
+	}
+	void OnGetWorldRankFail()
+	{
+		if (GetWorldRankFailEvent != null) GetWorldRankFailEvent();
+	}
+	void OnGetBestRankFail()
+	{
+		if (GetBestRankFailEvent != null) GetBestRankFailEvent();
+	}
+	void OnFalseBackFromBackground()
+	{
+		if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent();
+	}
+	void OnCheckCloudFail()
+	{
+		if (CheckCloudFailEvent != null) CheckCloudFailEvent();
+	}
+	void OnLoadCloudFail()
+	{
+		if (LoadCloudFailEvent != null) LoadCloudFailEvent();
+	}
+	void OnSaveCloudFail()
+	{
+		if (SaveCloudFailEvent != null) SaveCloudFailEvent();
+	}
+	void OnSelectCloudFail()
+	{
+		if (SelectCloudFailEvent != null) SelectCloudFailEvent();
+	}
 
 	void OnCheckCloudSuccess(int saves)
 	{

@@ -6,7 +6,10 @@ public class AndroidSharingProvider : MonoBehaviour
 {
 	public event AdAction FalseBackFromBackgroundEvent;
 
-	void OnFalseBackFromBackground() { if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent(); }
+	void OnFalseBackFromBackground()
+	{
+		if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent();
+	}
 
 	public void Initialize(Transform parent)
 	{

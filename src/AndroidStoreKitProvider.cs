@@ -22,18 +22,54 @@ public class AndroidStoreKitProvider : MonoBehaviour
 	public event AdActionString StoreWasClosedEvent;
 	public event AdActionString StoreFailToOpenEvent;
 
-	void OnPurchaseSucesfull(string key) { if (PurchaseSucesfullEvent != null) PurchaseSucesfullEvent(key); }
-	void OnPurchaseFail(string key) { if (PurchaseFailEvent != null) PurchaseFailEvent(key); }
-	void OnRestoreInappsSuccessfull() { if (RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent(); }
-	void OnRestoreInappsFail() { if (RestoreInappsFailEvent != null) RestoreInappsFailEvent(); }
-	void OnFalseBackFromBackground() { if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent(); }
-	void OnInitInappsSuccessfull() { if (InitInappsSuccessfullEvent != null) InitInappsSuccessfullEvent(); }
-	void OnInitInappsFail() { if (InitInappsFailEvent != null) InitInappsFailEvent(); }
-	void OnDisableAllTouches() { if (DisableAllTouchesEvent != null) DisableAllTouchesEvent(); }
-	void OnEnableAllTouches() { if (EnableAllTouchesEvent != null) EnableAllTouchesEvent(); }
-	void OnStoreIsOpen(string appId) { if (StoreIsOpenEvent != null) StoreIsOpenEvent(appId); }
-	void OnStoreWasClosed(string appId) { if (StoreWasClosedEvent != null) StoreWasClosedEvent(appId); }
-	void OnStoreFailToOpen(string appId) { if (StoreFailToOpenEvent != null) StoreFailToOpenEvent(appId); }
+	void OnPurchaseSucesfull(string key)
+	{
+		if (PurchaseSucesfullEvent != null) PurchaseSucesfullEvent(key);
+	}
+	void OnPurchaseFail(string key)
+	{
+		if (PurchaseFailEvent != null) PurchaseFailEvent(key);
+	}
+	void OnRestoreInappsSuccessfull()
+	{
+		if (RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent();
+	}
+	void OnRestoreInappsFail()
+	{
+		if (RestoreInappsFailEvent != null) RestoreInappsFailEvent();
+	}
+	void OnFalseBackFromBackground()
+	{
+		if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent();
+	}
+	void OnInitInappsSuccessfull()
+	{
+		if (InitInappsSuccessfullEvent != null) InitInappsSuccessfullEvent();
+	}
+	void OnInitInappsFail()
+	{
+		if (InitInappsFailEvent != null) InitInappsFailEvent();
+	}
+	void OnDisableAllTouches()
+	{
+		if (DisableAllTouchesEvent != null) DisableAllTouchesEvent();
+	}
+	void OnEnableAllTouches()
+	{
+		if (EnableAllTouchesEvent != null) EnableAllTouchesEvent();
+	}
+	void OnStoreIsOpen(string appId)
+	{
+		if (StoreIsOpenEvent != null) StoreIsOpenEvent(appId);
+	}
+	void OnStoreWasClosed(string appId)
+	{
+		if (StoreWasClosedEvent != null) StoreWasClosedEvent(appId);
+	}
+	void OnStoreFailToOpen(string appId)
+	{
+		if (StoreFailToOpenEvent != null) StoreFailToOpenEvent(appId);
+	}
 
 	private Dictionary<string, GoogleSkuInfo> skuInfos = new Dictionary<string, GoogleSkuInfo>();
 	private List<string> knownKeys = new List<string>();

@@ -22,15 +22,42 @@ public class FacebookProvider : MonoBehaviour
 	public event AdAction FacebookAppRequestCompletedEvent;
 	public event AdAction FacebookAppRequestFailEvent;
 
-	void OnFalseBackFromBackground() { if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent(); }
-	void OnFacebookIsInitialized() { if (FacebookIsInitializedEvent != null) FacebookIsInitializedEvent(); }
-	void OnFacebookInviteFail() { if (FacebookInviteFailEvent != null) FacebookInviteFailEvent(); }
-	void OnFacebookInviteCompleted() { if (FacebookInviteCompletedEvent != null) FacebookInviteCompletedEvent(); }
-	void OnFacebookLoginFail() { if (FacebookLoginFailEvent != null) FacebookLoginFailEvent(); }
-	void OnFacebookShareCompleted() { if (FacebookShareCompletedEvent != null) FacebookShareCompletedEvent(); }
-	void OnFacebookShareFail() { if (FacebookShareFailEvent != null) FacebookShareFailEvent(); }
-	void OnFacebookAppRequestCompleted() { if (FacebookAppRequestCompletedEvent != null) FacebookAppRequestCompletedEvent(); }
-	void OnFacebookAppRequestFail() { if (FacebookAppRequestFailEvent != null) FacebookAppRequestFailEvent(); }
+	void OnFalseBackFromBackground()
+	{
+		if (FalseBackFromBackgroundEvent != null) FalseBackFromBackgroundEvent();
+	}
+	void OnFacebookIsInitialized()
+	{
+		if (FacebookIsInitializedEvent != null) FacebookIsInitializedEvent();
+	}
+	void OnFacebookInviteFail()
+	{
+		if (FacebookInviteFailEvent != null) FacebookInviteFailEvent();
+	}
+	void OnFacebookInviteCompleted()
+	{
+		if (FacebookInviteCompletedEvent != null) FacebookInviteCompletedEvent();
+	}
+	void OnFacebookLoginFail()
+	{
+		if (FacebookLoginFailEvent != null) FacebookLoginFailEvent();
+	}
+	void OnFacebookShareCompleted()
+	{
+		if (FacebookShareCompletedEvent != null) FacebookShareCompletedEvent();
+	}
+	void OnFacebookShareFail()
+	{
+		if (FacebookShareFailEvent != null) FacebookShareFailEvent();
+	}
+	void OnFacebookAppRequestCompleted()
+	{
+		if (FacebookAppRequestCompletedEvent != null) FacebookAppRequestCompletedEvent();
+	}
+	void OnFacebookAppRequestFail()
+	{
+		if (FacebookAppRequestFailEvent != null) FacebookAppRequestFailEvent();
+	}
 
 	void OnFacebookLoginCompleted(ILoginResult result)
 	{
@@ -53,10 +80,22 @@ public class FacebookProvider : MonoBehaviour
 		FB.Init(OnFacebookIsInitialized);
 	}
 
-	public bool IsFacebookInitialized() { return FB.IsInitialized; }
-	public bool IsFacebookLoggedIn() { return FB.IsLoggedIn; }
-	public string FacebookUserId() { return FB.IsLoggedIn && AccessToken.CurrentAccessToken != null ? AccessToken.CurrentAccessToken.UserId : string.Empty; }
-	public string FacebookAccessToken() { return FB.IsLoggedIn && AccessToken.CurrentAccessToken != null ? AccessToken.CurrentAccessToken.TokenString : string.Empty; }
+	public bool IsFacebookInitialized()
+	{
+		return FB.IsInitialized;
+	}
+	public bool IsFacebookLoggedIn()
+	{
+		return FB.IsLoggedIn;
+	}
+	public string FacebookUserId()
+	{
+		return FB.IsLoggedIn && AccessToken.CurrentAccessToken != null ? AccessToken.CurrentAccessToken.UserId : string.Empty;
+	}
+	public string FacebookAccessToken()
+	{
+		return FB.IsLoggedIn && AccessToken.CurrentAccessToken != null ? AccessToken.CurrentAccessToken.TokenString : string.Empty;
+	}
 
 	public void FacebookLogin()
 	{

@@ -14,197 +14,493 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 {
     #region Events
     public event AdActionString StartWithShortcutItemEvent;
-    protected void OnStartWithShortcutItem (string value) { if (StartWithShortcutItemEvent != null) StartWithShortcutItemEvent(value); }
+    protected void OnStartWithShortcutItem (string value)
+    {
+        if (StartWithShortcutItemEvent != null) StartWithShortcutItemEvent(value);
+    }
     public event AdActionStrings CheckAppsInstalledEvent;
-    protected void OnCheckAppsInstalled (string[] value) { if (CheckAppsInstalledEvent != null) CheckAppsInstalledEvent(value); }
+    protected void OnCheckAppsInstalled (string[] value)
+    {
+        if (CheckAppsInstalledEvent != null) CheckAppsInstalledEvent(value);
+    }
     public event AdAction DisableAllTouchesEvent;
-    protected void OnDisableAllTouches () { if (DisableAllTouchesEvent != null) DisableAllTouchesEvent(); }
+    protected void OnDisableAllTouches ()
+    {
+        if (DisableAllTouchesEvent != null) DisableAllTouchesEvent();
+    }
     public event AdAction EnableAllTouchesEvent;
-    protected void OnEnableAllTouches () { if (EnableAllTouchesEvent != null) EnableAllTouchesEvent(); }
+    protected void OnEnableAllTouches ()
+    {
+        if (EnableAllTouchesEvent != null) EnableAllTouchesEvent();
+    }
     public event AdAction EndOfAdEvent;
-    protected void OnEndOfAd () { if (EndOfAdEvent != null) EndOfAdEvent(); }
+    protected void OnEndOfAd ()
+    {
+        if (EndOfAdEvent != null) EndOfAdEvent();
+    }
     public event AdAction AdFailEvent;
-    protected void OnAdFail () { if (AdFailEvent != null) AdFailEvent(); }
+    protected void OnAdFail ()
+    {
+        if (AdFailEvent != null) AdFailEvent();
+    }
     public event AdActionDoubleString GetWorldRankWithLeaderboardKeyEvent;
-    protected void OnGetWorldRankSucesfull (string value1, string value2) { if (GetWorldRankWithLeaderboardKeyEvent != null) GetWorldRankWithLeaderboardKeyEvent(value1, value2); }
+    protected void OnGetWorldRankSucesfull (string value1, string value2)
+    {
+        if (GetWorldRankWithLeaderboardKeyEvent != null) GetWorldRankWithLeaderboardKeyEvent(value1, value2);
+    }
     public event AdActionDoubleString GetBestRankWithLeaderboardEvent;
-    protected void OnGetBestRankSuccess (string value1, string value2) { if (GetBestRankWithLeaderboardEvent != null) GetBestRankWithLeaderboardEvent(value1, value2); }
+    protected void OnGetBestRankSuccess (string value1, string value2)
+    {
+        if (GetBestRankWithLeaderboardEvent != null) GetBestRankWithLeaderboardEvent(value1, value2);
+    }
     public event AdActionString GetWorldRankSucesfullEvent;
-    protected void OnGetWorldRankSucesfull (string value) { if (GetWorldRankSucesfullEvent != null) GetWorldRankSucesfullEvent(value); }
+    protected void OnGetWorldRankSucesfull (string value)
+    {
+        if (GetWorldRankSucesfullEvent != null) GetWorldRankSucesfullEvent(value);
+    }
     public event AdAction GetWorldRankFailEvent;
-    protected void OnGetWorldRankFail () { if (GetWorldRankFailEvent != null) GetWorldRankFailEvent(); }
+    protected void OnGetWorldRankFail ()
+    {
+        if (GetWorldRankFailEvent != null) GetWorldRankFailEvent();
+    }
     public event AdAction LoginInGCSuccessfullEvent;
-    protected void OnLoginInGCSuccessfull () { if (LoginInGCSuccessfullEvent != null) LoginInGCSuccessfullEvent(); }
+    protected void OnLoginInGCSuccessfull ()
+    {
+        if (LoginInGCSuccessfullEvent != null) LoginInGCSuccessfullEvent();
+    }
     public event AdAction LoginInGCFailEvent;
-    protected void OnLoginInGCFail () { if (LoginInGCFailEvent != null) LoginInGCFailEvent(); }
+    protected void OnLoginInGCFail ()
+    {
+        if (LoginInGCFailEvent != null) LoginInGCFailEvent();
+    }
     public event AdAction LoggedOutGCEvent;
-    protected void OnLoggedOutGC () { if (LoggedOutGCEvent != null) LoggedOutGCEvent(); }
+    protected void OnLoggedOutGC ()
+    {
+        if (LoggedOutGCEvent != null) LoggedOutGCEvent();
+    }
     public event AdActionString GetBestRankSuccessEvent;
-    protected void OnGetBestRankSuccess (string value) { if (GetBestRankSuccessEvent != null) GetBestRankSuccessEvent(value); }
+    protected void OnGetBestRankSuccess (string value)
+    {
+        if (GetBestRankSuccessEvent != null) GetBestRankSuccessEvent(value);
+    }
     public event AdAction GetBestRankFailEvent;
-    protected void OnGetBestRankFail () { if (GetBestRankFailEvent != null) GetBestRankFailEvent(); }
+    protected void OnGetBestRankFail ()
+    {
+        if (GetBestRankFailEvent != null) GetBestRankFailEvent();
+    }
     public event AdActionInt CheckCloudSuccessEvent;
-    protected void OnCheckCloudSuccess (int value) { if (CheckCloudSuccessEvent != null) CheckCloudSuccessEvent(value); }
+    protected void OnCheckCloudSuccess (int value)
+    {
+        if (CheckCloudSuccessEvent != null) CheckCloudSuccessEvent(value);
+    }
     public event AdAction CheckCloudFailEvent;
-    protected void OnCheckCloudFail () { if (CheckCloudFailEvent != null) CheckCloudFailEvent(); }
+    protected void OnCheckCloudFail ()
+    {
+        if (CheckCloudFailEvent != null) CheckCloudFailEvent();
+    }
     public event AdAction <byte[]> LoadCloudSuccessEvent;
-    protected void OnLoadCloudSuccess (byte[] value) { if (LoadCloudSuccessEvent != null) LoadCloudSuccessEvent(value); }
+    protected void OnLoadCloudSuccess (byte[] value)
+    {
+        if (LoadCloudSuccessEvent != null) LoadCloudSuccessEvent(value);
+    }
     public event AdAction LoadCloudFailEvent;
-    protected void OnLoadCloudFail () { if (LoadCloudFailEvent != null) LoadCloudFailEvent(); }
+    protected void OnLoadCloudFail ()
+    {
+        if (LoadCloudFailEvent != null) LoadCloudFailEvent();
+    }
     public event AdAction SaveCloudSuccessEvent;
-    protected void OnSaveCloudSuccess () { if (SaveCloudSuccessEvent != null) SaveCloudSuccessEvent(); }
+    protected void OnSaveCloudSuccess ()
+    {
+        if (SaveCloudSuccessEvent != null) SaveCloudSuccessEvent();
+    }
     public event AdAction SaveCloudFailEvent;
-    protected void OnSaveCloudFail () { if (SaveCloudFailEvent != null) SaveCloudFailEvent(); }
+    protected void OnSaveCloudFail ()
+    {
+        if (SaveCloudFailEvent != null) SaveCloudFailEvent();
+    }
     public event AdActionString SelectCloudSuccessEvent;
-    protected void OnSelectCloudSuccess (string value) { if (SelectCloudSuccessEvent != null) SelectCloudSuccessEvent(value); }
+    protected void OnSelectCloudSuccess (string value)
+    {
+        if (SelectCloudSuccessEvent != null) SelectCloudSuccessEvent(value);
+    }
     public event AdAction SelectCloudFailEvent;
-    protected void OnSelectCloudFail () { if (SelectCloudFailEvent != null) SelectCloudFailEvent(); }
+    protected void OnSelectCloudFail ()
+    {
+        if (SelectCloudFailEvent != null) SelectCloudFailEvent();
+    }
     public event AdAction BackFromBackgroundEvent;
-    protected void OnBackFromBackground () { if (BackFromBackgroundEvent != null) BackFromBackgroundEvent(); }
+    protected void OnBackFromBackground ()
+    {
+        if (BackFromBackgroundEvent != null) BackFromBackgroundEvent();
+    }
     public event AdAction PluginManagerMakePauseEvent;
-    protected void OnPluginManagerMakePause () { if (PluginManagerMakePauseEvent != null) PluginManagerMakePauseEvent(); }
+    protected void OnPluginManagerMakePause ()
+    {
+        if (PluginManagerMakePauseEvent != null) PluginManagerMakePauseEvent();
+    }
     public event AdAction PluginManagerIsReadyEvent;
-    protected void OnPluginManagerIsReady () { if (PluginManagerIsReadyEvent != null) PluginManagerIsReadyEvent(); }
+    protected void OnPluginManagerIsReady ()
+    {
+        if (PluginManagerIsReadyEvent != null) PluginManagerIsReadyEvent();
+    }
     public event AdActionString StoreFailToOpenEvent;
-    protected void OnStoreFailToOpen (string value) { if (StoreFailToOpenEvent != null) StoreFailToOpenEvent(value); }
+    protected void OnStoreFailToOpen (string value)
+    {
+        if (StoreFailToOpenEvent != null) StoreFailToOpenEvent(value);
+    }
     public event AdActionString StoreIsOpenEvent;
-    protected void OnStoreIsOpen (string value) { if (StoreIsOpenEvent != null) StoreIsOpenEvent(value); }
+    protected void OnStoreIsOpen (string value)
+    {
+        if (StoreIsOpenEvent != null) StoreIsOpenEvent(value);
+    }
     public event AdActionString StoreWasClosedEvent;
-    protected void OnStoreWasClosed (string value) { if (StoreWasClosedEvent != null) StoreWasClosedEvent(value); }
+    protected void OnStoreWasClosed (string value)
+    {
+        if (StoreWasClosedEvent != null) StoreWasClosedEvent(value);
+    }
     public event AdActionString PurchaseSucesfullEvent;
-    protected void OnPurchaseSucesfull (string value) { buyingInAppInProgress = false; if (PurchaseSucesfullEvent != null) PurchaseSucesfullEvent(value); }
+    protected void OnPurchaseSucesfull (string value)
+    {
+        buyingInAppInProgress = false;
+        if (PurchaseSucesfullEvent != null) PurchaseSucesfullEvent(value);
+    }
     public event AdActionString PurchaseFailEvent;
-    protected void OnPurchaseFail (string value) { buyingInAppInProgress = false; if (PurchaseFailEvent != null) PurchaseFailEvent(value); }
+    protected void OnPurchaseFail (string value)
+    {
+        buyingInAppInProgress = false;
+        if (PurchaseFailEvent != null) PurchaseFailEvent(value);
+    }
     public event AdAction RestoreInappsSuccessfullEvent;
-    protected void OnRestoreInappsSuccesssfull () { if (RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent(); }
+    protected void OnRestoreInappsSuccesssfull ()
+    {
+        if (RestoreInappsSuccessfullEvent != null) RestoreInappsSuccessfullEvent();
+    }
     public event AdAction RestoreInappsFailEvent;
-    protected void OnRestoreInappsFail () { if (RestoreInappsFailEvent != null) RestoreInappsFailEvent(); }
+    protected void OnRestoreInappsFail ()
+    {
+        if (RestoreInappsFailEvent != null) RestoreInappsFailEvent();
+    }
     public event AdAction InitInappsSuccessfullEvent;
-    protected void OnInitInappsSuccessfull () { if (InitInappsSuccessfullEvent != null) InitInappsSuccessfullEvent(); }
+    protected void OnInitInappsSuccessfull ()
+    {
+        if (InitInappsSuccessfullEvent != null) InitInappsSuccessfullEvent();
+    }
     public event AdAction InitInappsFailEvent;
-    protected void OnInitInappsFail () { if (InitInappsFailEvent != null) InitInappsFailEvent(); }
+    protected void OnInitInappsFail ()
+    {
+        if (InitInappsFailEvent != null) InitInappsFailEvent();
+    }
     public event AdActionString PopupButtonClickEvent;
-    protected void OnPopupClick (string value) { etceteraDisplayed = false; if (PopupButtonClickEvent != null) PopupButtonClickEvent(value); }
+    protected void OnPopupClick (string value)
+    {
+        etceteraDisplayed = false;
+        if (PopupButtonClickEvent != null) PopupButtonClickEvent(value);
+    }
     public event AdAction PopupCancelledEvent;
-    protected void OnPopupCancelled () { etceteraDisplayed = false; if (PopupCancelledEvent != null) PopupCancelledEvent(); }
+    protected void OnPopupCancelled ()
+    {
+        etceteraDisplayed = false;
+        if (PopupCancelledEvent != null) PopupCancelledEvent();
+    }
     public event AdActionString PromptWithOneFieldFinishedEvent;
-    protected void OnPomptFinished (string value) { etceteraDisplayed = false; if (PromptWithOneFieldFinishedEvent != null) PromptWithOneFieldFinishedEvent(value); }
+    protected void OnPomptFinished (string value)
+    {
+        etceteraDisplayed = false;
+        if (PromptWithOneFieldFinishedEvent != null) PromptWithOneFieldFinishedEvent(value);
+    }
     public event AdActionDoubleString PromptWithTwoFieldFinishedEvent;
-    protected void OnPomptFinished (string value1, string value2) { etceteraDisplayed = false; if (PromptWithTwoFieldFinishedEvent != null) PromptWithTwoFieldFinishedEvent(value1, value2); }
+    protected void OnPomptFinished (string value1, string value2)
+    {
+        etceteraDisplayed = false;
+        if (PromptWithTwoFieldFinishedEvent != null) PromptWithTwoFieldFinishedEvent(value1, value2);
+    }
     public event AdAction PromptCancelledEvent;
-    protected void OnPomptCancelled () { etceteraDisplayed = false; if (PromptCancelledEvent != null) PromptCancelledEvent(); }
+    protected void OnPomptCancelled ()
+    {
+        etceteraDisplayed = false;
+        if (PromptCancelledEvent != null) PromptCancelledEvent();
+    }
     public event AdAction UpdatePopupFinnishedEvent;
-    protected void OnUpdatePopupFinnished () { if (UpdatePopupFinnishedEvent != null) UpdatePopupFinnishedEvent(); }
+    protected void OnUpdatePopupFinnished ()
+    {
+        if (UpdatePopupFinnishedEvent != null) UpdatePopupFinnishedEvent();
+    }
     public event AdActionString InterstitialDisplayedEvent;
-    protected void OnInterstitialDisplayed (string value) { if (InterstitialDisplayedEvent != null) InterstitialDisplayedEvent(value); }
+    protected void OnInterstitialDisplayed (string value)
+    {
+        if (InterstitialDisplayedEvent != null) InterstitialDisplayedEvent(value);
+    }
     public event AdActionString InterstitialClickedEvent;
-    protected void OnInterstitialClicked (string value) { if (InterstitialClickedEvent != null) InterstitialClickedEvent(value); }
+    protected void OnInterstitialClicked (string value)
+    {
+        if (InterstitialClickedEvent != null) InterstitialClickedEvent(value);
+    }
     public event AdActionString VideoDisplayedEvent;
-    protected void OnVideoDisplayed (string value) { if (VideoDisplayedEvent != null) VideoDisplayedEvent(value); }
+    protected void OnVideoDisplayed (string value)
+    {
+        if (VideoDisplayedEvent != null) VideoDisplayedEvent(value);
+    }
     public event AdActionString VideoClickedEvent;
-    protected void OnVideoClicked (string value) { if (VideoClickedEvent != null) VideoClickedEvent(value); }
+    protected void OnVideoClicked (string value)
+    {
+        if (VideoClickedEvent != null) VideoClickedEvent(value);
+    }
     public event PMActionString InterstitialRequestedEvent;
-    protected void OnInterstitialRequested (string value) { if (InterstitialRequestedEvent != null) InterstitialRequestedEvent(value); }
+    protected void OnInterstitialRequested (string value)
+    {
+        if (InterstitialRequestedEvent != null) InterstitialRequestedEvent(value);
+    }
     public event PMActionString VideoRequestedEvent;
-    protected void OnVideoRequested (string value) { if (VideoRequestedEvent != null) VideoRequestedEvent(value); }
+    protected void OnVideoRequested (string value)
+    {
+        if (VideoRequestedEvent != null) VideoRequestedEvent(value);
+    }
     public event PMActionString InterstitialAvailableEvent;
-    protected void OnInterstitialAvailable (string value) { if (InterstitialAvailableEvent != null) InterstitialAvailableEvent(value); }
+    protected void OnInterstitialAvailable (string value)
+    {
+        if (InterstitialAvailableEvent != null) InterstitialAvailableEvent(value);
+    }
     public event PMActionString VideoAvailableEvent;
-    protected void OnVideoAvailable (string value) { if (VideoAvailableEvent != null) VideoAvailableEvent(value); }
+    protected void OnVideoAvailable (string value)
+    {
+        if (VideoAvailableEvent != null) VideoAvailableEvent(value);
+    }
     public event AdActionInt VideoWatchedWithSuccessEvent;
-    protected void OnVideoWatchedWithSuccess (int value) { if (VideoWatchedWithSuccessEvent != null) VideoWatchedWithSuccessEvent(value); }
+    protected void OnVideoWatchedWithSuccess (int value)
+    {
+        if (VideoWatchedWithSuccessEvent != null) VideoWatchedWithSuccessEvent(value);
+    }
     public event AdAction FailWhileWathchingVideoEvent;
-    protected void OnFailWhileWathchingVideo () { if (FailWhileWathchingVideoEvent != null) FailWhileWathchingVideoEvent(); }
+    protected void OnFailWhileWathchingVideo ()
+    {
+        if (FailWhileWathchingVideoEvent != null) FailWhileWathchingVideoEvent();
+    }
     public event AdAction VideoWatchingCancelledEvent;
-    protected void OnVideoWatchingCancelled () { if (VideoWatchingCancelledEvent != null) VideoWatchingCancelledEvent(); }
+    protected void OnVideoWatchingCancelled ()
+    {
+        if (VideoWatchingCancelledEvent != null) VideoWatchingCancelledEvent();
+    }
     public event AdAction FailWhileShowingOfferWallEvent;
-    protected void OnFailWhileShowingOfferWall () { if (FailWhileShowingOfferWallEvent != null) FailWhileShowingOfferWallEvent(); }
+    protected void OnFailWhileShowingOfferWall ()
+    {
+        if (FailWhileShowingOfferWallEvent != null) FailWhileShowingOfferWallEvent();
+    }
     public event AdActionInt EarnPointsByOfferWallEvent;
-    protected void OnEarnPointsByOfferWall (int value) { if (EarnPointsByOfferWallEvent != null) EarnPointsByOfferWallEvent(value); }
+    protected void OnEarnPointsByOfferWall (int value)
+    {
+        if (EarnPointsByOfferWallEvent != null) EarnPointsByOfferWallEvent(value);
+    }
     public event AdAction <int, string> GetOfferWallPointsEvent;
-    protected void OnGetOfferWallPoints (int value1, string value2) { if (GetOfferWallPointsEvent != null) GetOfferWallPointsEvent(value1, value2); }
+    protected void OnGetOfferWallPoints (int value1, string value2)
+    {
+        if (GetOfferWallPointsEvent != null) GetOfferWallPointsEvent(value1, value2);
+    }
     public event AdActionInt GetAllOfferWallPointsEvent;
-    protected void OnGetAllOfferWallPoints (int value) { if (GetAllOfferWallPointsEvent != null) GetAllOfferWallPointsEvent(value); }
+    protected void OnGetAllOfferWallPoints (int value)
+    {
+        if (GetAllOfferWallPointsEvent != null) GetAllOfferWallPointsEvent(value);
+    }
     public event AdAction FailToGetOfferWallPointsEvent;
-    protected void OnFailToGetOfferWallPoints () { if (FailToGetOfferWallPointsEvent != null) FailToGetOfferWallPointsEvent(); }
+    protected void OnFailToGetOfferWallPoints ()
+    {
+        if (FailToGetOfferWallPointsEvent != null) FailToGetOfferWallPointsEvent();
+    }
     public event AdActionString ThumbnailReadyAtFilePathEvent;
-    protected void OnThumbnailReadyAtFilePath (string value) { if (ThumbnailReadyAtFilePathEvent != null) ThumbnailReadyAtFilePathEvent(value); }
+    protected void OnThumbnailReadyAtFilePath (string value)
+    {
+        if (ThumbnailReadyAtFilePathEvent != null) ThumbnailReadyAtFilePathEvent(value);
+    }
     public event AdAction ThumbnailLoadErrorEvent;
-    protected void OnThumbnailLoadError () { if (ThumbnailLoadErrorEvent != null) ThumbnailLoadErrorEvent(); }
+    protected void OnThumbnailLoadError ()
+    {
+        if (ThumbnailLoadErrorEvent != null) ThumbnailLoadErrorEvent();
+    }
     public event AdAction <Texture2D> ThumbnailLoadSuccessEvent;
-    protected void OnThumbnailLoadSuccess (Texture2D value) { if (ThumbnailLoadSuccessEvent != null) ThumbnailLoadSuccessEvent(value); }
+    protected void OnThumbnailLoadSuccess (Texture2D value)
+    {
+        if (ThumbnailLoadSuccessEvent != null) ThumbnailLoadSuccessEvent(value);
+    }
     public event AdAction StartRecordingVideoEvent;
-    protected void OnStartRecordingVideo () { if (StartRecordingVideoEvent != null) StartRecordingVideoEvent(); }
+    protected void OnStartRecordingVideo ()
+    {
+        if (StartRecordingVideoEvent != null) StartRecordingVideoEvent();
+    }
     public event AdAction StopRecordingVideoEvent;
-    protected void OnStopRecordingVideo () { if (StopRecordingVideoEvent != null) StopRecordingVideoEvent(); }
+    protected void OnStopRecordingVideo ()
+    {
+        if (StopRecordingVideoEvent != null) StopRecordingVideoEvent();
+    }
     public event AdActionInt UploadVideoDidStartEvent;
-    protected void OnUploadVideoDidStart (int value) { if (UploadVideoDidStartEvent != null) UploadVideoDidStartEvent(value); }
+    protected void OnUploadVideoDidStart (int value)
+    {
+        if (UploadVideoDidStartEvent != null) UploadVideoDidStartEvent(value);
+    }
     public event AdAction <int, float> UploadVideoDidProgressEvent;
-    protected void OnUploadVideoDidProgress (int value1, float value2) { if (UploadVideoDidProgressEvent != null) UploadVideoDidProgressEvent(value1, value2); }
+    protected void OnUploadVideoDidProgress (int value1, float value2)
+    {
+        if (UploadVideoDidProgressEvent != null) UploadVideoDidProgressEvent(value1, value2);
+    }
     public event AdActionInt UploadVideoDidCompleteEvent;
-    protected void OnUploadVideoDidComplete (int value) { if (UploadVideoDidCompleteEvent != null) UploadVideoDidCompleteEvent(value); }
+    protected void OnUploadVideoDidComplete (int value)
+    {
+        if (UploadVideoDidCompleteEvent != null) UploadVideoDidCompleteEvent(value);
+    }
     public event AdAction VideoManagerWasClosedEvent;
-    protected void OnVideoManagerWasClosed () { if (VideoManagerWasClosedEvent != null) VideoManagerWasClosedEvent(); }
+    protected void OnVideoManagerWasClosed ()
+    {
+        if (VideoManagerWasClosedEvent != null) VideoManagerWasClosedEvent();
+    }
     public event AdAction LaunchAfterLocalNotificationEvent;
-    protected void OnLaunchAfterLocalNotification () { if (LaunchAfterLocalNotificationEvent != null) LaunchAfterLocalNotificationEvent(); }
+    protected void OnLaunchAfterLocalNotification ()
+    {
+        if (LaunchAfterLocalNotificationEvent != null) LaunchAfterLocalNotificationEvent();
+    }
     public event AdAction LaunchAfterRemoteNotificationEvent;
-    protected void OnLaunchAfterRemoteNotification () { if (LaunchAfterRemoteNotificationEvent != null) LaunchAfterRemoteNotificationEvent(); }
+    protected void OnLaunchAfterRemoteNotification ()
+    {
+        if (LaunchAfterRemoteNotificationEvent != null) LaunchAfterRemoteNotificationEvent();
+    }
     public event AdAction <IDictionary> LaunchAfterRemoteNotificationWithParamsEvent;
-    protected void OnLaunchAfterRemoteNotificationWithParams (IDictionary value) { if (LaunchAfterRemoteNotificationWithParamsEvent != null) LaunchAfterRemoteNotificationWithParamsEvent(value); }
+    protected void OnLaunchAfterRemoteNotificationWithParams (IDictionary value)
+    {
+        if (LaunchAfterRemoteNotificationWithParamsEvent != null) LaunchAfterRemoteNotificationWithParamsEvent(value);
+    }
     public event AdAction RefreshConfigSuccessEvent;
-    protected void OnRefreshConfigSuccess () { if (RefreshConfigSuccessEvent != null) RefreshConfigSuccessEvent(); }
+    protected void OnRefreshConfigSuccess ()
+    {
+        if (RefreshConfigSuccessEvent != null) RefreshConfigSuccessEvent();
+    }
     public event AdAction RefreshConfigFailEvent;
-    protected void OnRefreshConfigFail () { if (RefreshConfigFailEvent != null) RefreshConfigFailEvent(); }
+    protected void OnRefreshConfigFail ()
+    {
+        if (RefreshConfigFailEvent != null) RefreshConfigFailEvent();
+    }
     public event AdAction RateThisAppSuccessEvent;
-    protected void OnRateThisAppSuccess () { if (RateThisAppSuccessEvent != null) RateThisAppSuccessEvent(); }
+    protected void OnRateThisAppSuccess ()
+    {
+        if (RateThisAppSuccessEvent != null) RateThisAppSuccessEvent();
+    }
     public event AdAction RateThisAppFailEvent;
-    protected void OnRateThisAppFail () { if (RateThisAppFailEvent != null) RateThisAppFailEvent(); }
+    protected void OnRateThisAppFail ()
+    {
+        if (RateThisAppFailEvent != null) RateThisAppFailEvent();
+    }
     public event AdAction RateThisAppWasOpenEvent;
-    protected void OnRateThisAppWasOpen () { if (RateThisAppWasOpenEvent != null) RateThisAppWasOpenEvent(); }
+    protected void OnRateThisAppWasOpen ()
+    {
+        if (RateThisAppWasOpenEvent != null) RateThisAppWasOpenEvent();
+    }
     public event AdAction <int, int> InteractiveIconWasShownEvent;
-    protected void OnInteractiveIconWasShown (int value1, int value2) { if (InteractiveIconWasShownEvent != null) InteractiveIconWasShownEvent(value1, value2); }
+    protected void OnInteractiveIconWasShown (int value1, int value2)
+    {
+        if (InteractiveIconWasShownEvent != null) InteractiveIconWasShownEvent(value1, value2);
+    }
     public event AdAction <int, int> InteractiveIconWasHiddenEvent;
-    protected void OnInteractiveIconWasHidden (int value1, int value2) { if (InteractiveIconWasHiddenEvent != null) InteractiveIconWasHiddenEvent(value1, value2); }
+    protected void OnInteractiveIconWasHidden (int value1, int value2)
+    {
+        if (InteractiveIconWasHiddenEvent != null) InteractiveIconWasHiddenEvent(value1, value2);
+    }
     public event AdActionString TwitterFollowFailEvent;
-    protected void OnTwitterFollowFail (string value) { if (TwitterFollowFailEvent != null) TwitterFollowFailEvent(value); }
+    protected void OnTwitterFollowFail (string value)
+    {
+        if (TwitterFollowFailEvent != null) TwitterFollowFailEvent(value);
+    }
     public event AdActionString TwitterFollowSuccessEvent;
-    protected void OnTwitterFollowSuccess (string value) { if (TwitterFollowSuccessEvent != null) TwitterFollowSuccessEvent(value); }
+    protected void OnTwitterFollowSuccess (string value)
+    {
+        if (TwitterFollowSuccessEvent != null) TwitterFollowSuccessEvent(value);
+    }
     public event AdActionString TwitterCheckFollowFailEvent;
-    protected void OnTwitterCheckFollowFail (string value) { if (TwitterCheckFollowFailEvent != null) TwitterCheckFollowFailEvent(value); }
+    protected void OnTwitterCheckFollowFail (string value)
+    {
+        if (TwitterCheckFollowFailEvent != null) TwitterCheckFollowFailEvent(value);
+    }
     public event AdAction <string, bool> TwitterCheckFollowSuccessEvent;
-    protected void OnTwitterCheckFollowSuccess (string value1, bool value2) { if (TwitterCheckFollowSuccessEvent != null) TwitterCheckFollowSuccessEvent(value1, value2); }
+    protected void OnTwitterCheckFollowSuccess (string value1, bool value2)
+    {
+        if (TwitterCheckFollowSuccessEvent != null) TwitterCheckFollowSuccessEvent(value1, value2);
+    }
     public event AdAction FacebookIsInitializedEvent;
-    protected void OnFacebookIsInitialized () { if (FacebookIsInitializedEvent != null) FacebookIsInitializedEvent(); }
+    protected void OnFacebookIsInitialized ()
+    {
+        if (FacebookIsInitializedEvent != null) FacebookIsInitializedEvent();
+    }
     public event AdAction <PMFacebookInfo> FacebookLoginCompletedEvent;
-    protected void OnFacebookLoginCompleted (PMFacebookInfo value) { if (FacebookLoginCompletedEvent != null) FacebookLoginCompletedEvent(value); }
+    protected void OnFacebookLoginCompleted (PMFacebookInfo value)
+    {
+        if (FacebookLoginCompletedEvent != null) FacebookLoginCompletedEvent(value);
+    }
     public event AdAction <Facebook.Unity.ILoginResult> FacebookLoginCompletedWithResultEvent;
-    protected void OnFacebookLoginCompletedWithResult (Facebook.Unity.ILoginResult value) { if (FacebookLoginCompletedWithResultEvent != null) FacebookLoginCompletedWithResultEvent(value); }
+    protected void OnFacebookLoginCompletedWithResult (Facebook.Unity.ILoginResult value)
+    {
+        if (FacebookLoginCompletedWithResultEvent != null) FacebookLoginCompletedWithResultEvent(value);
+    }
     public event AdAction FacebookLoginFailEvent;
-    protected void OnFacebookLoginFail () { if (FacebookLoginFailEvent != null) FacebookLoginFailEvent(); }
+    protected void OnFacebookLoginFail ()
+    {
+        if (FacebookLoginFailEvent != null) FacebookLoginFailEvent();
+    }
     public event AdAction FacebookInviteCompletedEvent;
-    protected void OnFacebookInviteCompleted () { if (FacebookInviteCompletedEvent != null) FacebookInviteCompletedEvent(); }
+    protected void OnFacebookInviteCompleted ()
+    {
+        if (FacebookInviteCompletedEvent != null) FacebookInviteCompletedEvent();
+    }
     public event AdAction FacebookInviteFailEvent;
-    protected void OnFacebookInviteFail () { if (FacebookInviteFailEvent != null) FacebookInviteFailEvent(); }
+    protected void OnFacebookInviteFail ()
+    {
+        if (FacebookInviteFailEvent != null) FacebookInviteFailEvent();
+    }
     public event AdAction FacebookShareCompletedEvent;
-    protected void OnFacebookShareCompleted () { if (FacebookShareCompletedEvent != null) FacebookShareCompletedEvent(); }
+    protected void OnFacebookShareCompleted ()
+    {
+        if (FacebookShareCompletedEvent != null) FacebookShareCompletedEvent();
+    }
     public event AdAction FacebookShareFailEvent;
-    protected void OnFacebookShareFail () { if (FacebookShareFailEvent != null) FacebookShareFailEvent(); }
+    protected void OnFacebookShareFail ()
+    {
+        if (FacebookShareFailEvent != null) FacebookShareFailEvent();
+    }
     public event AdAction FacebookAppRequestCompletedEvent;
-    protected void OnFacebookAppRequestCompleted () { if (FacebookAppRequestCompletedEvent != null) FacebookAppRequestCompletedEvent(); }
+    protected void OnFacebookAppRequestCompleted ()
+    {
+        if (FacebookAppRequestCompletedEvent != null) FacebookAppRequestCompletedEvent();
+    }
     public event AdAction FacebookAppRequestFailEvent;
-    protected void OnFacebookAppRequestFail () { if (FacebookAppRequestFailEvent != null) FacebookAppRequestFailEvent(); }
+    protected void OnFacebookAppRequestFail ()
+    {
+        if (FacebookAppRequestFailEvent != null) FacebookAppRequestFailEvent();
+    }
     public event AdActionString FacebookDeepLinkingEvent;
-    protected void OnFacebookDeepLinking (string value) { if (FacebookDeepLinkingEvent != null) FacebookDeepLinkingEvent(value); }
+    protected void OnFacebookDeepLinking (string value)
+    {
+        if (FacebookDeepLinkingEvent != null) FacebookDeepLinkingEvent(value);
+    }
     public event AdAction LaunchAfterFBNotificationEvent;
-    protected void OnLaunchAfterFBNotification () { if (LaunchAfterFBNotificationEvent != null) LaunchAfterFBNotificationEvent(); }
+    protected void OnLaunchAfterFBNotification ()
+    {
+        if (LaunchAfterFBNotificationEvent != null) LaunchAfterFBNotificationEvent();
+    }
     public event AdActionDoubleString ReceivePushEvent;
-    protected void OnReceivePush (string value1, string value2) { pmPushes.Add(new PMPush { text = value1, when = value2 }); if (ReceivePushEvent != null) ReceivePushEvent(value1, value2); }
+    protected void OnReceivePush (string value1, string value2)
+    {
+        pmPushes.Add(new PMPush { text = value1, when = value2 });
+        if (ReceivePushEvent != null) ReceivePushEvent(value1, value2);
+    }
     public event AdActionTripleString ReceivePushWithParamsEvent;
-    protected void OnReceivePushWithParams (string value1, string value2, string value3) { if (ReceivePushWithParamsEvent != null) ReceivePushWithParamsEvent(value1, value2, value3); }
+    protected void OnReceivePushWithParams (string value1, string value2, string value3)
+    {
+        if (ReceivePushWithParamsEvent != null) ReceivePushWithParamsEvent(value1, value2, value3);
+    }
     public event AdActionString FailToGetRewardEvent;
-    protected void OnFailToGetReward (string value) { if (FailToGetRewardEvent != null) FailToGetRewardEvent(value); }
+    protected void OnFailToGetReward (string value)
+    {
+        if (FailToGetRewardEvent != null) FailToGetRewardEvent(value);
+    }
     public event AdAction <string, int> GetRewardSuccessEvent;
-    protected void OnGetRewardSuccess (string value1, int value2) { if (GetRewardSuccessEvent != null) GetRewardSuccessEvent(value1, value2); }
+    protected void OnGetRewardSuccess (string value1, int value2)
+    {
+        if (GetRewardSuccessEvent != null) GetRewardSuccessEvent(value1, value2);
+    }
     #endregion
 
     #region Shared state
@@ -212,7 +508,10 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     public static PMFreePointsEarning freePoints;
 
     public static event AdAction ConfigurationWasChangedEvent;
-    protected static void OnConfigurationWasChanged() { if (ConfigurationWasChangedEvent != null) ConfigurationWasChangedEvent(); }
+    protected static void OnConfigurationWasChanged()
+    {
+        if (ConfigurationWasChangedEvent != null) ConfigurationWasChangedEvent();
+    }
 
     protected PMProvidersManager providers;
     protected PMSemafor adShowed;
@@ -820,12 +1119,25 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     #endregion
 
     #region Store
-    public virtual void InitInapps(string[] keys) { }
-    public virtual void BuyInapp(string key) { }
-    public virtual void BuyInapp(string key, bool isConsumable) { }
-    public virtual void ConsumeInapp(string key) { }
-    public virtual bool IsInappBought(string key) { return PlayerPrefs.GetInt(FastHash.GenerateFastUniqueHash(key), 0) == 1; }
-    public virtual void RestoreInapps() { }
+    public virtual void InitInapps(string[] keys)
+    {
+    }
+    public virtual void BuyInapp(string key)
+    {
+    }
+    public virtual void BuyInapp(string key, bool isConsumable)
+    {
+    }
+    public virtual void ConsumeInapp(string key)
+    {
+    }
+    public virtual bool IsInappBought(string key)
+    {
+        return PlayerPrefs.GetInt(FastHash.GenerateFastUniqueHash(key), 0) == 1;
+    }
+    public virtual void RestoreInapps()
+    {
+    }
 
     /// <summary>Bought, and not only unlocked for a test or a review.</summary>
     public virtual bool InappBoughtForRealMoney(string key)
@@ -844,36 +1156,94 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         PlayerPrefs.SetInt("PM_UNLOCKED_" + FastHash.GenerateFastUniqueHash(key), 1);
     }
 
-    public virtual void DisableInappUnlocking(string key) { }
-    public virtual string GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol) { priceSymbol = string.Empty; return string.Empty; }
-    public virtual string GetInappPriceWithoutSpecialCharacters(string key) { return string.Empty; }
-    public virtual void DisplayAppInStore(string appId) { Application.OpenURL(GetAppLink()); }
-    public virtual void DisplayAppInStore(string appId, string banner) { DisplayAppInStore(appId); }
+    public virtual void DisableInappUnlocking(string key)
+    {
+    }
+    public virtual string GetInappPrice(string key, bool getFormattedPrice, out string priceSymbol)
+    {
+        priceSymbol = string.Empty;
+        return string.Empty;
+    }
+    public virtual string GetInappPriceWithoutSpecialCharacters(string key)
+    {
+        return string.Empty;
+    }
+    public virtual void DisplayAppInStore(string appId)
+    {
+        Application.OpenURL(GetAppLink());
+    }
+    public virtual void DisplayAppInStore(string appId, string banner)
+    {
+        DisplayAppInStore(appId);
+    }
 
     public virtual void DisplayAppReviewPage(string appId)
     {
         DisplayAppInStore(appId);
     }
 
-    public virtual string GetAppLink() { return string.Empty; }
-    public virtual void CheckThatAppsAreInstalled(string[] appIds) { OnCheckAppsInstalled(new string[0]); }
-    public virtual bool AppIsInstalled(string appId) { return false; }
-    public virtual bool IsWhatsAppAvailable() { return false; }
-    public virtual void SendWhatsAppMessage(string message) { }
+    public virtual string GetAppLink()
+    {
+        return string.Empty;
+    }
+    public virtual void CheckThatAppsAreInstalled(string[] appIds)
+    {
+        OnCheckAppsInstalled(new string[0]);
+    }
+    public virtual bool AppIsInstalled(string appId)
+    {
+        return false;
+    }
+    public virtual bool IsWhatsAppAvailable()
+    {
+        return false;
+    }
+    public virtual void SendWhatsAppMessage(string message)
+    {
+    }
     #endregion
 
     #region Popups
-    public virtual void ShowPopup(string title, string message, string[] buttons) { }
-    public virtual void ShowPrompt(string title, string message, string[] placeHolders, bool autocomplete) { }
-    public virtual void ShowUpdatePopup() { }
-    protected virtual void PrepareUpdatePopup(string actualVersionOnAppstore) { }
-    public virtual bool ShowMailComposer(string toAddress, string subject, string text, bool isHTML) { return false; }
-    public virtual bool ShowMailComposer(string toAddress, string subject, string text, string imageUrl) { return false; }
-    public virtual bool ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML) { return false; }
-    public virtual bool ShowSMSComposer(string body) { return false; }
-    public virtual bool ShowSMSComposer(string[] recipients, string body) { return false; }
-    public virtual bool IsSMSAvailable() { return false; }
-    public virtual bool IsEmailAvaileable() { return false; }
+    public virtual void ShowPopup(string title, string message, string[] buttons)
+    {
+    }
+    public virtual void ShowPrompt(string title, string message, string[] placeHolders, bool autocomplete)
+    {
+    }
+    public virtual void ShowUpdatePopup()
+    {
+    }
+    protected virtual void PrepareUpdatePopup(string actualVersionOnAppstore)
+    {
+    }
+    public virtual bool ShowMailComposer(string toAddress, string subject, string text, bool isHTML)
+    {
+        return false;
+    }
+    public virtual bool ShowMailComposer(string toAddress, string subject, string text, string imageUrl)
+    {
+        return false;
+    }
+    public virtual bool ShowMailComposerWithAttachment(string filePathToAttachment, string attachmentMimeType, string attachmentFilename, string toAddress, string subject, string body, bool isHTML)
+    {
+        return false;
+    }
+    public virtual bool ShowSMSComposer(string body)
+    {
+        return false;
+    }
+    public virtual bool ShowSMSComposer(string[] recipients, string body)
+    {
+        return false;
+    }
+    public virtual bool IsSMSAvailable()
+    {
+        return false;
+    }
+    public virtual bool IsEmailAvaileable()
+    {
+        return false;
+    }
 
     public virtual bool ShowValvitixPrompt(bool now)
     {
@@ -887,50 +1257,143 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     #endregion
 
     #region Game services
-    public virtual bool IsSocialGamingSignedIn() { return false; }
-    public virtual void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope) { }
-    public virtual void ShowLeaderboards(LeaderboardTimeScope timeScope) { }
-    public virtual bool IsAchievementReached(string achievementId) { return false; }
-    public virtual void ReportAchievement(string achevemenetId, float percent) { }
-    public virtual void ReportAchievementStep(string achevemenetId, int step) { }
-    public virtual void ResetAchievements() { }
-    public virtual void ShowAchievements() { }
-    public virtual void ReportScore(int score, string leaderboardId) { }
-    public virtual void GetWorldRank(string leaderboard) { OnGetWorldRankFail(); }
-    public virtual void GetLeaderboardBestScore(string leaderboardId, LeaderboardTimeScope timeScope) { OnGetBestRankFail(); }
-    public virtual string GetGameCenterPlayerName() { return string.Empty; }
-    public virtual void GameCenterLogIn() { OnLoginInGCFail(); }
-    public virtual void GameCenterLogOut() { }
-    public virtual bool GameCenterIsSignedIn() { return false; }
-    public virtual void CheckCloudSaves() { OnCheckCloudFail(); }
-    public virtual void ShowSelectUI() { OnSelectCloudFail(); }
-    public virtual void SaveGame(string fileName, byte[] data) { OnSaveCloudFail(); }
-    public virtual void SaveGame(string fileName, byte[] data, byte[] texture) { OnSaveCloudFail(); }
-    public virtual void LoadGameData(string fileName) { OnLoadCloudFail(); }
+    public virtual bool IsSocialGamingSignedIn()
+    {
+        return false;
+    }
+    public virtual void ShowLeaderboard(string leaderboardId, LeaderboardTimeScope timeScope)
+    {
+    }
+    public virtual void ShowLeaderboards(LeaderboardTimeScope timeScope)
+    {
+    }
+    public virtual bool IsAchievementReached(string achievementId)
+    {
+        return false;
+    }
+    public virtual void ReportAchievement(string achevemenetId, float percent)
+    {
+    }
+    public virtual void ReportAchievementStep(string achevemenetId, int step)
+    {
+    }
+    public virtual void ResetAchievements()
+    {
+    }
+    public virtual void ShowAchievements()
+    {
+    }
+    public virtual void ReportScore(int score, string leaderboardId)
+    {
+    }
+    public virtual void GetWorldRank(string leaderboard)
+    {
+        OnGetWorldRankFail();
+    }
+    public virtual void GetLeaderboardBestScore(string leaderboardId, LeaderboardTimeScope timeScope)
+    {
+        OnGetBestRankFail();
+    }
+    public virtual string GetGameCenterPlayerName()
+    {
+        return string.Empty;
+    }
+    public virtual void GameCenterLogIn()
+    {
+        OnLoginInGCFail();
+    }
+    public virtual void GameCenterLogOut()
+    {
+    }
+    public virtual bool GameCenterIsSignedIn()
+    {
+        return false;
+    }
+    public virtual void CheckCloudSaves()
+    {
+        OnCheckCloudFail();
+    }
+    public virtual void ShowSelectUI()
+    {
+        OnSelectCloudFail();
+    }
+    public virtual void SaveGame(string fileName, byte[] data)
+    {
+        OnSaveCloudFail();
+    }
+    public virtual void SaveGame(string fileName, byte[] data, byte[] texture)
+    {
+        OnSaveCloudFail();
+    }
+    public virtual void LoadGameData(string fileName)
+    {
+        OnLoadCloudFail();
+    }
     #endregion
 
     #region Analytics
-    public virtual void LogEvent(string eventName, Dictionary<string, string> parameters) { }
-    public virtual void LogFiksuEvent(string eventName) { }
-    public virtual void SendView(string appScreen) { }
-    public virtual void SendEvent(string category, string action, string label) { }
-    public virtual void SendEvent(string category, string action, string label, long value, string key, string val) { }
-    public virtual void SendTiming(string category, long intervalInMilliseconds) { }
-    public virtual void SetKey(string key, string value) { }
-    public virtual void EnableAdvertisingIdCollection() { }
-    public virtual void ClearKey(string key) { }
-    public virtual void SetLogLevel(GPLogLevel logLevel) { }
-    public virtual void SetDryRun(bool mode) { }
-    public virtual void CreateTransaction(string transactionId, string affiliation, float revenue, float tax, float shipping, string currencyCode) { }
-    public virtual void CreateItem(string transactionId, string name, string sku, string category, float price, int quantity, string currencyCode) { }
+    public virtual void LogEvent(string eventName, Dictionary<string, string> parameters)
+    {
+    }
+    public virtual void LogFiksuEvent(string eventName)
+    {
+    }
+    public virtual void SendView(string appScreen)
+    {
+    }
+    public virtual void SendEvent(string category, string action, string label)
+    {
+    }
+    public virtual void SendEvent(string category, string action, string label, long value, string key, string val)
+    {
+    }
+    public virtual void SendTiming(string category, long intervalInMilliseconds)
+    {
+    }
+    public virtual void SetKey(string key, string value)
+    {
+    }
+    public virtual void EnableAdvertisingIdCollection()
+    {
+    }
+    public virtual void ClearKey(string key)
+    {
+    }
+    public virtual void SetLogLevel(GPLogLevel logLevel)
+    {
+    }
+    public virtual void SetDryRun(bool mode)
+    {
+    }
+    public virtual void CreateTransaction(string transactionId, string affiliation, float revenue, float tax, float shipping, string currencyCode)
+    {
+    }
+    public virtual void CreateItem(string transactionId, string name, string sku, string category, float price, int quantity, string currencyCode)
+    {
+    }
     #endregion
 
     #region Device
-    public virtual bool IsOpenGL2Enabled() { return PlistAndAppVerReader.IsOpenGL2Enabled(); }
-    public virtual PMDeviceType GetDeviceType() { return PlistAndAppVerReader.GetDeviceType(); }
-    public virtual string GetDeviceTypeString() { return PlistAndAppVerReader.GetDeviceTypeString(); }
-    public virtual string GetDeviceLocalization() { return PlistAndAppVerReader.GetAppstoreLang(); }
-    public virtual string GetDeviceLanguage() { return PlistAndAppVerReader.GetDeviceLanguage(); }
+    public virtual bool IsOpenGL2Enabled()
+    {
+        return PlistAndAppVerReader.IsOpenGL2Enabled();
+    }
+    public virtual PMDeviceType GetDeviceType()
+    {
+        return PlistAndAppVerReader.GetDeviceType();
+    }
+    public virtual string GetDeviceTypeString()
+    {
+        return PlistAndAppVerReader.GetDeviceTypeString();
+    }
+    public virtual string GetDeviceLocalization()
+    {
+        return PlistAndAppVerReader.GetAppstoreLang();
+    }
+    public virtual string GetDeviceLanguage()
+    {
+        return PlistAndAppVerReader.GetDeviceLanguage();
+    }
     #endregion
 
     #region Interactive icons
@@ -946,12 +1409,30 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
             interactiveIconsManager.RegisterSceneInteractiveIcon(iconID);
     }
 
-    public virtual void UnregisterInteractiveIconPlace(int x, int y, float timeToHide) { interactiveIconsManager.UnregisterIconPlace(x, y, timeToHide); }
-    public virtual void UnregisterSceneInteractiveIcon(int iconID, float timeToHide) { interactiveIconsManager.UnregisterSceneInteractiveIcon(iconID, timeToHide); }
-    public virtual void UnregisterAllInteractiveIconPlaces(float timeToHide) { interactiveIconsManager.UnregisterAllIconPlaces(timeToHide); }
-    public virtual void UnregisterAllInteractiveIcons(float timeToHide) { interactiveIconsManager.UnregisterAllInteractiveIcons(timeToHide); }
-    public virtual int GetAvailableIconsCount() { return interactiveIconsManager.GetAvailableIconsCount(); }
-    public virtual void GetRewardForCode() { PMRewardForCode.GetRewardForCode(); }
+    public virtual void UnregisterInteractiveIconPlace(int x, int y, float timeToHide)
+    {
+        interactiveIconsManager.UnregisterIconPlace(x, y, timeToHide);
+    }
+    public virtual void UnregisterSceneInteractiveIcon(int iconID, float timeToHide)
+    {
+        interactiveIconsManager.UnregisterSceneInteractiveIcon(iconID, timeToHide);
+    }
+    public virtual void UnregisterAllInteractiveIconPlaces(float timeToHide)
+    {
+        interactiveIconsManager.UnregisterAllIconPlaces(timeToHide);
+    }
+    public virtual void UnregisterAllInteractiveIcons(float timeToHide)
+    {
+        interactiveIconsManager.UnregisterAllInteractiveIcons(timeToHide);
+    }
+    public virtual int GetAvailableIconsCount()
+    {
+        return interactiveIconsManager.GetAvailableIconsCount();
+    }
+    public virtual void GetRewardForCode()
+    {
+        PMRewardForCode.GetRewardForCode();
+    }
     #endregion
 
     #region Rate this app
@@ -1007,45 +1488,148 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
     #endregion
 
     #region Sharing and social
-    public virtual void OpenSharePanel(string[] items) { }
-    public virtual void OpenSharePanel(string shareMsg, Texture2D tex, string mailTitle) { }
-    public virtual void OpenSharePanel(string shareMsg, Texture2D tex, string mailTitle, Action doneCallback) { }
-    public virtual void OpenSharePanel(string[] items, string mailTitle) { }
-    public virtual void OpenSharePanel(string[] items, Vector2 position) { }
-    public virtual void OpenSharePanel(string[] items, string mailTitle, Vector2 position) { }
-    public virtual void OpenShareWithGif(string[] items, string gifPath) { OpenSharePanel(items); }
-    public virtual void OpenShareWithGif(string[] items, string gifPath, Vector2 position) { OpenSharePanel(items, position); }
-    public virtual void FacebookLogin() { OnFacebookLoginFail(); }
-    public virtual void FacebookLike() { FacebookLike(PMFBSite.valtaro); }
-    public virtual void FacebookLike(string fbPageUrl) { Application.OpenURL(fbPageUrl); }
-    public virtual void FacebookLike(PMFBSite site) { FacebookLike(PluginManager.GetParameter("FB_PAGE_" + site.ToString().ToUpper())); }
-    public virtual void FacebookInvite(string subject, string inviteMessage, string inviteLink) { OnFacebookInviteFail(); }
-    public virtual void FacebookInvite(string subject, string inviteMessage, string inviteLink, List<string> toFBUsers) { OnFacebookInviteFail(); }
-    public virtual void FacebookShare(string subject, string link, string picture, string shareMessage) { OnFacebookShareFail(); }
-    public virtual void FacebookShareWithTexture(string subject, string link, Texture2D pictureUrl, string shareMessage) { FacebookShare(subject, link, new Uri(SavePicture(pictureUrl, "facebook_share.png")).AbsoluteUri, shareMessage); }
-    public virtual void FacebookShareForMacOS(string shareMessage, string shareLink) { FacebookShare(string.Empty, shareLink, string.Empty, shareMessage); }
-    public virtual void FacebookShareForMacOS(string subject, string link, string picture, string shareMessage, string redirectUrl) { FacebookShare(subject, link, picture, shareMessage); }
-    public virtual void FacebookLogout() { }
-    public virtual void FacebookGraphRequest(string path, HTTPMethod httpMethod, Dictionary<string, object> parameters, Action<string, object> completionHandler) { }
-    public virtual void FacebookGraphRequest(string path, HTTPMethod httpMethod, Action<string, object> completionHandler) { }
-    public virtual void FacebookGraphRequest(string path, Action<string, object> completionHandler) { }
-    public virtual void FacebookAppRequest(string message, string[] to, string data, string title, string[] excludeIds, int maxRecipents, Action<string, object> completionHandler) { OnFacebookAppRequestFail(); }
-    public virtual string FacebookUserId() { return string.Empty; }
-    public virtual string FacebookAccessToken() { return string.Empty; }
-    public virtual bool IsFacebookLoggedIn() { return false; }
-    public virtual bool IsFacebookInitialized() { return false; }
-    public virtual bool CanUserTweet() { return false; }
-    public virtual void Tweet(string status) { }
-    public virtual void Tweet(string status, string pathToImage) { }
-    public virtual void Tweet(string status, string pathToImage, string link) { }
-    public virtual void TweetWithTexture(string status, Texture2D texture, string link) { Tweet(status, SavePicture(texture, "tweet.png"), link); }
-    public virtual void TweetWithUrlGraphic(string status, string url, string link) { }
-    public virtual void TwitterFollow(string twitterUser) { Application.OpenURL("https://twitter.com/" + twitterUser); }
-    public virtual void CheckTwitterFollow(string twitterUser) { OnTwitterCheckFollowFail(twitterUser); }
-    public virtual void InstagramFollow(string instagramUser) { Application.OpenURL("https://instagram.com/" + instagramUser); }
-    public virtual void YoutubeSubscribe(string youtubeUser) { Application.OpenURL("https://www.youtube.com/user/" + youtubeUser + "?sub_confirmation=1"); }
-    public virtual void SpotifyFollow(string spotifyArtist, bool isTrack) { Application.OpenURL("https://open.spotify.com/" + (isTrack ? "track/" : "artist/") + spotifyArtist); }
-    public virtual void AppleMusicAdd(string appleMusicId, bool isAlbum) { Application.OpenURL("https://itunes.apple.com/" + (isAlbum ? "album/id" : "song/id") + appleMusicId); }
+    public virtual void OpenSharePanel(string[] items)
+    {
+    }
+    public virtual void OpenSharePanel(string shareMsg, Texture2D tex, string mailTitle)
+    {
+    }
+    public virtual void OpenSharePanel(string shareMsg, Texture2D tex, string mailTitle, Action doneCallback)
+    {
+    }
+    public virtual void OpenSharePanel(string[] items, string mailTitle)
+    {
+    }
+    public virtual void OpenSharePanel(string[] items, Vector2 position)
+    {
+    }
+    public virtual void OpenSharePanel(string[] items, string mailTitle, Vector2 position)
+    {
+    }
+    public virtual void OpenShareWithGif(string[] items, string gifPath)
+    {
+        OpenSharePanel(items);
+    }
+    public virtual void OpenShareWithGif(string[] items, string gifPath, Vector2 position)
+    {
+        OpenSharePanel(items, position);
+    }
+    public virtual void FacebookLogin()
+    {
+        OnFacebookLoginFail();
+    }
+    public virtual void FacebookLike()
+    {
+        FacebookLike(PMFBSite.valtaro);
+    }
+    public virtual void FacebookLike(string fbPageUrl)
+    {
+        Application.OpenURL(fbPageUrl);
+    }
+    public virtual void FacebookLike(PMFBSite site)
+    {
+        FacebookLike(PluginManager.GetParameter("FB_PAGE_" + site.ToString().ToUpper()));
+    }
+    public virtual void FacebookInvite(string subject, string inviteMessage, string inviteLink)
+    {
+        OnFacebookInviteFail();
+    }
+    public virtual void FacebookInvite(string subject, string inviteMessage, string inviteLink, List<string> toFBUsers)
+    {
+        OnFacebookInviteFail();
+    }
+    public virtual void FacebookShare(string subject, string link, string picture, string shareMessage)
+    {
+        OnFacebookShareFail();
+    }
+    public virtual void FacebookShareWithTexture(string subject, string link, Texture2D pictureUrl, string shareMessage)
+    {
+        FacebookShare(subject, link, new Uri(SavePicture(pictureUrl, "facebook_share.png")).AbsoluteUri, shareMessage);
+    }
+    public virtual void FacebookShareForMacOS(string shareMessage, string shareLink)
+    {
+        FacebookShare(string.Empty, shareLink, string.Empty, shareMessage);
+    }
+    public virtual void FacebookShareForMacOS(string subject, string link, string picture, string shareMessage, string redirectUrl)
+    {
+        FacebookShare(subject, link, picture, shareMessage);
+    }
+    public virtual void FacebookLogout()
+    {
+    }
+    public virtual void FacebookGraphRequest(string path, HTTPMethod httpMethod, Dictionary<string, object> parameters, Action<string, object> completionHandler)
+    {
+    }
+    public virtual void FacebookGraphRequest(string path, HTTPMethod httpMethod, Action<string, object> completionHandler)
+    {
+    }
+    public virtual void FacebookGraphRequest(string path, Action<string, object> completionHandler)
+    {
+    }
+    public virtual void FacebookAppRequest(string message, string[] to, string data, string title, string[] excludeIds, int maxRecipents, Action<string, object> completionHandler)
+    {
+        OnFacebookAppRequestFail();
+    }
+    public virtual string FacebookUserId()
+    {
+        return string.Empty;
+    }
+    public virtual string FacebookAccessToken()
+    {
+        return string.Empty;
+    }
+    public virtual bool IsFacebookLoggedIn()
+    {
+        return false;
+    }
+    public virtual bool IsFacebookInitialized()
+    {
+        return false;
+    }
+    public virtual bool CanUserTweet()
+    {
+        return false;
+    }
+    public virtual void Tweet(string status)
+    {
+    }
+    public virtual void Tweet(string status, string pathToImage)
+    {
+    }
+    public virtual void Tweet(string status, string pathToImage, string link)
+    {
+    }
+    public virtual void TweetWithTexture(string status, Texture2D texture, string link)
+    {
+        Tweet(status, SavePicture(texture, "tweet.png"), link);
+    }
+    public virtual void TweetWithUrlGraphic(string status, string url, string link)
+    {
+    }
+    public virtual void TwitterFollow(string twitterUser)
+    {
+        Application.OpenURL("https://twitter.com/" + twitterUser);
+    }
+    public virtual void CheckTwitterFollow(string twitterUser)
+    {
+        OnTwitterCheckFollowFail(twitterUser);
+    }
+    public virtual void InstagramFollow(string instagramUser)
+    {
+        Application.OpenURL("https://instagram.com/" + instagramUser);
+    }
+    public virtual void YoutubeSubscribe(string youtubeUser)
+    {
+        Application.OpenURL("https://www.youtube.com/user/" + youtubeUser + "?sub_confirmation=1");
+    }
+    public virtual void SpotifyFollow(string spotifyArtist, bool isTrack)
+    {
+        Application.OpenURL("https://open.spotify.com/" + (isTrack ? "track/" : "artist/") + spotifyArtist);
+    }
+    public virtual void AppleMusicAdd(string appleMusicId, bool isAlbum)
+    {
+        Application.OpenURL("https://itunes.apple.com/" + (isAlbum ? "album/id" : "song/id") + appleMusicId);
+    }
 
     /// <summary>Writes a picture as a PNG file in the app's data folder, for the providers that take a picture's file.</summary>
     protected string SavePicture(Texture2D picture, string fileName)
@@ -1055,8 +1639,14 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         return path;
     }
 
-    public virtual void CopyToClipboard(string clipboard) { GUIUtility.systemCopyBuffer = clipboard; }
-    public virtual string PasteFromClipboard() { return GUIUtility.systemCopyBuffer; }
+    public virtual void CopyToClipboard(string clipboard)
+    {
+        GUIUtility.systemCopyBuffer = clipboard;
+    }
+    public virtual string PasteFromClipboard()
+    {
+        return GUIUtility.systemCopyBuffer;
+    }
     #endregion
 
     #region Notifications
@@ -1067,7 +1657,9 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
             pushes.registerForPushNotifications();
     }
 
-    public virtual void SetPushNotificationAlert(bool enable) { }
+    public virtual void SetPushNotificationAlert(bool enable)
+    {
+    }
 
     public virtual void ScheduleNotificationForDailyBonus(string message, DateTime fireDate, PMCalendarUnit repeatInterval)
     {
@@ -1098,25 +1690,63 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
         pmPushes.Clear();
     }
 
-    public virtual void ChangeNotificationText(string text) { }
+    public virtual void ChangeNotificationText(string text)
+    {
+    }
     #endregion
 
     #region Screen recording
-    public virtual void ShowVideoManager() { }
-    public virtual void StartRecordingVideo() { }
-    public virtual void StopRecordingVideo() { }
-    public virtual void PlayLastRecordingVideo() { }
-    public virtual void TakeThumbnail() { OnThumbnailLoadError(); }
-    public virtual void LoadThumbnailFromFile(string fileName) { OnThumbnailLoadError(); }
-    public virtual void VideoSharingModal() { }
-    public virtual void PauseRecordingVideo() { }
-    public virtual void ResumeRecordingVideo() { }
-    public virtual bool IsRecordingVideoPaused() { return false; }
-    public virtual bool IsDuringRecordingVideo() { return false; }
-    public virtual bool IsRecordingSupported() { return false; }
-    public virtual bool IsVideoManagerSupported() { return false; }
-    public virtual void SetDisableCoreDevicesForVideoRecording(bool disabled) { }
-    public virtual void SetLowMemoryDeviceForVideoRecording(bool state) { }
+    public virtual void ShowVideoManager()
+    {
+    }
+    public virtual void StartRecordingVideo()
+    {
+    }
+    public virtual void StopRecordingVideo()
+    {
+    }
+    public virtual void PlayLastRecordingVideo()
+    {
+    }
+    public virtual void TakeThumbnail()
+    {
+        OnThumbnailLoadError();
+    }
+    public virtual void LoadThumbnailFromFile(string fileName)
+    {
+        OnThumbnailLoadError();
+    }
+    public virtual void VideoSharingModal()
+    {
+    }
+    public virtual void PauseRecordingVideo()
+    {
+    }
+    public virtual void ResumeRecordingVideo()
+    {
+    }
+    public virtual bool IsRecordingVideoPaused()
+    {
+        return false;
+    }
+    public virtual bool IsDuringRecordingVideo()
+    {
+        return false;
+    }
+    public virtual bool IsRecordingSupported()
+    {
+        return false;
+    }
+    public virtual bool IsVideoManagerSupported()
+    {
+        return false;
+    }
+    public virtual void SetDisableCoreDevicesForVideoRecording(bool disabled)
+    {
+    }
+    public virtual void SetLowMemoryDeviceForVideoRecording(bool state)
+    {
+    }
     #endregion
 
     #region Lifecycle
@@ -1131,6 +1761,8 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
             RefreshConfig();
     }
 
-    public virtual void BlockBackFromBackground() { }
+    public virtual void BlockBackFromBackground()
+    {
+    }
     #endregion
 }

@@ -11,7 +11,10 @@ public class ValvitixAdsProvider : MonoBehaviour, IAdsProvider
 	public event AdAction EndOfMoreGamesEvent;
 	public event AdAction FalseBackFromBackgroundEvent;
 
-	void OnEndOfAd() { if (EndOfAdEvent != null) EndOfAdEvent(); }
+	void OnEndOfAd()
+	{
+		if (EndOfAdEvent != null) EndOfAdEvent();
+	}
 
 	private bool isProviderEnable = true;
 	private bool isAdShowed;
