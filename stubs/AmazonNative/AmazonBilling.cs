@@ -58,7 +58,7 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
 
     public void Initialize(List<string> skus)
     {
-        string requestId = NextRequestId();
+        NextRequestId();
         List<string> asked = new List<string>(skus ?? new List<string>());
         Print("Initialize(" + string.Join(", ", asked) + "): product data in the next frame");
         Frames.Next(() =>
@@ -70,7 +70,7 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
             unavailableSkus = asked.FindAll(sku => !availableItems.ContainsKey(sku));
             if (OnGetProductDataReceived != null)
             {
-                OnGetProductDataReceived(new AMN_GetProductDataResponse { isSuccess = true, Status = "SUCCESSFUL", RequestId = requestId });
+                OnGetProductDataReceived(new AMN_GetProductDataResponse { isSuccess = true });
             }
         });
     }
@@ -91,12 +91,12 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
                 PurchaseDate = DateTime.UtcNow.ToString("o"),
                 ProductType = product == null ? null : product.ProductType
             };
-            response = new AMN_PurchaseResponse { isSuccess = true, Status = "SUCCESSFUL", RequestId = requestId, Sku = sku, ReceiptId = receipt.ReceiptId };
+            response = new AMN_PurchaseResponse { isSuccess = true, Status = "SUCCESSFUL", Sku = sku, ReceiptId = receipt.ReceiptId };
             Print("Purchase(" + sku + "): paid, receipt " + receipt.ReceiptId);
         }
         else
         {
-            response = new AMN_PurchaseResponse { isSuccess = false, Status = "FAILED", RequestId = requestId };
+            response = new AMN_PurchaseResponse { isSuccess = false, Status = "FAILED" };
             Print("Purchase(" + sku + "): not paid, FAILED");
         }
         Frames.Next(() =>
@@ -118,13 +118,13 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
 
     public void GetProductUpdates()
     {
-        string requestId = NextRequestId();
+        NextRequestId();
         Print("GetProductUpdates(): the receipts of this phone's purchases");
         Frames.Next(() =>
         {
             if (this != null && gameObject != null && OnGetPurchaseProductsUpdatesReceived != null)
             {
-                OnGetPurchaseProductsUpdatesReceived(new AMN_GetPurchaseProductsUpdateResponse { isSuccess = true, Status = "SUCCESSFUL", RequestId = requestId });
+                OnGetPurchaseProductsUpdatesReceived(new AMN_GetPurchaseProductsUpdateResponse { isSuccess = true });
             }
         });
     }
@@ -144,15 +144,12 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
 public class AMN_GetProductDataResponse
 {
     public bool isSuccess;
-    public string Status;
-    public string RequestId;
 }
 
 public class AMN_PurchaseResponse
 {
     public bool isSuccess;
     public string Status;
-    public string RequestId;
     public string Sku;
     public string ReceiptId;
 }
@@ -160,13 +157,10 @@ public class AMN_PurchaseResponse
 public class AMN_GetPurchaseProductsUpdateResponse
 {
     public bool isSuccess;
-    public string Status;
-    public string RequestId;
 }
 
 public class AMN_GetUserDataResponse
 {
-    public bool isSuccess;
     public string Status;
     public string RequestId;
     public string UserId;

@@ -5,8 +5,7 @@ using Device;
 public enum AndroidDialogResult
 {
     YES,
-    NO,
-    CLOSED
+    NO
 }
 
 /// <summary>A native message with one button; OnComplete is raised in the frame after the host presses it.</summary>

@@ -6,11 +6,9 @@ namespace BelteVia.UnityPlugin
         public BelteViaAndroid(string appId, string publisherUserId)
         {
             AppId = appId;
-            PublisherUserId = publisherUserId;
         }
 
         public string AppId { get; private set; }
-        public string PublisherUserId { get; private set; }
         public bool disableLegacyIDs { get; set; }
     }
 }

@@ -10,14 +10,6 @@ namespace ChartboostSDK
 {
     public enum CBImpressionError
     {
-        Internal,
-        InternetUnavailable,
-        NetworkFailure,
-        NoAdFound,
-        SessionNotStarted,
-        ImpressionAlreadyVisible,
-        UserCancellation,
-        InvalidLocation
     }
 
     public sealed class CBLocation

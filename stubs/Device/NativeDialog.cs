@@ -26,8 +26,6 @@ namespace Device
             Console.WriteLine("[Dialog] " + title + ": " + message + " [" + string.Join("] [", buttons) + "]" + (fields > 0 ? " (" + fields + " field(s) to type)" : ""));
         }
 
-        public static bool IsOpen { get { return open.Count > 0; } }
-
         /// <summary>Types the next field of the newest dialog.</summary>
         public static bool Type(string text)
         {
@@ -49,7 +47,5 @@ namespace Device
             dialog.answer(pressed, dialog.typed.ToArray());
             return true;
         }
-
-        public static void Clear() { open.Clear(); }
     }
 }

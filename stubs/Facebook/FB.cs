@@ -14,9 +14,7 @@ namespace Facebook.Unity
 
     public enum HttpMethod
     {
-        GET,
-        POST,
-        DELETE
+        GET
     }
 
     /// <summary>
@@ -81,11 +79,6 @@ namespace Facebook.Unity
             LogIn("LogInWithReadPermissions", permissions, callback);
         }
 
-        public static void LogInWithPublishPermissions(IEnumerable<string> permissions = null, FacebookDelegate<ILoginResult> callback = null)
-        {
-            LogIn("LogInWithPublishPermissions", permissions, callback);
-        }
-
         public static void LogOut()
         {
             Loaded("LogOut()");
@@ -104,14 +97,6 @@ namespace Facebook.Unity
         public static void ShareLink(Uri contentURL = null, string contentTitle = "", string contentDescription = "", Uri photoURL = null, FacebookDelegate<IShareResult> callback = null)
         {
             string call = "ShareLink(" + contentURL + ", \"" + contentTitle + "\", \"" + contentDescription + "\", " + photoURL + ")";
-            FacebookGameObject facebook = Loaded(call);
-            Print(call + ": no account, cancelled");
-            Answer(facebook, callback, new ShareResult(Cancelled(facebook)));
-        }
-
-        public static void FeedShare(string toId = "", Uri link = null, string linkName = "", string linkCaption = "", string linkDescription = "", Uri picture = null, string mediaSource = "", FacebookDelegate<IShareResult> callback = null)
-        {
-            string call = "FeedShare(" + link + ", \"" + linkName + "\", \"" + linkCaption + "\", \"" + linkDescription + "\", " + picture + ")";
             FacebookGameObject facebook = Loaded(call);
             Print(call + ": no account, cancelled");
             Answer(facebook, callback, new ShareResult(Cancelled(facebook)));

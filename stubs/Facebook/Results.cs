@@ -1,6 +1,5 @@
 // Stand-in for the Facebook SDK for Unity (Facebook.Unity): the results its calls answer with, and the access token. Part of stubs/, see README.md.
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Facebook.Unity
 {
@@ -27,21 +26,14 @@ namespace Facebook.Unity
 
     public interface IGraphResult : IResult
     {
-        IList<object> ResultList { get; }
-
-        Texture2D Texture { get; }
     }
 
     public interface IAppRequestResult : IResult
     {
-        string RequestID { get; }
-
-        IEnumerable<string> To { get; }
     }
 
     public interface IShareResult : IResult
     {
-        string PostId { get; }
     }
 
     /// <summary>The user's access token; there is none on a phone without an account.</summary>
@@ -113,10 +105,6 @@ namespace Facebook.Unity
         internal GraphResult(string rawResult, string error) : base(rawResult, error)
         {
         }
-
-        public IList<object> ResultList { get; private set; }
-
-        public Texture2D Texture { get; private set; }
     }
 
     internal sealed class AppRequestResult : ResultBase, IAppRequestResult
@@ -124,10 +112,6 @@ namespace Facebook.Unity
         internal AppRequestResult(string rawResult) : base(rawResult)
         {
         }
-
-        public string RequestID { get; private set; }
-
-        public IEnumerable<string> To { get; private set; }
     }
 
     internal sealed class ShareResult : ResultBase, IShareResult
@@ -135,7 +119,5 @@ namespace Facebook.Unity
         internal ShareResult(string rawResult) : base(rawResult)
         {
         }
-
-        public string PostId { get; private set; }
     }
 }

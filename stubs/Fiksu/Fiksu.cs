@@ -1,6 +1,5 @@
 // Stand-in for the Fiksu Unity plugin (app tracking): each call is printed. Part of stubs/, see README.md.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -15,7 +14,7 @@ public static class Fiksu
 
     public static void Initialize(Dictionary<string, object> configuration)
     {
-        string settings = configuration == null ? "" : string.Join(", ", configuration.Select(c => c.Key + ": " + Format(c.Value)));
+        string settings = configuration == null ? "" : string.Join(", ", configuration.Select(c => c.Key + ": " + c.Value));
         Console.WriteLine("[Fiksu] Initialize {" + settings + "}");
     }
 
@@ -28,22 +27,5 @@ public static class Fiksu
     {
         Console.WriteLine("[Fiksu] SetAppTrackingEnabled(" + (enabled ? "true" : "false") + ")");
         appTrackingEnabled = enabled;
-    }
-
-    static string Format(object value)
-    {
-        if (value == null)
-        {
-            return "null";
-        }
-        if (value is bool)
-        {
-            return (bool)value ? "true" : "false";
-        }
-        if (value is IEnumerable && !(value is string))
-        {
-            return "[" + string.Join(", ", ((IEnumerable)value).Cast<object>()) + "]";
-        }
-        return value.ToString();
     }
 }

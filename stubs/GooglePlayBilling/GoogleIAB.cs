@@ -14,7 +14,6 @@ public class GooglePurchase
 {
     public string productId;
     public string orderId;
-    public string purchaseToken;
 
     public override string ToString() { return productId + " (" + orderId + ")"; }
 }
@@ -22,7 +21,6 @@ public class GooglePurchase
 public class GoogleSkuInfo
 {
     public string productId;
-    public string title;
     public string price;
     public string priceCurrencyCode;
     public long priceAmountMicros;
@@ -91,7 +89,7 @@ public static class GoogleIAB
         Frames.Next(() =>
         {
             if (!PayForTests) { GoogleIABManager.PurchaseFailed("User canceled. (response: 1:User Canceled)", 1); return; }
-            GooglePurchase purchase = new GooglePurchase { productId = sku, orderId = "GPA.test-" + (++orders), purchaseToken = "token-" + orders };
+            GooglePurchase purchase = new GooglePurchase { productId = sku, orderId = "GPA.test-" + (++orders) };
             owned[sku] = purchase;
             GoogleIABManager.PurchaseSucceeded(purchase);
         });

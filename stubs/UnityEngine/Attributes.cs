@@ -17,16 +17,14 @@ namespace UnityEngine
     {
         public Type[] Types { get; }
         public RequireComponent(Type requiredComponent) { Types = new[] { requiredComponent }; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { Types = new[] { requiredComponent, requiredComponent2 }; }
     }
 }
 
 namespace UnityEngine.Serialization
 {
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class FormerlySerializedAsAttribute : Attribute
+    // Only imported (src/LineCustomization/LineCustomizationController.cs); a namespace needs one type to exist in C#.
+    internal static class NamespacePlaceholder
     {
-        public FormerlySerializedAsAttribute(string oldName) { }
     }
 }
 

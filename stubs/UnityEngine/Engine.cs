@@ -14,9 +14,7 @@ namespace UnityEngine
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float unscaledTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = Engine.Step;
         public static float realtimeSinceStartup { get; internal set; }
-        public static float timeSinceLevelLoad { get { return time - Engine.levelLoadTime; } }
         public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1f;
     }
@@ -39,7 +37,6 @@ namespace UnityEngine
         static readonly List<(int frame, Action action)> framed = new List<(int, Action)>();
         static readonly HashSet<MonoBehaviour> started = new HashSet<MonoBehaviour>();
         internal static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
-        internal static float levelLoadTime;
         static double scaledClock;
 
         /// <summary>Whether a moment of the simulated clock has come (allowing for float rounding).</summary>
@@ -72,7 +69,6 @@ namespace UnityEngine
             Time.frameCount = 0;
             scaledClock = 0;
             Time.timeScale = 1f;
-            levelLoadTime = 0f;
             QuitRequested = false;
             Application.Boot(platform, isEditor, persistentDataPath);
             PlayerPrefs.Load();
@@ -217,7 +213,6 @@ namespace UnityEngine
         internal static void LoadScene(string name)
         {
             foreach (GameObject go in scene.Where(g => g.transform.parent == null && !g.dontDestroyOnLoad).ToArray()) DestroyNow(go);
-            levelLoadTime = Time.time;
             SceneBuilder?.Invoke(name);
         }
     }

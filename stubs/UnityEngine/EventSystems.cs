@@ -51,24 +51,15 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
-        public int pointerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 pressPosition { get; set; }
         public InputButton button { get; set; }
-        public int clickCount { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
     }
 
     public interface IEventSystemHandler { }
@@ -93,12 +84,9 @@ namespace UnityEngine.EventSystems
             foreach (Selectable selectable in go.GetComponents<Selectable>())
                 if (selectable.enabled && !selectable.IsInteractable()) return false;
 
-            Vector2 position = new Vector2(go.transform.position.x, go.transform.position.y);
-            PointerEventData data = new PointerEventData(EventSystem.current) { position = position, pressPosition = position, clickCount = 1 };
+            PointerEventData data = new PointerEventData(EventSystem.current);
             bool received = false;
-            data.pointerEnter = go;
             received |= Send<IPointerEnterHandler>(go, h => h.OnPointerEnter(data));
-            data.pointerPress = go;
             received |= Send<IPointerDownHandler>(go, h => h.OnPointerDown(data));
             received |= Send<IPointerUpHandler>(go, h => h.OnPointerUp(data));
             received |= Send<IPointerClickHandler>(go, h => h.OnPointerClick(data));

@@ -37,8 +37,6 @@ namespace UnityEngine.Events
                 method.Invoke(call.target, callArgs);
             }
         }
-
-        public int GetPersistentEventCount() { return persistentCalls.Count; }
     }
 
     [Serializable]
@@ -48,7 +46,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke()
         {
@@ -64,7 +61,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {

@@ -57,15 +57,8 @@ namespace UnityEngine
 
     public sealed class GUILayoutOption
     {
-        internal enum Type { FixedWidth, FixedHeight }
-
-        internal readonly Type type;
-        internal readonly float value;
-
-        internal GUILayoutOption(Type type, float value)
+        internal GUILayoutOption()
         {
-            this.type = type;
-            this.value = value;
         }
     }
 
@@ -74,8 +67,8 @@ namespace UnityEngine
         public static void Label(string text, params GUILayoutOption[] options) { }
         public static string TextField(string text, params GUILayoutOption[] options) { return text; }
         public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Clicked(text); }
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption(GUILayoutOption.Type.FixedWidth, width); }
-        public static GUILayoutOption Height(float height) { return new GUILayoutOption(GUILayoutOption.Type.FixedHeight, height); }
+        public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
+        public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
     }
 
     public static class GUIUtility

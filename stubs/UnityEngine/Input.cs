@@ -19,9 +19,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -33,16 +30,11 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
         static Touch[] current = new Touch[0];
-        static Vector2 lastTouch;
 
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; set; } = new Vector3(0f, 0f, -1f);
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool simulateMouseWithTouches { get; set; } = true;
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static int touchCount { get { return current.Length; } }
-        public static bool anyKey { get { return held.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0; } }
 
         /// <summary>Queues one touch step for a coming frame (one step a frame, in order).</summary>
         public static void QueueTouch(TouchPhase phase, Vector2 position) { pendingTouches.Enqueue((phase, position)); }
@@ -80,9 +72,7 @@ namespace UnityEngine
             if (pendingTouches.Count > 0)
             {
                 var step = pendingTouches.Dequeue();
-                Vector2 delta = step.phase == TouchPhase.Began ? Vector2.zero : step.position - lastTouch;
-                current = new[] { new Touch { fingerId = 0, position = step.position, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = step.phase } };
-                lastTouch = step.position;
+                current = new[] { new Touch { fingerId = 0, position = step.position, phase = step.phase } };
                 mousePosition = new Vector3(step.position.x, step.position.y, 0f);
                 if (step.phase == TouchPhase.Began) { down.Add(KeyCode.Mouse0); held.Add(KeyCode.Mouse0); }
                 else if (step.phase == TouchPhase.Ended || step.phase == TouchPhase.Canceled) { up.Add(KeyCode.Mouse0); held.Remove(KeyCode.Mouse0); }
@@ -100,14 +90,11 @@ namespace UnityEngine
             {
                 Touch t = current[0];
                 t.phase = TouchPhase.Stationary;
-                t.deltaPosition = Vector2.zero;
                 current = new[] { t };
             }
         }
 
         public static Touch GetTouch(int index) { return current[index]; }
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool GetMouseButton(int button) { return held.Contains(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }

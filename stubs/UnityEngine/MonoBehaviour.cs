@@ -10,10 +10,6 @@ namespace UnityEngine
 {
     public class MonoBehaviour : Behaviour
     {
-        public bool useGUILayout = true;
-
-        public static void print(object message) { Debug.Log(message); }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!gameObject.activeInHierarchy)
@@ -39,7 +35,6 @@ namespace UnityEngine
             return Coroutine.Start(this, routine, methodName);
         }
 
-        public void StopCoroutine(IEnumerator routine) { Coroutine.Stop(this, c => c.Runs(routine)); }
         public void StopCoroutine(Coroutine routine) { Coroutine.Stop(this, c => c == routine); }
         public void StopCoroutine(string methodName) { Coroutine.Stop(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { Coroutine.Stop(this, c => true); }
@@ -51,10 +46,7 @@ namespace UnityEngine
             Engine.invokes.Add(new Engine.PendingInvoke { owner = this, methodName = methodName, due = Time.time + time, repeatRate = repeatRate });
         }
 
-        public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == (object)this); }
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == (object)this && i.methodName == methodName); }
-        public bool IsInvoking() { return Engine.invokes.Exists(i => i.owner == (object)this); }
-        public bool IsInvoking(string methodName) { return Engine.invokes.Exists(i => i.owner == (object)this && i.methodName == methodName); }
     }
 
     // Finds and calls the Unity messages of a behaviour by name, private ones included.
@@ -72,8 +64,6 @@ namespace UnityEngine
             cache[(type, name, withArgument)] = found;
             return found;
         }
-
-        internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
 
         internal static bool Call(MonoBehaviour mb, string name, object arg = null)
         {

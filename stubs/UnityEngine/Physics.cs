@@ -6,10 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
-    public enum CollisionDetectionMode { Discrete = 0, Continuous = 1 }
-
     public class Collider : Component
     {
         public bool enabled = true;
@@ -35,7 +31,7 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             if (!bounds.IntersectRay(ray, out float distance) || distance > maxDistance) return false;
-            hitInfo = new RaycastHit { collider = this, distance = distance, point = ray.GetPoint(distance) };
+            hitInfo = new RaycastHit { collider = this, distance = distance };
             return true;
         }
     }
@@ -54,34 +50,18 @@ namespace UnityEngine
         protected override Bounds LocalBounds { get { return new Bounds(center, Vector3.one * radius * 2f); } }
     }
 
-    public class MeshCollider : Collider { }
-
     public class Rigidbody : Component
     {
         public Vector3 velocity;
         public Vector3 angularVelocity;
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
-        public float drag;
-        public RigidbodyConstraints constraints;
-        public CollisionDetectionMode collisionDetectionMode;
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-        public void AddForce(Vector3 force, ForceMode mode) { velocity += mode == ForceMode.Impulse || mode == ForceMode.VelocityChange ? force / mass : force * Time.fixedDeltaTime / mass; }
-        public void MovePosition(Vector3 position) { transform.position = position; }
-        public void Sleep() { velocity = Vector3.zero; }
-        public void WakeUp() { }
     }
 
     public struct RaycastHit
     {
         public Collider collider { get; set; }
         public float distance { get; set; }
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public struct ContactPoint
@@ -101,8 +81,6 @@ namespace UnityEngine
         public ContactPoint[] contacts { get; internal set; }
         public Vector3 relativeVelocity { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
     }
 
     public struct LayerMask
@@ -125,14 +103,11 @@ namespace UnityEngine
         }
 
         public static string LayerToName(int layer) { return layer >= 0 && layer < names.Count ? names[layer] : ""; }
-
-        public static int GetMask(params string[] layerNames) { return layerNames.Aggregate(0, (mask, n) => mask | (1 << NameToLayer(n))); }
     }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = ~4;
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
         static readonly HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         static Collider mouseOver;
@@ -143,7 +118,6 @@ namespace UnityEngine
             return Object.FindObjectsOfType<Collider>().Where(c => c.enabled);
         }
 
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
@@ -160,18 +134,6 @@ namespace UnityEngine
                 }
             }
             return found;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction), out RaycastHit hit); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(new Ray(origin, direction), out RaycastHit hit, maxDistance); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance); }
-
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance, int layerMask)
-        {
-            List<RaycastHit> hits = new List<RaycastHit>();
-            foreach (Collider c in Colliders())
-                if ((layerMask & (1 << c.gameObject.layer)) != 0 && c.Raycast(ray, out RaycastHit hit, maxDistance)) hits.Add(hit);
-            return hits.OrderBy(h => h.distance).ToArray();
         }
 
         /// <summary>Sends OnTrigger*/OnCollision* for pairs of colliders whose bounds overlap, one of them with a Rigidbody.</summary>

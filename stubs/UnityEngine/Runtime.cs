@@ -11,30 +11,23 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WSAPlayerARM = 20, WSAPlayerX86 = 18, WSAPlayerX64 = 19, tvOS = 31 }
+    public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
     public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
-    public enum DeviceType { Unknown = 0, Handheld = 1, Console = 2, Desktop = 3 }
+    public enum DeviceType { Handheld = 1 }
     public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hungarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
-    public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5, Landscape = 3 }
 
     public static class Application
     {
         public static RuntimePlatform platform { get; private set; } = RuntimePlatform.Android;
         public static bool isEditor { get; private set; }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static string persistentDataPath { get; private set; }
         public static string dataPath { get { return AppContext.BaseDirectory.TrimEnd('/'); } }
-        public static string temporaryCachePath { get { return Path.Combine(persistentDataPath, "cache"); } }
         public static string version { get; set; } = "1.0";
-        public static string productName { get; set; } = "Dancing Line";
         public static string identifier { get; set; } = "com.example.dancingline";
-        public static string bundleIdentifier { get { return identifier; } }
         /// <summary>Online (on a local network), unless DANCING_LINE_NETWORK names another NetworkReachability.</summary>
         public static NetworkReachability internetReachability { get; set; } = Enum.TryParse(Environment.GetEnvironmentVariable("DANCING_LINE_NETWORK"), out NetworkReachability network) ? network : NetworkReachability.ReachableViaLocalAreaNetwork;
         /// <summary>English, unless DANCING_LINE_LANGUAGE names the phone's language (its ISO 639-1 code, as the Java side gives it).</summary>
         public static SystemLanguage systemLanguage { get; set; } = LanguageOf(Environment.GetEnvironmentVariable("DANCING_LINE_LANGUAGE") ?? "en");
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
 
         internal static void Boot(RuntimePlatform platform, bool isEditor, string persistentDataPath)
         {
@@ -61,8 +54,6 @@ namespace UnityEngine
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
         public static float dpi { get; set; } = 420f;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-        public static int sleepTimeout { get; set; }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
@@ -85,7 +76,6 @@ namespace UnityEngine
         public static int systemMemorySize { get; set; } = (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
         public static int graphicsMemorySize { get { return 0; } }
         public static bool supportsShadows { get { return false; } }
-        public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
     }
 
     // The phone's activity indicator (the spinning wheel over the app): each change is printed.
@@ -98,10 +88,8 @@ namespace UnityEngine
     public static class QualitySettings
     {
         static int level = 3;
-        public static string[] names { get; } = { "Low", "Medium", "High", "Ultra" };
         public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { level = index; }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
     }
 
     public static class PlayerPrefs
@@ -131,7 +119,6 @@ namespace UnityEngine
 
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.String ? v.GetString() : defaultValue; }
@@ -151,12 +138,8 @@ namespace UnityEngine
         }
     }
 
-    public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
-
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
-
         static void Write(string level, object message, Object context)
         {
             Console.WriteLine((level == null ? "" : level + ": ") + (message == null ? "Null" : message.ToString()));
@@ -164,18 +147,11 @@ namespace UnityEngine
 
         public static void Log(object message) { Write(null, message, null); }
         public static void Log(object message, Object context) { Write(null, message, context); }
-        public static void LogFormat(string format, params object[] args) { Write(null, string.Format(format, args), null); }
         public static void LogWarning(object message) { Write("Warning", message, null); }
         public static void LogWarning(object message, Object context) { Write("Warning", message, context); }
-        public static void LogWarningFormat(string format, params object[] args) { Write("Warning", string.Format(format, args), null); }
         public static void LogError(object message) { Write("Error", message, null); }
-        public static void LogError(object message, Object context) { Write("Error", message, context); }
         public static void LogErrorFormat(string format, params object[] args) { Write("Error", string.Format(format, args), null); }
         public static void LogException(Exception exception) { Write("Exception", exception, null); }
-        public static void LogException(Exception exception, Object context) { Write("Exception", exception, context); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 }

@@ -5,18 +5,16 @@ using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
     }
 
     public static class SceneManager
     {
-        static Scene active = new Scene { name = "Main", buildIndex = 0 };
+        static Scene active = new Scene { name = "Main" };
 
         /// <summary>The scenes of the build, by index (set by the host).</summary>
         public static string[] BuildScenes = { "Main" };
@@ -29,7 +27,7 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName)
         {
-            active = new Scene { name = sceneName, buildIndex = System.Array.IndexOf(BuildScenes, sceneName) };
+            active = new Scene { name = sceneName };
             Engine.LoadScene(sceneName);
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);
         }

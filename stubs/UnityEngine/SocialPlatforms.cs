@@ -75,7 +75,6 @@ namespace UnityEngine.SocialPlatforms
         string userID { get; }
         long value { get; }
         int rank { get; }
-        string formattedValue { get; }
     }
 
     public interface IAchievement

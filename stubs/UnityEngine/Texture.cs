@@ -7,15 +7,13 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5, RGB565 = 7, DXT1 = 10, DXT5 = 12 }
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+    public enum TextureWrapMode { Repeat = 0 }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
         public TextureWrapMode wrapMode { get; set; }
     }
 
@@ -31,9 +29,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         byte[] encoded;
-        Color[] pixels;
-
-        public TextureFormat format { get; private set; }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
 
@@ -41,10 +36,7 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
-            this.format = format;
         }
-
-        public static Texture2D whiteTexture { get { return new Texture2D(4, 4); } }
 
         public bool LoadImage(byte[] data)
         {
@@ -77,47 +69,16 @@ namespace UnityEngine
                 return false;
             }
             encoded = data;
-            pixels = null;
             return true;
         }
 
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
-
-        public bool Resize(int width, int height)
-        {
-            this.width = width;
-            this.height = height;
-            encoded = null;
-            pixels = null;
-            return true;
-        }
 
         public void ReadPixels(Rect source, int destX, int destY) { encoded = null; }
 
-        public Color[] GetPixels()
-        {
-            return pixels != null ? (Color[])pixels.Clone() : new Color[width * height];
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            pixels = (Color[])colors.Clone();
-            encoded = null;
-        }
-
-        public Color GetPixel(int x, int y) { return pixels == null ? Color.clear : pixels[y * width + x]; }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            if (pixels == null) pixels = new Color[width * height];
-            pixels[y * width + x] = color;
-            encoded = null;
-        }
+        public Color GetPixel(int x, int y) { return Color.clear; }
 
         public byte[] EncodeToJPG() { return EncodeToPNG(); }
-        public byte[] EncodeToJPG(int quality) { return EncodeToPNG(); }
 
         /// <summary>The bytes it was loaded from, else a PNG of its size and pixels.</summary>
         public byte[] EncodeToPNG()

@@ -6,13 +6,10 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
     public enum TextAnchor
     {
-        UpperLeft = 0, UpperCenter = 1, UpperRight = 2,
-        MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5,
-        LowerLeft = 6, LowerCenter = 7, LowerRight = 8
+        UpperLeft = 0,
+        MiddleCenter = 4
     }
 
     public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
@@ -21,22 +18,6 @@ namespace UnityEngine
     public class Font : Object
     {
         public Font() { }
-        public Font(string name) { this.name = name; }
-    }
-
-    public class Sprite : Object
-    {
-        public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
-        public float pixelsPerUnit { get; private set; } = 100f;
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
-
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-        {
-            return new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
-        }
     }
 
     // A group's alpha, interactable and blocksRaycasts apply to its children too, up to a group that ignores its parents.
@@ -71,11 +52,7 @@ namespace UnityEngine.UI
         public virtual string text { get { return textValue; } set { textValue = value ?? ""; } }
         public Font font { get; set; }
         public int fontSize { get; set; } = 14;
-        public FontStyle fontStyle { get; set; } = FontStyle.Normal;
         public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
-        public bool resizeTextForBestFit { get; set; }
-        public int resizeTextMinSize { get; set; } = 10;
-        public int resizeTextMaxSize { get; set; } = 40;
         public HorizontalWrapMode horizontalOverflow { get; set; } = HorizontalWrapMode.Wrap;
         public VerticalWrapMode verticalOverflow { get; set; } = VerticalWrapMode.Truncate;
         public float lineSpacing { get; set; } = 1f;
@@ -119,7 +96,6 @@ namespace UnityEngine.UI
     {
         float fillAmountValue = 1f;
 
-        public Sprite sprite { get; set; }
         public float fillAmount { get { return fillAmountValue; } set { fillAmountValue = Mathf.Clamp01(value); } }
     }
 

@@ -14,16 +14,6 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
-    }
-
-    public sealed class WWWForm
-    {
-        readonly List<string> fields = new List<string>();
-
-        public void AddField(string fieldName, string value) { fields.Add(Uri.EscapeDataString(fieldName) + "=" + Uri.EscapeDataString(value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields)); } }
     }
 
     public class WWW : IDisposable
@@ -31,13 +21,11 @@ namespace UnityEngine
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         static readonly List<WWW> pending = new List<WWW>();
 
-        readonly Task<(byte[] body, string error, Dictionary<string, string> headers)> task;
+        readonly Task<(byte[] body, string error)> task;
 
         public string url { get; private set; }
 
         public WWW(string url) : this(url, (byte[])null, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
@@ -46,14 +34,14 @@ namespace UnityEngine
             lock (pending) pending.Add(this);
         }
 
-        static async Task<(byte[], string, Dictionary<string, string>)> Fetch(string url, byte[] postData, Dictionary<string, string> headers)
+        static async Task<(byte[], string)> Fetch(string url, byte[] postData, Dictionary<string, string> headers)
         {
             try
             {
                 if (url.StartsWith("file://"))
                 {
                     string path = Uri.UnescapeDataString(url.Substring("file://".Length));
-                    return File.Exists(path) ? (await File.ReadAllBytesAsync(path), null, new Dictionary<string, string>()) : (new byte[0], "Couldn't open file " + path, new Dictionary<string, string>());
+                    return File.Exists(path) ? (await File.ReadAllBytesAsync(path), null) : (new byte[0], "Couldn't open file " + path);
                 }
                 HttpRequestMessage request = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
                 if (postData != null) request.Content = new ByteArrayContent(postData);
@@ -62,15 +50,13 @@ namespace UnityEngine
                 using (HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false))
                 {
                     byte[] body = await response.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                    Dictionary<string, string> responseHeaders = response.Headers.Concat(response.Content.Headers)
-                        .GroupBy(h => h.Key.ToUpperInvariant()).ToDictionary(g => g.Key, g => string.Join(",", g.First().Value));
                     string error = response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
-                    return (body, error, responseHeaders);
+                    return (body, error);
                 }
             }
             catch (Exception e)
             {
-                return (new byte[0], e.InnerException?.Message ?? e.Message, new Dictionary<string, string>());
+                return (new byte[0], e.InnerException?.Message ?? e.Message);
             }
         }
 
@@ -89,11 +75,9 @@ namespace UnityEngine
         internal static void Clear() { lock (pending) pending.Clear(); }
 
         public bool isDone { get { return task.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public string error { get { return isDone ? task.Result.error : null; } }
         public byte[] bytes { get { return isDone ? task.Result.body : new byte[0]; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
-        public Dictionary<string, string> responseHeaders { get { return isDone ? task.Result.headers : new Dictionary<string, string>(); } }
 
         public Texture2D texture
         {
@@ -106,11 +90,6 @@ namespace UnityEngine
         }
 
         public Texture2D textureNonReadable { get { return texture; } }
-
-        public void LoadImageIntoTexture(Texture2D texture) { texture.LoadImage(bytes); }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
         public void Dispose() { }
     }
