@@ -5,7 +5,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The shop of the line's skins: shows the skin in use, and offers one skin (line) with its name, price title,
-/// new badge and lock (the time left when unlocked for a while); its video unlocks it for a while, its in-app buys it.
+/// new badge and lock (the time left when unlocked for a while); its video unlocks it for a while, its in-app buys it
+/// (a skin whose in-app is bought is unlocked for good).
 /// </summary>
 public class ShopPanel : MonoBehaviour
 {
@@ -50,6 +51,26 @@ public class ShopPanel : MonoBehaviour
     public void BuyLine()
     {
         PluginManager.BuyInapp(LineCustomizationController.Instance.GetLineParams(line).InappName);
+    }
+
+    private void Awake()
+    {
+        PluginManager.PurchaseInappSucesfullEvent += InappBought;
+    }
+
+    private void OnDestroy()
+    {
+        PluginManager.PurchaseInappSucesfullEvent -= InappBought;
+    }
+
+    /// <summary>A skin's in-app has been bought: the skin is unlocked for good.</summary>
+    private void InappBought(string inapp)
+    {
+        LineCustomizationSettings bought = LineCustomizationController.Instance.GetLineParamsByInappID(inapp);
+        if (bought != null)
+        {
+            LineCustomizationController.Instance.Unlock(bought.Type, UnlockLineSource.Inapp);
+        }
     }
 
     void Update()

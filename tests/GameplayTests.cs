@@ -170,7 +170,7 @@ public class GameplayTests : GameTest
     }
 
     [Fact]
-    public void TheShopOffersItsSkinLockedBuysItsInappUnpaidAndItsVideoUnlocksItForAWhile()
+    public void TheShopOffersItsSkinLockedItsVideoUnlocksItForAWhileAndItsInappOnlyPaidForGood()
     {
         string printed = Host("wait 0.1\nshow");
         Assert.Contains("ShopLineName: \"Jelly\"", printed);
@@ -188,6 +188,8 @@ public class GameplayTests : GameTest
         printed = Host("click ShopVideoButton\nwait 1\nshow");
         Assert.Matches("ShopLineLock: \"unlocked 0[45]:[0-9]{2}\"", printed);
         Assert.True(Lines.IsUnlockedTemporairly(LineCustomizationNames.Jelly));
+        GoogleIAB.PayForTests = true;
+        Assert.Contains("ShopLineLock: \"unlocked\"", Host("click ShopBuyButton\nwait 1\nshow"));
     }
 
     [Fact]
