@@ -119,12 +119,8 @@ public class PluginManagerTests : GameTest
     [Fact]
     public void EachKindIsShownOnlyWhenItsSwitchIsOn()
     {
-        WaitForPluginManager();
-        string config = Path.Combine(DataPath, "switches.xml");
-        File.WriteAllText(config, File.ReadAllText(Path.Combine(Servers.LocalServer.DataFolder, "configs", "androidpluginmanager")).Replace("</pluginmanager>",
+        BootWithConfig(config => config.Replace("</pluginmanager>",
             "<standard key=\"PM_VIDEOS_ON\">FALSE</standard><standard key=\"PM_OFFER_WALLS_ON\">FALSE</standard><standard key=\"PM_MORE_GAMES_ON\">FALSE</standard><standard key=\"PM_GAME_CENTER_ON\">FALSE</standard></pluginmanager>"));
-        PluginManager.RefreshConfig("file://" + config);
-        RunUntil(() => PluginManager.GetRemoteParameter("PM_VIDEOS_ON") != string.Empty);
         Engine.Run(0.5f);
 
         string printed = Host("click ShowVideo\nwait 0.5\nshow\nclick OfferWall\nwait 0.5\nshow\nclick MoreGames\nwait 0.5\nclick CLOSE\nclick Leaderboards\nclick Achievements");
