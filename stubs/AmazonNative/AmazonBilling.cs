@@ -58,7 +58,6 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
 
     public void Initialize(List<string> skus)
     {
-        NextRequestId();
         List<string> asked = new List<string>(skus ?? new List<string>());
         Print("Initialize(" + string.Join(", ", asked) + "): product data in the next frame");
         Frames.Next(() =>
@@ -118,7 +117,6 @@ public class SA_AmazonBillingManager : AMN_Singleton<SA_AmazonBillingManager>
 
     public void GetProductUpdates()
     {
-        NextRequestId();
         Print("GetProductUpdates(): the receipts of this phone's purchases");
         Frames.Next(() =>
         {
