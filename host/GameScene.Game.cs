@@ -263,6 +263,7 @@ public static partial class GameScene
         doubleGems.videoButton = VideoButton("DoubleGemsVideoButton", doubleGems.videoBackgroundContentAnim.transform, WatchVideoRewardType.DOUBLE_SPECIAL_GEMS, null);
         doubleGems.videoButton.GetComponent<Button>().onClick.AddListener(doubleGems.WatchVideo);
         Button("DoubleGemsClose", doubleGems.videoBackgroundContentAnim.transform, "Back", doubleGems.HideVideoContent);
+        gameOver.Find("HomeButton").GetComponent<Button>().onClick.AddListener(doubleGems.HideVideoContent);
         doubleGems.videoGemsAnim = Ui("FlyingGems", doubleGems.videoContentAnim.transform, typeof(AnimContainer)).GetComponent<AnimContainer>();
         doubleGems.videoGemsAnim.anims = new[] { new AnimContainer.Anim { type = AnimContainer.AnimType.Move, duration = 0.5f } };
         doubleGems.videoGemsAnimTargetPos = Ui("GemsTarget", Ui("GemsTargetParent", doubleGems.transform).transform).transform;

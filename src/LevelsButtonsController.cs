@@ -1,6 +1,7 @@
 using System;
 using AssemblyCSharp;
 using Levels;
+using LineCustomization;
 using UnityEngine;
 
 /// <summary>
@@ -40,7 +41,7 @@ public class LevelsButtonsController : MonoBehaviour
         return levels[(Array.IndexOf(levels, level) + 1) % levels.Length];
     }
 
-    /// <summary>A level button: the level comes in focus, loaded in place of the last one, and is picked.</summary>
+    /// <summary>A level button: the level comes in focus, loaded in place of the last one with its hero wearing the skin worn, and is picked.</summary>
     public void FocusLevel(LevelBase level)
     {
         LevelBase focused = CurrentFocusedLevel;
@@ -50,6 +51,7 @@ public class LevelsButtonsController : MonoBehaviour
             focused.gameObject.SetActive(false);
             focusedLevelIndex = Array.IndexOf(LevelsController.INSTANCE.Levels, level);
             level.gameObject.SetActive(true);
+            LineCustomizationController.Instance.Wear(LineCustomizationController.Instance.CurrentSettings);
         }
         GameController.Instance.SetGameState(GameState.LEVEL_PICK);
     }

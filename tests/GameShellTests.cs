@@ -244,7 +244,7 @@ public class GameShellTests : GameTest, IDisposable
     [Fact]
     public void ALevelAfterTheFirstIsRefusedUntilItsVideoUnlocksItInFocus()
     {
-        string printed = Host("click SeasonsButton\nwait 0.5\nclick PlayButton\nwait 0.5\nshow");
+        string printed = Host("send LineCustomizationController SetType Witch\nwait 0.1\nclick SeasonsButton\nwait 0.5\nclick PlayButton\nwait 0.5\nshow");
         Assert.Equal(GameState.LEVEL_PICK, GameController.Instance.CurrentGameState);
         Assert.Contains("EnergyText: \"15/15\"", printed);
         Assert.False(Intro.gameObject.activeSelf);
@@ -254,10 +254,13 @@ public class GameShellTests : GameTest, IDisposable
         Assert.True(Find<LevelBase>("Seasons").IsPlaying);
         Assert.Equal(14, Data("energy"));
         Assert.NotNull(UserDataManager.Instance.LoadDateTime("LevelUnlockedTemporarily_Seasons"));
+        // the level in focus wears the skin worn, and so does the next one
+        Assert.NotNull(Find<LevelBase>("Seasons").FirstHaracter().HeroObject.Head.GetComponentInChildren<WitchController>());
 
-        Host("send GameController SetGameState GAME_OVER\nclick HomeButton\nclick IntroButton\nwait 0.5\nclick PlayButton");
+        Host("send GameController SetGameState GAME_OVER\nclick HomeButton\nsend LineCustomizationController SetType Jelly\nwait 0.1\nclick IntroButton\nwait 0.5\nclick PlayButton");
         Assert.Equal(GameState.TAP_TO_PLAY, GameController.Instance.CurrentGameState);
         Assert.False(Obj("Seasons").activeSelf);
+        Assert.NotNull(Intro.FirstHaracter().HeroObject.Head.GetComponentInChildren<Jelly>());
     }
 
     [Fact]
@@ -280,6 +283,8 @@ public class GameShellTests : GameTest, IDisposable
         Assert.DoesNotContain("DoubleGemsCount", printed);
         Assert.Contains("CoinsText", printed);
         Assert.Contains("setLabel(\"action=Close button clicked\")", printed);
+        // Home closes the offer as its Back does, and the menu shows its counters
+        Assert.Contains("CoinsText", Host("click HomeButton\n") + RunWithGems("send GameController SetGameState GAME_OVER\nwait 1\nclick HomeButton\nwait 1\nshow"));
 
         // when no event is on, nothing is offered
         PluginManager.RefreshConfig(new Dictionary<string, string>());
