@@ -58,10 +58,6 @@ public static class EtceteraAndroid
             {
                 Frames.Next(() => EtceteraAndroidManager.twoFieldPromptFinishedWithText(one, two));
             }
-            else
-            {
-                Frames.Next(EtceteraAndroidManager.twoFieldPromptCancelled);
-            }
         });
     }
 
@@ -118,7 +114,6 @@ public static class EtceteraAndroidManager
     public static event Action<string> promptFinishedWithTextEvent;
     public static event Action promptCancelledEvent;
     public static event Action<string, string> twoFieldPromptFinishedWithTextEvent;
-    public static event Action twoFieldPromptCancelledEvent;
 
     internal static void alertButtonClicked(string positiveButton)
     {
@@ -149,14 +144,6 @@ public static class EtceteraAndroidManager
         if (twoFieldPromptFinishedWithTextEvent != null)
         {
             twoFieldPromptFinishedWithTextEvent(one, two);
-        }
-    }
-
-    internal static void twoFieldPromptCancelled()
-    {
-        if (twoFieldPromptCancelledEvent != null)
-        {
-            twoFieldPromptCancelledEvent();
         }
     }
 }

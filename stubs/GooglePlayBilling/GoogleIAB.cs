@@ -28,21 +28,17 @@ public class GoogleSkuInfo
 
 public static class GoogleIABManager
 {
-    public static event Action billingSupportedEvent;
     public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
     public static event Action<string> queryInventoryFailedEvent;
     public static event Action<GooglePurchase> purchaseSucceededEvent;
     public static event Action<string, int> purchaseFailedEvent;
     public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
-    public static event Action<string> consumePurchaseFailedEvent;
 
-    internal static void BillingSupported() { billingSupportedEvent?.Invoke(); }
     internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus) { queryInventorySucceededEvent?.Invoke(purchases, skus); }
     internal static void QueryInventoryFailed(string error) { queryInventoryFailedEvent?.Invoke(error); }
     internal static void PurchaseSucceeded(GooglePurchase purchase) { purchaseSucceededEvent?.Invoke(purchase); }
     internal static void PurchaseFailed(string error, int response) { purchaseFailedEvent?.Invoke(error, response); }
     internal static void ConsumeSucceeded(GooglePurchase purchase) { consumePurchaseSucceededEvent?.Invoke(purchase); }
-    internal static void ConsumeFailed(string error) { consumePurchaseFailedEvent?.Invoke(error); }
 }
 
 public static class GoogleIAB
@@ -63,7 +59,6 @@ public static class GoogleIAB
     {
         Console.WriteLine("[GoogleIAB] init");
         started = true;
-        Frames.Next(GoogleIABManager.BillingSupported);
     }
 
     public static void queryInventory(string[] skus)
@@ -101,7 +96,7 @@ public static class GoogleIAB
         Frames.Next(() =>
         {
             GooglePurchase purchase;
-            if (!owned.TryGetValue(sku, out purchase)) { GoogleIABManager.ConsumeFailed("Item not owned: " + sku); return; }
+            if (!owned.TryGetValue(sku, out purchase)) return;
             owned.Remove(sku);
             GoogleIABManager.ConsumeSucceeded(purchase);
         });
