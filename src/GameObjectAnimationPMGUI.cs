@@ -258,7 +258,7 @@ public class GameObjectAnimationPMGUI : MonoBehaviour {
 	{
 		if(!gameObject.activeSelf) return;
 		isReversed = true;
-		Play();
+		Play(startTime);
 		isReversed = false;
 	}
 
@@ -309,6 +309,7 @@ public class GameObjectAnimationPMGUI : MonoBehaviour {
 	private IEnumerator AnimationPlayer(float startTime)
 	{
 		var speed = Speed;
+		var reversed = isReversed;
 		var startTimeCurrent = GameTime;
 
 		if(startDelay > 0)
@@ -339,7 +340,7 @@ public class GameObjectAnimationPMGUI : MonoBehaviour {
 				{
 				case AnimationWrapMode.Loop:
 					startTimeCurrent = GameTime;
-					Rewind();
+					if(reversed) RewindReversed(); else Rewind();
 					isOver = false;
 					break;
 				case AnimationWrapMode.PingPong:
@@ -481,7 +482,7 @@ public class GameObjectAnimationPMGUI : MonoBehaviour {
 		{
 			if(movementData.positionToType == AnimationDataPMGUI.PositionType.ScreenEdgeInside || movementData.positionToType == AnimationDataPMGUI.PositionType.ScreenEdgeOutside)
 			{
-				if(movementData.compensateLocalPosition)
+				if(movementData.compensateLocalPosition && transform.parent != null)
 				{
 					// We will need to perform this calculation again back and forth, from worldpoint to local point and vice versa, because the position has been determined earlier as the local position.
 					startPosition = transform.parent.TransformPoint(positionFrom);
