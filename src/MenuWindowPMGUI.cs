@@ -171,6 +171,7 @@ public class MenuWindowPMGUI : MenuElementPMGUI
 
     void OnDestroy()
     {
+    	UnityEngine.SceneManagement.SceneManager.sceneLoaded -= SceneWasLoaded;
     	MenuManagerPMGUI.Instance.RemoveElement(this);
     }
 
@@ -345,6 +346,13 @@ public class MenuWindowPMGUI : MenuElementPMGUI
             else if (animationMode == MenuAnimationMode.ChildrenSequential || animationMode == MenuAnimationMode.ChildrenSequentialOnlyEnable)
 			{
 				RewindChildrenAnimation(false);
+				if (!IsAnimationPlayable)
+				{
+					IsAnimating = true;
+					SetAnimationTouchDetectionState(false);
+					ChildrenAnimationsFinished += HandleChildrenOpenAnimationFinished;
+					PlayChildrenAnimations(false);
+				}
 			}
     	}
     }
@@ -396,6 +404,7 @@ public class MenuWindowPMGUI : MenuElementPMGUI
     /// </summary>
     public void OpenImmediate()
     {
+    	StopCurrentAnimation();
     	OnStartOpening();
     	if (IsAnimationMovementDefined)
     	{
@@ -454,6 +463,10 @@ public class MenuWindowPMGUI : MenuElementPMGUI
 	    		gameObjectAnimation.AnimationFinished += HandleMainAnimationCloseFinished;
 	    		gameObjectAnimation.PlayReverse();
 			}
+			else if (!isAnimatingChildren)
+			{
+				CloseAnimationFinished();
+			}
 		}
     }
 
@@ -509,6 +522,12 @@ public class MenuWindowPMGUI : MenuElementPMGUI
     	if (IsAnimating)
     	{
     		StopChildrenAnimation();
+    		if (isAnimatingMain)
+    		{
+    			gameObjectAnimation.Stop();
+    		}
+    		ChildrenAnimationsFinished -= HandleChildrenOpenAnimationFinished;
+    		ChildrenAnimationsFinished -= HandleChildrenAnimationsFinished;
 			IsAnimating = false;
     		isAnimatingMain = false;
 			SetAnimationTouchDetectionState(true);
@@ -530,6 +549,7 @@ public class MenuWindowPMGUI : MenuElementPMGUI
     /// </summary>
     public void CloseImmediate()
     {
+    	StopCurrentAnimation();
     	OnStartClosing();
         SetDisabledPlacement();
         OnFinishedClosing();
