@@ -369,6 +369,8 @@ public class PMCrossPromoObject : MonoBehaviour
         if (!isDisplayed || isReload) {			
 			if (!isReload) {
 				PMCameraControler.EnableValvitixCamera();
+			} else if (isDisplayed && getItCollider.gameObject.GetComponent<Renderer>().material.mainTexture != tex) {
+				ClearMemory();
 			}
 			isDisplayed = true;
 			
