@@ -92,7 +92,7 @@ public class SlideListPMGUI : MonoBehaviour
                 this.visibleArea = value;
 
                 if (this.matchColliderToVisibleArea) { this.SetBoxCollider(); }
-                if (this.createBlockingColliders) { this.SetBlockers(); }
+                if (this.createBlockingColliders && this.blockingColliders != null) { this.SetBlockers(); }
 
                 this.OnListVisibleAreaChanged(this.visibleArea);
             }
