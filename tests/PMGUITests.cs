@@ -56,6 +56,37 @@ public class PMGUITests : GameTest
     }
 
     [Fact]
+    public void MenuWindowsInterruptedMidAnimationEndInTheStateLastAsked()
+    {
+        // back while the close button still slides in: the opening ends there, and the window closes without opening again
+        MenuManagerPMGUI menus = MenuManagerPMGUI.Instance;
+        menus.OpenMenu("SettingsMenu");
+        Engine.Run(0.7f);
+        events.Clear();
+        menus.GoBack();
+        Engine.Run(2f);
+        Assert.Equal(new[] { "opened SettingsMenu", "close SettingsMenu", "open MainMenu", "opened MainMenu", "closed SettingsMenu" }, events);
+
+        // opened at once while sliding out, it stays open; closed at once while sliding in, it stays out of view
+        MenuWindowPMGUI settings = menus.GetMenu("SettingsMenu");
+        menus.OpenMenu("SettingsMenu");
+        Engine.Run(1.5f);
+        settings.Close();
+        Engine.Run(0.7f);
+        settings.OpenImmediate();
+        Engine.Run(1.5f);
+        Assert.Equal(MenuWindowPMGUI.MenuState.Open, settings.CurrentMenuState);
+        Near(new Vector3(0f, 0f, 10f), At("SettingsMenu"));
+        menus.GoBack(false);
+        menus.OpenMenu("SettingsMenu");
+        Engine.Run(0.2f);
+        menus.OpenMenu("ShopMenu", false);
+        Engine.Run(2f);
+        Assert.Equal(MenuWindowPMGUI.MenuState.Closed, settings.CurrentMenuState);
+        Assert.True(Mathf.Abs(At("SettingsMenu").x) > 5f);
+    }
+
+    [Fact]
     public void MenusOpenOverCloseAndGoBackPastTheFirstWithoutAnimation()
     {
         MenuManagerPMGUI menus = MenuManagerPMGUI.Instance;
@@ -99,6 +130,14 @@ public class PMGUITests : GameTest
         Assert.Equal(Vector3.one, badge.transform.localScale);
         Assert.False(badge.IsPlaying);
         Assert.Contains("AnimStatus: \"Badge animation finished at scale 1\"", printed);
+
+        // played in reverse, the loop starts each round again from its end
+        GameObjectAnimationPMGUI arrowAnimation = Find<GameObjectAnimationPMGUI>("Arrow");
+        arrowAnimation.Stop();
+        arrowAnimation.PlayReverse();
+        Engine.Run(1.25f);
+        float stepped = At("Arrow").x - arrow.x;
+        Assert.True(stepped > 0.25f && stepped < 0.5f, "stepped " + stepped);
     }
 
     [Fact]
