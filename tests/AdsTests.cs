@@ -51,6 +51,14 @@ public class AdsTests : GameTest
 
         Host("click ShowCachedAd\nwait 0.5");
         Assert.Equal(new[] { "touches off", "shown CB", "touches on", "end" }, Take());
+
+        // a location's first show asks for its ad, which the next show shows
+        PluginManager.RefreshConfig(new Dictionary<string, string> { { "PM_ADS_SEQUENCE_LEVEL", ";CB(location=Level);" } });
+        PluginManager.ShowAdWithVariant("LEVEL");
+        Host("wait 0.5");
+        PluginManager.ShowAdWithVariant("LEVEL");
+        Host("wait 0.5");
+        Assert.Equal(new[] { "fail", "touches off", "shown CB", "touches on", "end" }, Take());
     }
 
     [Fact]
@@ -99,6 +107,7 @@ public class AdsTests : GameTest
     [Fact]
     public void MoreGamesTakeTurnsBetweenTheOwnWindowChartboostAndEverbadge()
     {
+        Object.FindObjectOfType<AndroidEverbadgeProvider>().EndOfMoreGamesEvent += () => events.Add("more games over");
         string printed = Host("click MoreGames\nwait 1");
         Assert.Contains("touches off", events);
         printed += Host("click Line Runner\nclick CLOSE\nwait 0.5");
@@ -106,10 +115,14 @@ public class AdsTests : GameTest
         Assert.Equal("ad closed", Status);
         Assert.Contains("[Chartboost] more apps shown", Host("click MoreGames\nwait 0.5"));
         Assert.Contains("OpenURL http://android.gamesandapps.com/dancingline", Host("click MoreGames\nwait 0.5"));
+        Assert.Contains("more games over", events);
         // the own window's second turn: its icons are still loaded, and the ads after it still show
         Assert.Contains("OpenURL market://details?id=com.example.linerunner", Host("click MoreGames\nwait 1\nclick Line Runner\nclick CLOSE\nwait 0.5"));
         Assert.Contains("[AdMob] banner shown", Host("click ShowBanner\nwait 0.5"));
         Assert.Equal(4, Take().FindAll(e => e == "end").Count);
+
+        // a more games window with no apps in the config leaves the rest of the config read
+        BootWithConfig(config => System.Text.RegularExpressions.Regex.Replace(config, "<carousel>[\\s\\S]*</carousel>", ""));
     }
 
     [Fact]
@@ -124,6 +137,11 @@ public class AdsTests : GameTest
         Assert.Contains("[InMobi] banner shown", printed.Substring(printed.IndexOf("[InMobi] banner hidden")));
 
         Assert.Contains("[InMobi] banner hidden", Host("click HideBanner\nwait 0.5"));
+
+        // a banner hidden before it came leaves the next one, of a location, on screen
+        PluginManager.RefreshConfig(new Dictionary<string, string> { { "PM_BANNERS_SEQUENCE_DEFAULT", ";AdMob;" }, { "PM_BANNERS_SEQUENCE_HOUSE", ";AdMob(location=house);" } });
+        printed = Printed(() => { PluginManager.ShowBanner(BannerPosition.bottom_left); PluginManager.HideBanner(); PluginManager.ShowBannerWithVariant("HOUSE", BannerPosition.bottom_left); }) + Host("wait 1");
+        Assert.DoesNotContain("banner hidden", printed.Substring(printed.IndexOf("/house")));
         PluginManager.BlockAllAds();
         Assert.DoesNotContain("banner shown", Host("click ShowBanner\nwait 0.5"));
     }
@@ -149,6 +167,12 @@ public class AdsTests : GameTest
 
         PluginManager.ShowVideoForCoin("NO_SUCH_VARIANT");
         Assert.Equal(new[] { "video failed" }, Take());
+
+        // Vungle's points come from the remote settings
+        PluginManager.RefreshConfig(new Dictionary<string, string> { { "PM_VIDEOS_SEQUENCE_DEFAULT", ";VU;" }, { "AL_POINTS_FOR_VIDEO", "3" } });
+        PluginManager.ShowVideoForCoin("default", true);
+        Host("wait 0.5");
+        Assert.Equal(new[] { "video 3" }, Take());
     }
 
     [Fact]

@@ -415,6 +415,26 @@ public class GameShellTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void SharePicturesDownloadedAreKnownAtTheNextStartOnAPhoneWhoseDatesHoldDashes()
+    {
+        System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("nl-NL");
+        try
+        {
+            Host("click SettingsGear\nclick SettingsBackButton");
+            RunUntil(() => PlayerPrefs.GetString("ShareDownloadedImages_Intro") != "");
+            Relaunch();
+            WaitForPluginManager();
+            Host("wait 1");
+            Assert.Matches("^night_512.jpg-.+-1,$", PlayerPrefs.GetString("ShareDownloadedImages_Intro"));
+        }
+        finally
+        {
+            System.Globalization.CultureInfo.CurrentCulture = culture;
+        }
+    }
+
+    [Fact]
     public void TextsComeInTheDevicesLanguageThenInTheOneChosenRightToLeftForArabic()
     {
         Application.systemLanguage = SystemLanguage.Polish;

@@ -306,6 +306,10 @@ public class GameplayTests : GameTest
 
         Host(Menu + Start + "wait 0.5\n" + Tap + "wait 1");
         Assert.Equal(0f, Character.GetOffsetVecRot().eulerAngles.y);
+
+        // the taps after the first correct the delay by the level's time between each two of them
+        Host(Menu + Start + "wait 1.2\n" + Tap + Tap + "wait 0.2\n" + Tap);
+        Assert.Equal(-0.06f + 0.24f, Find<DirChangingZoneDelayShifting>("DelayZone").timeDelta, 2);
     }
 
     [Fact]
@@ -330,6 +334,10 @@ public class GameplayTests : GameTest
     [Fact]
     public void TheSledgeCarriesTheHeroAlongItsPathWhileTheTapsComeInTime()
     {
+        // its level put out of focus and back before it ever ran, the sledge stays where it stands
+        Vector3 stands = Obj("SledgeContainer").transform.position;
+        Host("click SeasonsButton\nclick IntroButton");
+        Assert.Equal(stands, Obj("SledgeContainer").transform.position);
         Host(Start + "wait 0.5\n" + Tap + "wait 0.5\nsend Sledge Play\nwait 0.1");
         Assert.Equal("HeroPosition", Hero.transform.parent.name);
         Assert.False(Character.Started || Hero.GetComponent<Rigidbody>().useGravity);

@@ -15,7 +15,7 @@ public class PluginManagerTests : GameTest
         PluginManager.PluginManagerIsReadyEvent += () => ready++;
         Assert.False(PluginManager.IsPluginManagerReady);
 
-        WaitForPluginManager();
+        string printed = Printed(WaitForPluginManager);
 
         Assert.Equal(1, ready);
         Transform stuff = GameObject.Find("PluginManagerStuff").transform;
@@ -24,6 +24,7 @@ public class PluginManagerTests : GameTest
         Assert.NotNull(PMActivityTracker.instance);
         Assert.NotNull(PMAdTracker.instance);
         Assert.NotNull(PlatformPluginManager.freePoints);
+        Assert.Contains("[Mediabrix] started (mediabrix-app, http://mobile.mediabrix.com/v2/manifest/)", printed);
     }
 
     [Fact]

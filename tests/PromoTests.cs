@@ -132,6 +132,18 @@ public class PromoTests : GameTest
         Host("click HideBanner\nwait 0.5");
         Assert.False(CrossPromo.gameObject.activeSelf);
         Assert.False(ValvitixCamera.enabled);
+
+        // when no next banner can be downloaded after a click, the one shown stays until it is hidden
+        Program.Boot(DataPath + "-reload");
+        WaitForPluginManager();
+        Host("wait 1\nclick CrossPromoBanner\nwait 0.5");
+        string[] banners = Directory.GetFiles(Path.Combine(Servers.LocalServer.DataFolder, "cp"), "*_b.png");
+        foreach (string banner in banners) File.Move(banner, banner + ".gone");
+        try { Host("tap 540 40\nwait 0.5"); }
+        finally { foreach (string banner in banners) File.Move(banner + ".gone", banner); }
+        Assert.True(CrossPromo.gameObject.activeSelf);
+        Host("click HideBanner\nwait 0.5");
+        Assert.False(CrossPromo.gameObject.activeSelf);
     }
 
     [Fact]
@@ -308,6 +320,8 @@ public class PromoTests : GameTest
     {
         BootWithConfig(config => config.Replace("BUBBLES_SEQUENCE", "NO_BUBBLES"));
         Assert.DoesNotContain("Exception", Host("click CrossPromoAd\nwait 0.5\ntap 984 1824\nwait 0.5\ntap 100 100\nwait 0.5"));
+        // nor does a texture loaded for another part
+        PMResourcesManager.TryLoadResourceFromPath("default", "PluginManager/BubbleIcon/default_1");
     }
 
     [Fact]
