@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public enum GuiSoundType
@@ -28,10 +29,16 @@ public class GuiSoundManager : MonoBehaviour
 
     public AudioSource[] sources = new AudioSource[0];
 
+    private Dictionary<GuiSoundType, Coroutine> fades = new Dictionary<GuiSoundType, Coroutine>();
+
     public void PlaySound(GuiSoundType type, int volumePercent = 100, float pitch = 1f, bool loop = false)
     {
         AudioSource source = sources[(int)type];
-        StopAllCoroutines();
+        Coroutine fade;
+        if (fades.TryGetValue(type, out fade))
+        {
+            StopCoroutine(fade);
+        }
         source.volume = volumePercent / 100f;
         source.pitch = pitch;
         source.loop = loop;
@@ -40,7 +47,7 @@ public class GuiSoundManager : MonoBehaviour
 
     public void StopSound(GuiSoundType type, float fadeTime)
     {
-        StartCoroutine(FadeOut(sources[(int)type], fadeTime));
+        fades[type] = StartCoroutine(FadeOut(sources[(int)type], fadeTime));
     }
 
     private IEnumerator FadeOut(AudioSource source, float fadeTime)
