@@ -872,7 +872,7 @@ public abstract class PlatformPluginManager : MonoBehaviour, IPlatformPluginMana
 
     public virtual void ShowCachedAdWithVariant(string adVariant)
     {
-        if (blockAllAds || adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed)
+        if (blockAllAds || adShowed.IsBlocked || moreGamesShowed || freePoints.IsDisplayed || !IsFunctionalityEnable(PMFunctionality.interestitials))
             return;
         AdSequenceReader sequence = SequenceOf(adSequences, adVariant);
         for (int i = 0; sequence != null && i != sequence.Count; i++)
