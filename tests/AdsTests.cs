@@ -2,6 +2,7 @@
 // remote ad sequences, the providers created from the provider list, and the SDK stand-ins; the ads panel of
 // host/GameScene.Ads.cs calls them as the game's screens do.
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -59,6 +60,11 @@ public class AdsTests : GameTest
         PluginManager.ShowAdWithVariant("LEVEL");
         Host("wait 0.5");
         Assert.Equal(new[] { "fail", "touches off", "shown CB", "touches on", "end" }, Take());
+
+        // switched off remotely, a cached ad is not shown either
+        PluginManager.RefreshConfig(new Dictionary<string, string> { { "PM_ADS_SEQUENCE_DEFAULT", ";CB;" }, { "PM_INTERESTITIALS_ON", "FALSE" } });
+        Host("click CacheAds\nwait 0.5\nclick ShowCachedAd\nwait 0.5");
+        Assert.Empty(Take());
     }
 
     [Fact]
@@ -128,7 +134,9 @@ public class AdsTests : GameTest
     [Fact]
     public void BannersShowHideAndComeBackAfterAnInterstitial()
     {
-        Assert.Contains("[AdMob] banner shown", Host("click ShowBanner\nwait 0.5"));
+        string shown = Host("click ShowBanner\nwait 0.5");
+        Assert.Contains("[AdMob] banner shown", shown);
+        Assert.Contains("EventBuilder(\"PluginManager\", \"ShowBanner\")", shown);
         Assert.Contains("[AdMob] banner hidden", Host("click HideBanner\nwait 0.5"));
         Assert.Contains("[InMobi] banner shown", Host("click ShowBannerTop\nwait 0.5"));
 
@@ -144,6 +152,24 @@ public class AdsTests : GameTest
         Assert.DoesNotContain("banner hidden", printed.Substring(printed.IndexOf("/house")));
         PluginManager.BlockAllAds();
         Assert.DoesNotContain("banner shown", Host("click ShowBanner\nwait 0.5"));
+    }
+
+    [Fact]
+    public void ABannerThatCantShowNowIsTriedAgainAfterTheRemoteTimeOnAPhoneWithDecimalCommas()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("nl-NL");
+        try
+        {
+            PluginManager.RefreshConfig(new Dictionary<string, string> { { "PM_ADS_SEQUENCE_RTA", ";RTA;" }, { "PM_BANNERS_SEQUENCE_DEFAULT", ";AdMob;" }, { "PM_BANNER_TRY_AGAIN_TIME", "0.5" } });
+            PluginManager.ShowAdWithVariant("rta");
+            Host("wait 0.2\nclick ShowBanner\nwait 0.2\nclick Star5");
+            Assert.Contains("[AdMob] banner shown", Host("wait 1"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -325,6 +325,7 @@ public class GameShellTests : GameTest, IDisposable
         Assert.Equal(1, Data("openedSpecialGifts"));
         Assert.Equal(10, Data("specialGems"));
         Assert.Equal(50f / 300f, Find<Image>("GiftProgress").fillAmount, 3);
+        Assert.False(Find<AudioSource>("BubbleFillSound").isPlaying);
 
         // shown again: the gift is open, the bar goes on towards the next one, a video offers more gems
         Host("send GameController SetLastGameState\nwait 1\nclick SpecialEventButton\nwait 2");

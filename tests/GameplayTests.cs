@@ -522,8 +522,12 @@ public class GameplayTests : GameTest
         Material world = Find<ColorWorldMaterialsController>("ColorWorldMaterialsController").matList[0];
         Assert.True(Vector3.Distance(Hero.transform.position, (Vector3)world.GetVector("_PointPos")) < 0.5f);
         Assert.Equal(0.5f, world.GetVector("_PointPos").w);
+        Find<ColorWorldMaterialsController>("ColorWorldMaterialsController").MaxColorPointDistance = 2.5f;
         Host(Tap + "wait 0.1");
-        Assert.True(world.GetVector("_PointPos").w > 0.5f);
+        float grown = world.GetVector("_PointPos").w;
+        Assert.True(grown > 0.5f);
+        Host("wait 0.06");
+        Assert.True(world.GetVector("_PointPos").w > grown); // it grows for the whole tween, however far it may grow
         Find<Animator>("Flag").SetBool("waving", true);
 
         Host("send GameController SetGameState GAME_OVER\nwait 1");

@@ -153,6 +153,10 @@ public class PluginManagerTests : GameTest
         Assert.Equal(2, back);
         PluginManager.TriggerBackFromBackground();
         Assert.Equal(3, back);
+        // an interstitial closed no longer holds the coming back
+        PluginManager.ShowAdWithVariant("MM");
+        Host("wait 6\npause\nresume");
+        Assert.Equal(4, back);
 
         Host("send AndroidPauseCollector CollectPause");
         Assert.Equal(1, pause);

@@ -4,6 +4,7 @@
 // area and the ValvitixBanner test panel, as the promo part of the scene (host/GameScene.Promo.cs) calls them.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using AndroidJavaSide;
 using UnityEngine;
 using UnityEngine.UI;
@@ -245,11 +246,13 @@ public class PromoTests : GameTest
         string kept = PlayerPrefs.GetString("PM_INTERACTIVE_ICONS_FILE");
         Assert.StartsWith("com.example.linerunner,", File.ReadAllText(kept));
 
-        // the next start reads the kept list first, then the remote one again
-        File.WriteAllLines(kept, File.ReadAllLines(kept)[0..2]);
+        // the next start reads the kept list first, then the remote one again; a row's last field needs no comma after it
+        string banner = GameScene.Server("/cp/rollingsky_b.png");
+        File.WriteAllLines(kept, File.ReadAllLines(kept)[0..2].Append("com.example.rollingsky," + banner + "," + banner + ",2,b"));
         PlayerPrefs.Save();
         Program.Boot(DataPath);
         RunUntil(() => PluginManager.GetAvailableIconsCount() > 0);
+        Assert.Equal(0, PlayerPrefs.GetInt("PMMGB_com.example.rollingsky", -1));
         Assert.Equal(2, PluginManager.GetAvailableIconsCount());
         RunUntil(() => PluginManager.GetAvailableIconsCount() == 3);
     }
@@ -306,6 +309,14 @@ public class PromoTests : GameTest
     [Fact]
     public void TheCornerBubbleStartsTheBubblesFromItsCorner()
     {
+        // hidden by the game, it stays hidden when an ad gives the touches back
+        BubbleStarter.HideStarter();
+        PluginManager.ShowAdWithVariant("CB");
+        Host("wait 0.5");
+        Assert.Contains("touches on", events);
+        Assert.Null(GameObject.Find("BubbleStarter"));
+        BubbleStarter.ShowStarter();
+
         BubbleAd starter = GameObject.Find("BubbleStarter").GetComponentInChildren<BubbleAd>();
         Vector3 at = ValvitixCamera.WorldToScreenPoint(starter.transform.position);
         Assert.True(at.x > 900 && at.y < 200);
