@@ -188,8 +188,8 @@ public class PromoTests : GameTest
         Assert.Contains(Store("linerunner"), printed);
         Assert.Equal(new[] { "hidden 200 1700", "shown 200 1700" }, Take());
 
-        Engine.Run(10f);
-        Assert.Equal(new[] { "hidden 200 1700", "shown 200 1700", "hidden 880 1700", "shown 880 1700" }, Take());
+        Engine.Run(10f); // the textures released before come back from their files
+        Assert.Equal(new[] { "hidden 200 1700", "hidden 880 1700", "shown 200 1700", "shown 880 1700" }, Take());
 
         Host("click UnregisterIcon\nwait 1");
         Assert.Equal(new[] { "hidden 200 1700" }, Take());
@@ -374,7 +374,6 @@ public class PromoTests : GameTest
         // a resource in use stays; released by all its users, it can go
         PMNewResourceManager.DeleteResource("web");
         Assert.True(PMNewResourceManager.IsReourceExist("web"));
-        PMNewResourceManager.ReleaseResource("web");
         PMNewResourceManager.ReleaseResource("web");
         Assert.False(PMNewResourceManager.IsResourceLoaded("web"));
         PMNewResourceManager.DeleteResource("web");
